@@ -1,0 +1,877 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using ItemAndBuilding.Powerups;
+using ItemAndBuilding.Item;
+using Utils;
+using ItemAndBuilding;
+
+public class AlvaraHelper : MonoBehaviour
+{
+
+    public static bool firstLoading = true;
+    #region Instances
+    public static AlvaraHelper instance;
+    #endregion
+
+
+    private const string SDK_JAVA_CLASS = "com.alvara.U3dhelper.U3dPlugin"; 
+    /// <summary>
+    /// 分享内容
+    /// </summary>
+    private static string shareContent = string.Empty;
+
+    /// <summary>
+    /// 截图路径
+    /// </summary>
+    private static string ImagePath=string.Empty;
+    private static Texture2D screenShot = null;
+    #region Fields
+
+    public static string payPosition = string.Empty;
+    public static bool VideoLoad = false;
+    public static bool VideoReady = false;
+    public static bool GetLife = false;
+    public static bool MinPointPrice = false;
+    public static string VersionName = "版本 1.0.0";
+    public static string DeviceIMEI = "EC852FCF1CE21";
+    public static string NoticeState = "0";
+    public static string packgaeType = "MM";
+    public static string packgaeName = "MM";
+    public static string channelID = "zy000";
+    public static bool getPackageState = false;
+    public static bool ShowOtherLogOut =false;
+    public static bool OpenClaimPromocode = false;
+    #endregion
+    #region Unity Lifecycle
+
+    private void Start()
+    {
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        instance = this;
+        U3dgetPackageType();      
+        ResetMovieCount();
+        U3dgetDevice();
+        U3dOpenClaimPromocode();
+        U3dShowOtherLogout();
+        U3dGameNoticeState();
+    }
+
+    #endregion
+
+
+
+    /// <summary>
+    /// 与Android的插件交互
+    /// </summary>
+	public static void  Android_IOSPlugin(string funcName, params object[] obj)
+    {
+
+        string log = string.Empty;
+        if (obj != null && obj.Length > 0)
+        {
+            for (int i = 0; i < obj.Length; i++)
+            {
+                log += obj[i].ToString() + ",";
+
+            }
+        }
+
+        Debug.Log("zplayhelper." + funcName + "(): " + log);
+		if (!Application.isEditor) {
+			try {
+				Debug.Log (funcName);
+				if (jc_U3dPlugin == null) {
+					jc_U3dPlugin = new AndroidJavaClass (SDK_JAVA_CLASS);
+				}
+				jc_U3dPlugin.CallStatic (funcName, obj);
+			} catch (Exception ex) {
+				Debug.LogError (ex.Message);
+
+			}
+		}
+    }
+    #region LOGIN
+
+    /// <summary>
+    /// 调用原生登陆接口
+    /// </summary>
+    public static void U3dLogin()
+    {
+        Android_IOSPlugin("U3dLogin");
+    }
+
+    private static AndroidJavaClass jc_U3dPlugin;//调用Android端写的那个类
+    /// <summary>
+    /// 返回Tag
+    /// </summary>
+    /// <param name="loginstate"></param>
+    public void U3dLoginCallBack(string loginstate)
+    {
+        Debug.Log("AlvaraHelper.GetUserInfoCallBack:" + loginstate);
+        if (loginstate == "0")//登陆成功
+        {
+            StartCoroutine(LoadGameAsync());
+        }
+    }
+    #endregion
+    /// <summary>
+    /// 自动加载下一个关卡
+    /// </summary>
+    IEnumerator LoadGameAsync()
+    {
+        yield return Application.LoadLevelAsync("loading");
+    }
+    #region 分享
+
+    /// <summary>
+    /// 微信好友原生
+    /// </summary>
+    public static void U3dShareToFriendsWeiXin()
+    {
+		Android_IOSPlugin("U3dShareToFriendsWeiXin",getShareInfo());
+    }
+    /// <summary>
+    /// 微信好友回调
+    /// </summary>
+    /// <param name="sharestate"></param>
+    public void U3dShareToFriendsWeiXinCallBack(string sharestate)
+    {
+
+		Debug.Log ("AlvaraHelper.U3dShareToFriendsWeiXinCallBack:" + sharestate);
+	}
+    /// <summary>
+    /// 微博好友原生
+    /// </summary>
+    public static void U3dShareToFriendsWeiBo()
+    {
+        Android_IOSPlugin("U3dShareToFriendsWeiBo", getShareInfo());
+        Menus.instance.facebookShareMenu.menuBase.Deactivate();
+    }
+
+
+    /// <summary>
+    /// 微博好友回调
+    /// </summary>
+    /// <param name="sharestate"></param>
+    public void U3dShareToFriendsWeiBoCallBack(string sharestate)
+    {
+        GameEventManager.instance.NotifyWeiBoShareSuccess();
+        Debug.Log("AlvaraHelper.U3dShareToFriendsWeiBoCallBack:" + sharestate);
+    }
+    /// <summary>
+    /// 组织所有发送消息接口
+    /// </summary>
+    private static string[] getShareInfo()
+    {
+		Localization localization = Localization.instance;
+
+        string[] info = new string[2];
+        info[0] = shareContent;
+		info [1] = ImagePath;
+		Debug.Log (ImagePath);		
+        return info;
+
+    }
+
+    public static void ShowShareMenu()
+    {
+        Menus.instance.facebookShareMenu.menuBase.Activate();
+        Menus.instance.facebookShareMenu.SetRender(screenShot);
+        Menus.instance.facebookShareMenu.SetDefaultCaption(shareContent);
+        Menus.instance.facebookShareMenu.SetCaption(null);
+    }
+
+    /// <summary>
+    /// 截屏动作
+    /// </summary>
+    public static void CaptureScreen()
+    {
+        Camera currentUiCamera = NGUITools.FindCameraForLayer (MainController.instance.GetUILayer ());
+		Camera[] camerasToCapture = new Camera[]{currentUiCamera};
+		ImagePath = MainController.instance.platform.GetScreenshotPath ("temp/screenshot.png");
+        screenShot = Capture.CaptureScreenshotToPathTexture2D(camerasToCapture, ImagePath);
+    }
+    #endregion
+	/// <summary>
+	/// 捞姿成片分享上传图片
+	/// </summary>
+	public static  void  PhotoLayoutCaptureScreen()
+	{
+		Camera currentUiCamera = NGUITools.FindCameraForLayer (LayerMask.NameToLayer("PhotoLayer"));
+        Camera cameraPhotoLayer = null;
+        foreach (Camera tempCamera in Camera.allCameras)
+        {
+            if (tempCamera.name == "CameraPhotoLayer")
+            {
+                cameraPhotoLayer = tempCamera;
+                cameraPhotoLayer.gameObject.SetActive(true);
+                break;
+            }
+        }
+		Camera[] camerasToCapture = new Camera[]{cameraPhotoLayer};
+		ImagePath = MainController.instance.platform.GetScreenshotPath ("temp/screenshot.png");
+		screenShot = Capture.CaptureScreenshotToPathTexture2D(camerasToCapture, ImagePath);
+	}
+    #region Fields 分享的内容
+
+    public static string ShareContent
+    {
+        set
+        {
+            shareContent = value;
+        }
+        get
+        {
+            return shareContent;
+        }
+    }
+    #endregion
+    #region Functions	
+    public static string getFilePath(string filename)
+    {
+        string filePath = string.Empty;
+        filePath = Application.persistentDataPath + "/" + filename;
+        return filePath;
+    }
+
+    #endregion
+
+    #region 支付系统
+    public static void U3dPay(string paypoint,string productID)
+	{
+		string[] info = new string[2];
+		info [0] = paypoint;
+		info[1]=productID;
+		Android_IOSPlugin("U3dPay", info);
+	}
+    private PurchaseReceipt CreatePurchaseReceipt(string productId)
+    {
+        PurchaseReceipt instance = new PurchaseReceipt();
+        instance.productId = productId;
+        instance.quantity = 1;
+        instance.receiptData = string.Empty;
+        return instance;
+    }
+	/// <summary>
+	/// tag  0 支付成功 1 支付失败  2 支付取消
+	/// paypoint每个道具的id
+	/// </summary>
+	/// <param name="payinfo">tag|paypoint</param>
+	public void U3dPayInfoCallBack(string payinfo)
+	{
+        Debug.Log("AlvaraHelper.U3dPayInfoCallBack:" + payinfo);
+		string[] info = payinfo.Split ('|');
+		string tag = info [0];
+        string paypoint = info[1];
+        if(info.Length == 3)
+        {
+            paypoint = info[1] + "|" + info[2];
+        }
+        Debug.Log("AlvaraHelper.U3dPayInfoCallBack:paypoint=" + paypoint);	
+		if (tag == "0") {
+			
+			IAPManager.purchaseManager.OnPurchaseSuccessful (CreatePurchaseReceipt (paypoint));
+		} else if (tag == "1") {
+			IAPManager.purchaseManager.OnPurchaseFailed (paypoint);
+		} else if (tag == "2") {
+			IAPManager.purchaseManager.OnPurchaseCancelled (paypoint);
+		}
+		if(MainGame.instance!=null &&MainGame.instance.gamePaused){
+			MainGame.instance.MenusResumePausedGameCountDown ();
+		}
+    }
+    #endregion
+    #region 声音系统
+
+    public static void U3dgetMusic()
+    {
+        Android_IOSPlugin("U3dgetMusic");
+    }
+
+    public void U3dgetMusicCallBack(string musicOn)
+    {
+        Debug.Log("AlvaraHelper.U3dgetMusicCallBack!" + musicOn);
+        if (musicOn.Equals("1"))
+        {
+            setMusicOn();
+        }
+        else {
+           
+            setMusicOff();
+        }
+    }
+
+    public static void setMusicOn()
+    {
+        Prefs.SetValue("music", true);
+        Prefs.SetValue("sound", true);
+        SettingManager.instance.SetMusic(true);
+        SettingManager.instance.SetSound(true);
+    }
+    public static void setMusicOff()
+    {
+        Prefs.SetValue("music", false);
+        Prefs.SetValue("sound", false);
+        SettingManager.instance.SetMusic(false);
+        SettingManager.instance.SetSound(false);
+    }
+    #endregion
+    #region 统计系统
+    public static void U3dEventStatistics(string u3deventid)
+    {
+        string[] info = new string[1];
+        info[0] = u3deventid;
+        Android_IOSPlugin("U3dEventStatistics", info);
+    }
+    /// <summary>
+    /// 统计回调
+    /// </summary>
+    /// <param name="Eventstate">返回传入的参数id</param>
+    public void U3dEventStatisticsCallBack(string Eventstate)
+    {
+        Debug.Log("AlvaraHelper.U3dEventStatisticsCallBack: " + Eventstate);
+    }
+    /// <summary>
+    /// u3deventid 代表Bundle里面的信息, times delay时间
+    /// </summary>
+    /// <param name="u3deventid"></param>
+    /// <param name="times"></param>
+    public static void U3dPushNotification(string u3deventid, string times)
+    {
+        string[] info = new string[2];
+        info[0] = u3deventid;
+        info[1] = times.Split('.')[0];
+        Android_IOSPlugin("U3dPushNotification", info);
+    }
+    #endregion 
+    #region SDK广告
+    /// <summary>
+    /// 弹窗广告
+    /// </summary>
+    public static void U3dAdvertisementPop()
+    {
+        Android_IOSPlugin("U3dAdvertisementPop");
+    }
+    /// <summary>
+    /// 关闭弹窗广告
+    /// </summary>
+    public static void U3dAdvertisementPopClose()
+    {
+        Android_IOSPlugin("U3dAdvertisementPopClose");
+    }
+    /// <summary>
+    /// Banner广告
+    /// </summary>
+    public static void U3dAdvertisementBanner()
+    {
+        Android_IOSPlugin("U3dAdvertisementBanner");
+    }
+    /// <summary>
+    /// 关闭Banner广告
+    /// </summary>
+    public static void U3dAdvertisementBannerClose()
+    {
+        Android_IOSPlugin("U3dAdvertisementBannerClose");
+    }
+    #endregion
+    #region 广告视频
+    /// <summary>
+    /// 查询视频是否准备好
+    /// </summary>
+    public static void U3dGetVideoReady()
+    {
+        Android_IOSPlugin("U3dGetVideoReady");
+    }
+	public void U3dGetVideoReadyCallBack(string strState)
+	{
+		if (strState=="1") {
+			VideoReady=true;	
+		} else {
+			VideoReady=false;
+		}
+		Debug.Log("AlvaraHelper.U3dGetVideoReadyCallBack!"+strState);
+	}
+    /// <summary>
+    /// 观看视频广告
+    /// </summary>
+    public static void U3dPlayVideoAD()
+    {
+        SettingManager.instance.SetMusic(false);
+        SettingManager.instance.SetSound(false);
+        Android_IOSPlugin("U3dPlayVideoAD");
+    }
+    public void U3dEndVideoADCallBack(string hasSee)
+    {
+        if (hasSee == "1")
+        {
+            SettingManager.instance.SetMusic(Prefs.GetBool("music", false));
+            SettingManager.instance.SetSound(Prefs.GetBool("sound", false));
+            Debug.Log("AlvaraHelper.U3dEndVideoADCallBack!");
+            if (GetLife == true)
+            {
+                SeeVideoGetLife();
+            }
+            else
+            {
+                SeeVideoGetDiamond();
+            }
+        }
+        else
+        {
+			Menus.instance.infoAlert.Show(LocalizationUtils.Get("NoVideoToSee"),Utils.LocalizationUtils.Get("OK"));
+        }
+
+    }
+    #endregion
+
+    #region 看视频获取钻石
+    public static void SeeVideoGetDiamond()
+    {
+        if (Prefs.GetInt("MOVIECOUNT", 0) < 3)
+        {
+            MainController.instance.localPlayer.AddCash(5);
+            Menus.instance.purchaseFinishedMenu.Show("5" + LocalizationUtils.Get("Diamond"));
+            Prefs.SetValue("MOVIECOUNT", Prefs.GetInt("MOVIECOUNT", 0) + 1);
+            GameEventManager.instance.NotifySeeMovieGetDiamond("5" + LocalizationUtils.Get("Diamond"));
+            Menus.instance.movieButton.refreshLable();
+            showRedPointTopPoint();
+        }
+    }
+    #endregion
+
+    #region 看视频获取生命
+
+    public static void SeeVideoGetLife()
+    {
+        MainGame.instance.ProtectSpeed = 5;
+        LocalPlayer player = MainController.instance.localPlayer;
+        GameEventManager.instance.NotifySeeMovieGetLife();
+        player.AddItem(DescriptionDatabase.FindDescription<Powerups.IngameExtraLifePowerupDescription>(60014).CreateItem());
+        Menus.instance.extraLifePopupMenuSeeMovie.menuBase.Deactivate();
+        MainGame.instance.OnExtraLifePopupCompleted();
+        GameEventManager.instance.NotifyPurchasedIngameExtraLife();
+        GetLife = false;
+    }
+    #endregion
+
+    #region 重置
+    public static void ResetMovieCount()
+    {
+        DateTime time = Prefs.GetDateTime("MOVIEDAYTIME", new DateTime());
+        if (time.Year < DateTime.Now.Year)
+        {
+            Prefs.SetValue("MOVIEDAYTIME", DateTime.Now);
+            Prefs.SetValue("MOVIECOUNT", 0);
+        }
+        else
+        {
+            if (time.DayOfYear < DateTime.Now.DayOfYear)
+            {
+                Prefs.SetValue("MOVIEDAYTIME", DateTime.Now);
+                Prefs.SetValue("MOVIECOUNT", 0);
+            }
+        }
+    }
+	#endregion
+
+    #region 关闭红色小角标
+    public static void showRedPointTopPoint() {
+        Menus.instance.RedPointTop.SetActive(false);
+    }
+    #endregion
+    #region 最廉价钻石价格
+    public static void U3dgetMinPricePoint()
+    {
+        Android_IOSPlugin("U3dgetMinPricePoint");
+    }
+    public void U3dgetMinPricePointCallBack(string MinPricePoint)
+    {
+        Debug.Log("AlvaraHelper.U3dgetMinPricePointCallBack!" + MinPricePoint);
+        if (MinPricePoint.Equals("1"))
+        {
+            MinPointPrice = true;
+        }
+    }
+    #endregion
+
+    #region 得到版本名称
+    public static void U3dgetVersionName()
+    {
+        Android_IOSPlugin("U3dgetVersionName");
+    }
+    public void U3dgetVersionNameCallBack(string strVersionName)
+    {
+        Debug.Log("AlvaraHelper.U3dgetVersionNameCallBack!" + strVersionName);
+        VersionName = "版本 " + strVersionName;
+    }
+    #endregion
+
+    #region 获取手机设备号
+    public static void U3dgetDevice()
+    {
+        Android_IOSPlugin("U3dgetDevice");
+    }
+    public void U3dgetDeviceCallBack(string imei)
+    {
+        Debug.Log("U3dgetDeviceCallBack  imei"+imei);
+        DeviceIMEI =imei;
+    }
+    #endregion
+
+    #region 游戏公告显示在游戏界面
+    /// <summary>
+    /// 检查游戏公告显示
+    /// </summary>
+    public static void CheckNotice() {
+        switch (NoticeState)
+        {
+            case "0":
+                break;
+            case "1":
+                U3dGameNotice();
+                break;
+            case "2":
+                break;
+            default:
+                break;
+        }
+    }
+    public static void U3dGameNotice()
+    {
+        Android_IOSPlugin("U3dGameNotice");
+    }
+    public static void U3dGameNoticeState()
+    {
+        Android_IOSPlugin("U3dGameNoticeState");
+    }
+    public void U3dGameNoticeCallBack(string notice)
+    {
+        Debug.Log("AlvaraHelper.U3dGameNoticeCallBack!" + notice);
+        NoticeState = notice;
+    }
+    #endregion
+    #region 获取包类型
+    public static void U3dgetPackageType()
+    {
+        Android_IOSPlugin("U3dgetPackageType");
+    }
+    public void U3dgetPackageTypeCallBack(string strpackgaeTypeName)
+    {
+        Debug.Log("AlvaraHelper.U3dgetPackageTypeCallBack!" + strpackgaeTypeName);
+        string[] types = strpackgaeTypeName.Split('|');
+        packgaeType = types[0];
+        if (types.Length == 2)
+        {
+            packgaeName = types[1];
+            channelID = types[1];
+        }
+        else {
+            packgaeName = types[0];
+        }
+        if (packgaeType == "CM")
+        {
+            U3dgetMusic();
+        }
+        getPackageState = true;
+    }
+    #endregion
+
+    #region 展示别处登陆
+    public static void U3dShowOtherLogout()
+    {
+        Android_IOSPlugin("U3dShowOtherLogout");
+    }
+    public void U3dShowOtherLogoutCallBack(string logout)
+    {
+        Debug.Log("AlvaraHelper.U3dShowOtherLogoutCallBack!" + logout);
+        if (logout == "1")
+        {
+            ShowOtherLogOut = true;
+        }
+       
+    }
+    public static void U3dLogoutGame()
+    {
+        Android_IOSPlugin("U3dLogoutGame");
+    }
+    public void U3dLogoutGameCallBack(string logout)
+    {
+        Debug.Log("AlvaraHelper.U3dLogoutGameCallBack!" + logout);
+        if (logout == "1")
+        {
+            Application.Quit();
+        }
+    }
+    #endregion
+
+    #region 兑换码
+    public static void U3dOpenClaimPromocode()
+    {
+    
+        Android_IOSPlugin("U3dOpenClaimPromocode");
+    }
+    public void U3dOpenClaimPromocodeCallBack(string open)
+    {
+        Debug.Log("AlvaraHelper.U3dOpenUpdatePhoneNumnerCallBack!" + open);
+        if (open == "1")
+        {
+            OpenClaimPromocode = true;
+        }
+    }
+    public static void U3dClaimPromocode(string code)
+    {
+        string[] info = new string[1];
+        info[0] = code;
+        Android_IOSPlugin("U3dClaimPromocode",info); 
+    }
+    public void U3dClaimPromocodeCallBack(string code)
+    {
+        ClaimPromocodeButton claim = new ClaimPromocodeButton();
+        claim.ParseResposeSDK(code);
+    }
+    #endregion
+
+    #region 游戏推送
+    /// <summary>
+    /// 游戏开启推送插件
+    /// </summary>
+    public static void U3dLoadGamePush()
+    {
+        Android_IOSPlugin("U3dLoadGamePush");
+    }
+    #endregion
+    public void GetUserFriendsCallBack(string[] friends)
+    {
+        for (int i = 0; i < friends.Length; i++)
+        {
+
+            Debug.Log("AlvaraHelper.friends:" + friends[i]);
+        }
+
+    }
+
+    /// <summary>
+    /// 玩家个人信息回调
+    /// </summary>
+    /// <param name="userInfo">玩家个人信息</param>
+    public void GetUserInfoCallBack(string userInfo)
+    {
+        Debug.Log("AlvaraHelper.GetUserInfoCallBack:" + userInfo);
+
+
+    }
+
+    #region 免费抽奖
+    public float Luckydraw()
+    {
+		float angle = 0.0f;
+		int y = 0;
+		Debug.Log("y"+y);
+        int x = UnityEngine.Random.Range (0, 999);
+		Debug.Log ("x"+x);
+        if (x == 1)
+        {
+            Debug.Log("实物");
+            angle = 0;
+            return angle;
+        }
+        if (x > 15 && x <= 115)
+        {
+            angle = 45;
+            return angle;
+        }
+        if (x > 315 && x <= 324)
+        {
+            angle = 90;
+            return angle;
+        }
+        if (x > 10 && x <= 15)
+        {
+            angle = 135;
+            return angle;
+        }
+        if (x > 624 && x <= 999)
+        {
+            angle = 180;
+            return angle;
+        }
+        if (x > 324 && x <= 624)
+        {
+            angle = 225;
+            return angle;
+        }
+        if (x > 115 && x <= 315)
+        {
+            angle = 270;
+            return angle;
+        }
+        if (x > 1 && x <= 10)
+        {
+            angle = 315;
+            return angle;
+        }
+        return 0;
+    }
+    public string CheckAngle(float angle)
+    {
+        string roteTo = string.Empty;
+        if (angle == 0)
+        {
+			roteTo = "choujiang";
+        }
+        else if (angle == 45)
+        {
+            MainController.instance.localPlayer.AddCoins(1500);
+			roteTo = "1500icons";
+        }
+        else if (angle == 90)
+        {
+            MainController.instance.localPlayer.AddCoins(20000);
+			roteTo = "20000icons";
+        }
+        else if (angle == 135)
+        {
+            MainController.instance.localPlayer.AddCash(50);
+			roteTo = "50zuan";
+        }
+        else if (angle == 180)
+        {
+            AddItem(60005, 2);
+			roteTo ="TXWH";
+        }
+        else if (angle == 225)
+        {
+            AddItem(60011, 2);
+			roteTo ="rock2";
+        }
+        else if (angle == 270)
+        {
+			roteTo = "ZJZL";
+        }
+        else if (angle == 315)
+        {
+            MainController.instance.localPlayer.AddCash(20);
+			roteTo ="20zuan";
+        }
+
+        return roteTo;
+    }
+
+	public string[] CheckAngle(List<float>angle)
+	{
+		string[] roteTo = new string[angle.Count];
+		for (int i=0; i < angle.Count; i++) {
+			roteTo[i]=string.Empty;
+			if (angle[i] == 0)
+			{
+				roteTo[i] = "choujiang";
+			}
+			else if (angle[i] == 45)
+			{
+				MainController.instance.localPlayer.AddCoins(1500);
+				roteTo[i] = "1500icons";
+			}
+			else if (angle[i] == 90)
+			{
+				MainController.instance.localPlayer.AddCoins(20000);
+				roteTo[i] = "20000icons";
+			}
+			else if (angle[i] == 135)
+			{
+				MainController.instance.localPlayer.AddCash(50);
+				roteTo[i] = "50zuan";
+			}
+			else if (angle[i] == 180)
+			{
+				AddItem(60005, 2);
+				roteTo[i] ="TXWH";
+			}
+			else if (angle[i] == 225)
+			{
+				AddItem(60011, 2);
+				roteTo[i] ="rock2";
+			}
+			else if (angle[i] == 270)
+			{
+				roteTo[i] = "ZJZL";
+			}
+			else if (angle[i] == 315)
+			{
+				MainController.instance.localPlayer.AddCash(20);
+				roteTo[i] ="20zuan";
+			}
+			
+			
+		}
+		return roteTo;
+	}
+    public void AddItem(int id, int detaValue)
+    {
+
+        PowerupDescription description = DescriptionDatabase.FindDescription(id) as PowerupDescription;
+        BaseItem baseitem = description.CreateItem();
+        int count = 0;
+        //获取玩家身上的糖果数量
+        BaseItem item = MainController.instance.localPlayer.FindItem(description);
+        if (item != null)
+        {
+            count = item.stackable.count;
+            MainController.instance.localPlayer.RemoveItem(item);
+        }
+        //添加上一个包裹中糖果的数量
+        baseitem.stackable.count = count + detaValue;
+        //重新添加物品
+        MainController.instance.localPlayer.AddItem(baseitem);
+    }
+    #endregion
+    static Queue<string> logs = new Queue<string>();
+
+    public static void Log(string str)
+    {
+        Debug.Log(str);
+        logs.Enqueue(str);
+        if (logs.Count < 1)
+            return;
+        if (logs.Count > 35)
+            logs.Dequeue();
+
+        string S = string.Empty;
+
+        for (int i = 0; i < logs.Count; i++)
+        {
+            string s = logs.ToArray()[i];
+            while (s.Length > 80)
+            {
+                S += "\n" + i + " " + s.Substring(0, 80);
+                s = s.Substring(80, s.Length - 80);
+            }
+            S += "\n" + i + " " + s;
+        }
+
+
+        GameObject go = GameObject.Find("Debug Text2");
+        if (go != null)
+        {
+            GUIText t = go.GetComponentsInChildren<GUIText>()[0];
+            t.text = S;
+
+        }
+    }
+}
+
+internal class appScoreDescription : Description
+{
+    public string packageName;
+    public string appScoreUrl;
+
+
+    public override void InitializeFromXml(XElement element)
+    {
+        base.InitializeFromXml(element);
+        this.packageName = Description.ParseStringXmlAttribute(element, "packageid", null);
+        this.appScoreUrl = Description.ParseStringXmlAttribute(element, "url", null);
+    }
+}

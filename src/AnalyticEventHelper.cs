@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class AnalyticEventHelper
+{
+	public static string GetValueBucketRange(int value, int bucketSize)
+	{
+		return GetValueBucketRange(value, bucketSize, 0);
+	}
+
+	/// <summary>
+	/// Groups a value into an inclusive range label. With size 10: 0 gives "0-10", 1..10 gives
+	/// "1-10", 11 gives "11-20". With maxBuckets 5, 51 gives "51+". bucketSize must be non-zero.
+	/// </summary>
+	public static string GetValueBucketRange(int value, int bucketSize, int maxBuckets)
+	{
+		if (maxBuckets > 0)
+		{
+			int num = bucketSize * maxBuckets;
+			if (value > num)
+			{
+				return (num + 1) + "+";
+			}
+		}
+		// Size 1 returns the exact value.
+		if (bucketSize == 1)
+		{
+			return value.ToString();
+		}
+		int num2 = 0;
+		int num3;
+		if (value == 0)
+		{
+			num3 = bucketSize;
+		}
+		else
+		{
+			num2 = Mathf.FloorToInt((value - 1) / bucketSize) * bucketSize;
+			num3 = num2 + bucketSize;
+			num2++;
+		}
+		return num2 + "-" + num3;
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class BackToMainMenu : MonoBehaviour 
+{	
+	public bool enableEscapeKey = true;
+	
+	public void OnClick()
+    {
+        BradevioMainController.instance.SetRootScene("Scenes/MainMenuScene");
+    }
+    
+    void Update()
+    {
+        if ( enableEscapeKey && Input.GetKeyDown(KeyCode.Escape) )
+        {
+            OnClick();
+        }
+    }
+}

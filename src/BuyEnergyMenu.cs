@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BuyEnergyMenu : MenuElement
+{
+	public void Show()
+	{
+		menuBase.Activate();
+	}
+}

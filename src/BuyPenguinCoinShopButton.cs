@@ -1,0 +1,13 @@
+using UnityEngine;
+public class BuyPenguinCoinShopButton : MenuElement
+{
+	public void OnClick()
+	{	
+		IAPDescription desc = IAPManager.instance.FindIapDescriptionBySkuId("PAY_UNLOCK_SUPER_BRADEVIO");
+		if(desc != null)
+		{
+			Menus.instance.GameOverPackagePopup.GameoverPackageButton.CoinIAPDescription = desc;
+			Menus.instance.GameOverPackagePopup.menuBase.Activate();
+		}
+	}
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class CantBuyCoinButton : IAPShopEntry
+{
+    /// <summary>
+    /// sprite of the package
+    /// </summary>
+    public UISlicedSprite packageSprite;
+    public GameObject DoubleSprite;
+    private IAPStarterPackDescription iapStartPackDescription;
+    private CashPackDescription cashPackDescription;
+    /// <summary>
+    /// the most fittable package
+    /// </summary>
+    private IAPDescription coinIAPDescription;
+
+    private void OnClick()
+    {
+        // The pay position is set before the base click handles the purchase.
+        AlvaraHelper.payPosition="余额不足弹窗";    
+        base.OnClick();
+    }
+    new private void OnEnable()
+    {
+        DoubleSprite.SetActive(false);
+        IAPManager.instance.Reload();
+        List<IAPDescription> IAPList = IAPManager.instance.iapDescriptions;
+        // The first purchasable, visible item with either SKU wins, so list order decides between
+        // them. If none matches, the previous value is kept.
+        foreach (IAPDescription item in IAPList)
+        {
+             if (item.IsAvailableToPurchase() && !item.hideInShop)
+             {
+                 if (item.skuId == "PAY_OVERFLOW_PACKAGE")
+                 {
+                     coinIAPDescription = item;
+                    break;
+                }
+                 
+                 if (item.skuId == "PAY_LARGE_BAG_DIAMOND")
+                 {
+                     coinIAPDescription = item;
+                     break;
+                 }
+
+             }
+        }
+
+        if (coinIAPDescription.skuId == "PAY_OVERFLOW_PACKAGE")
+        {
+            if (AlvaraHelper.packgaeType == "CT")
+            {
+                packageSprite.spriteName = "package_full_ct";
+            }
+            else
+            {
+                packageSprite.spriteName = "package_full";
+            }
+        }
+        else
+        {
+            packageSprite.spriteName = "package_10";
+            // The doubled variant is the id with "2" appended. Its badge shows while the SKU+"2"
+            // pref is still false.
+            IAPDescription iapdesc = IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
+
+            if (iapdesc != null && !Prefs.GetBool(coinIAPDescription.skuId + "2"))
+            {
+                
+                DoubleSprite.SetActive(true);
+            }
+
+        }
+
+        SetIAP(coinIAPDescription);
+    }
+}

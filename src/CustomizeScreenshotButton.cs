@@ -1,0 +1,29 @@
+using UnityEngine;
+using Utils;
+
+/// <summary>
+/// Saves a screenshot of the main camera and only the Screenshot layer of the UI camera to the
+/// photo album.
+/// </summary>
+public class CustomizeScreenshotButton : MenuElement {
+  
+  public void OnClick() {
+    // Capture screenshot
+    Camera mainCamera = NGUITools.FindCameraForLayer(MainController.instance.GetUILayer());
+    // The UI camera mask is restored right after capture so normal UI rendering resumes.
+    int originalCameraMask = mainCamera.cullingMask;
+    int cameraMask = LayerMask.NameToLayer("Screenshot");
+    // Converts the layer index to a bit mask; for example layer 8 gives 256.
+    mainCamera.cullingMask = 1 << cameraMask;
+    Camera[] cameras = new Camera[2] { Camera.main, mainCamera};
+    string screenshotPath = MainController.instance.platform.GetScreenshotPath("temp/screenshot.png");
+    Capture.CaptureScreenshotToPath(cameras, screenshotPath);
+    mainCamera.cullingMask = originalCameraMask;
+    
+    // Save to devices
+    MainController.instance.platform.CopyImageToPhotoAlbum(screenshotPath, "Bradevio");
+    
+    // Light camera
+    CameraUtils.FadeCamera(0.5f, Color.white, false);
+  }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class DoubleCashButton : GetCoinsButton
+{
+
+    void OnEnable()
+    {
+        Menus.instance.coinShopMenu.CashRefreshUI += RefreshUI;
+        RefreshUI(string.Empty);
+    }
+
+    public void RefreshUI(string skid)
+    {
+        // The button stays until all four diamond packs have been bought, and then it
+        // unsubscribes.
+        if (!Prefs.GetBool("PAY_BOXFUL_DIAMOND", false) || !Prefs.GetBool("PAY_LARGE_BAG_DIAMOND", false) || !Prefs.GetBool("PAY_SMALL_BAG_DIAMOND", false) || !Prefs.GetBool("PAY_LITTLE_DIAMOND", false))
+        {
+            gameObject.SetActive(true);
+        }
+        else 
+        {
+            Menus.instance.coinShopMenu.CashRefreshUI -= RefreshUI;
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+public class GotoAppScoreURL : GotoURLButton 
+{
+	private void OnEnable()
+	{
+		List<appScoreDescription> appScoreDes = DescriptionDatabase.FindDescriptions<appScoreDescription>();
+		for(int i = 0 ; i < appScoreDes.Count ; i++)
+		{
+			if(appScoreDes[i].packageName == AlvaraHelper.packgaeName)
+			{
+				url = appScoreDes[i].appScoreUrl;
+			}
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using System;
+
+public class GotoCTURL : GotoURLButton 
+{
+	public GameObject CTbutton;
+	private void Awake()
+    {
+        url = "http://www.play.cn";
+    }
+	
+	private void OnEnable()
+	{
+		if(AlvaraHelper.packgaeType.Equals("CT"))
+		{
+			CTbutton.SetActive(true);
+		}else
+		{
+			CTbutton.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class GotoJinQiHuoDong : MenuElement {
+
+    public bool hideCurrentMenu = false;
+    
+    private int freeCJ = 0;
+    private TweenScale ts;
+
+    void Start()
+    {
+    }
+    
+    public void OnClick()
+    {
+        if (Menus.instance.xingyunLunPanpopup != null)
+        {            
+            AlvaraHelper.U3dEventStatistics("点击转盘按钮");
+
+            MenuBase oldActiveMenu = null;
+            // The previous menu is passed to Activate so it can be returned to; it stays null
+            // without a uiController.
+            if (uiController != null)
+            {
+                oldActiveMenu = uiController.GetActiveMenu();
+            }           
+
+            if (menuBase != null)
+            {
+                Menus.instance.xingyunLunPanpopup.menuBase.Activate(oldActiveMenu, false, false);
+            }
+
+            // Destroys ts, which is never assigned in this class.
+            Destroy( ts );
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GotoMelvadexFacebookURL : GotoURLButton 
+{
+    private void Awake()
+    {
+        url = "http://www.facebook.com/000000000000000";
+    }
+}

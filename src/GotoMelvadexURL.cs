@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GotoMelvadexURL : GotoURLButton 
+{
+    private void Awake()
+    {
+        url = "http://www.studio.example";
+    }
+}

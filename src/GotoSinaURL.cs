@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GotoSinaURL : GotoURLButton 
+{
+    private void Awake()
+    {
+        url = "http://weibo.com/u/0000000000";
+    }
+}

@@ -1,0 +1,114 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class GridButtonList : MonoBehaviour
+{
+    public GameObject SinaButton;
+    public GameObject RateAppButton;
+    public GameObject AlvaraButton;
+    public GameObject PromoButton;
+    public GameObject MovieButton;
+
+    void OnEnable()
+   {
+       ButtonListControl_ForANDROID();
+       ShowMovieButton();
+   }
+   
+    /// <summary>
+    /// Each known package key turns its button on only when the value is "0"; any other value hides
+    /// it.
+    /// </summary>
+    void ButtonListControl_ForANDROID()
+    {
+        System.Collections.Generic.List<appScoreDescription> appScore = DescriptionDatabase.FindDescriptions<appScoreDescription>();
+        for (int i = 0; i < appScore.Count; i++)
+        {
+            if (appScore[i].packageName == "SNB")
+            {
+                if (SinaButton != null)
+                {
+                    if (appScore[i].appScoreUrl == "0")
+                    {
+                        SinaButton.SetActive(true);
+                    }
+                    else
+                    {
+                        SinaButton.SetActive(false);
+                    }
+                }
+            }
+            else if (appScore[i].packageName == "RAB")
+            {
+                if (RateAppButton != null)
+                {
+                    if (appScore[i].appScoreUrl == "0")
+                    {
+                        RateAppButton.SetActive(true);
+                    }
+                    else
+                    {
+                        RateAppButton.SetActive(false);
+                    }
+                }
+            }
+            else if (appScore[i].packageName == "ZPB")
+            {
+                if (AlvaraButton != null)
+                {
+                    if (appScore[i].appScoreUrl == "0")
+                    {
+                        AlvaraButton.SetActive(true);
+                    }
+                    else
+                    {
+                        AlvaraButton.SetActive(false);
+                    }
+                }
+            }
+            else if (appScore[i].packageName == "PRO")
+            {
+                if (PromoButton != null)
+                {
+                    if (appScore[i].appScoreUrl == "0")
+                    {
+                        PromoButton.SetActive(true);
+                    }
+                    else
+                    {
+                        PromoButton.SetActive(false);
+                    }
+                }
+            }
+            else if (appScore[i].packageName == "MOVIE")
+            {
+                if (MovieButton != null)
+                {
+                    if (appScore[i].appScoreUrl == "0")
+                    {
+                        MovieButton.SetActive(true);
+                    }
+                    else
+                    {
+                        MovieButton.SetActive(false);
+                    }
+                }
+            }
+        }
+    }
+
+    void ButtonListControl_ForIOS()
+    {
+        
+    }
+
+
+    /// <summary>
+    /// Runs after the data pass, so the movie button always ends hidden; MovieButton must be
+    /// assigned.
+    /// </summary>
+    void ShowMovieButton()
+    {
+        MovieButton.SetActive(false);
+    }
+}

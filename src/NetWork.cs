@@ -1,0 +1,156 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using System.IO;
+
+public class NetWork : MonoBehaviour
+{
+	private string URL = "http://static.example:4001/public/static/";
+	public float maxloadtime=3f;
+	private static NetWork network;
+    
+	private static bool downloadIaps = false;
+	private static bool downloadMerchandisingslots =false;
+	private static bool downloadAppScore =false;
+	private static bool downloadversion =false;
+	private static bool iapsVersion_state = false;
+	
+	void Start(){
+		network = this;
+	}
+	
+	void OnEnable()
+	{
+		if (Application.internetReachability == NetworkReachability.NotReachable)
+		{
+			return;
+		}
+		Debug.Log ("StartDownloadThread_3"+URL);
+	}
+	
+	static string version="0" ;
+	
+	void LoadIapsFiles()
+	{
+		if(!downloadIaps&&needDownLoad("iaps.xml"))
+		{
+			StartCoroutine(DownloadThread("iaps.xml"));
+		}
+		if(!downloadMerchandisingslots&&needDownLoad("merchandisingslots.xml"))
+		{
+			StartCoroutine(DownloadThread("merchandisingslots.xml"));
+		}
+		if(!downloadAppScore&&needDownLoad("appScore.xml"))
+		{
+			StartCoroutine(DownloadThread("appScore.xml"));
+		}
+	}
+	
+	void Update(){
+		if (AlvaraHelper.getPackageState) {
+			AlvaraHelper.getPackageState = false;
+			StartCoroutine(DownloadThread("iapsVersion.txt"));
+		}
+	}
+	
+	IEnumerator DownloadThread(string strName)
+	{
+		if (AlvaraHelper.packgaeType == "COMMON") {
+			strName = "COMMON" + strName;
+		}
+		string FolderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
+		string	filePath = FolderPath + strName;
+		float oldTime = Time.time;
+		string strPath = URL + strName;
+		WWW www = new WWW (strPath);
+		yield return www; 
+		float curTime = Time.time;
+		if (curTime - oldTime < maxloadtime)
+		{
+			if (!System.IO.Directory.Exists(FolderPath))
+			{
+				System.IO.Directory.CreateDirectory(FolderPath);
+				Debug.Log( "CompleteWrite folder: " + FolderPath);
+			}
+			if (www.error != null)
+			{
+				if(www.error.Contains("404")&&downloadversion)
+				{
+					if (strName == "iapsVersion.txt"||strName == "iapsVersion_IOS.txt") 
+					{
+						downloadversion=true;
+						LoadIapsFiles ();
+					}
+				}
+				
+				Debug.Log( "readandwrite error: " + www.error + filePath );
+			}
+			else
+			{
+				
+				if (strName == "iapsVersion.txt"||strName == "iapsVersion_IOS.txt"||strName == "COMMONiapsVersion.txt") 
+				{
+					downloadversion=true;
+					version=www.text.Trim ();
+					LoadIapsFiles ();
+				}
+				else
+				readandwrite(www.bytes,filePath,strName);
+			}
+		}
+	}
+
+	void readandwrite(byte[] bf, string filePath,string filename)
+	{
+		try
+		{
+			
+			System.IO.FileStream bWrite = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
+			UtilBinaryWriter binWriter = new UtilBinaryWriter(bWrite);
+			
+			binWriter.Write(bf);
+			
+			binWriter.Flush();
+			binWriter.Close();
+			bWrite.Close();
+			if (filename == "merchandisingslots.xml" || filename == "merchandisingslots_IOS.xml") 
+			{
+				downloadMerchandisingslots = true;
+			}
+			else if (filename == "appScore.xml" || filename == "appScore_IOS.xml") 
+			{
+				downloadAppScore = true;
+			}
+			else if (filename == "iaps.xml" || filename == "iaps_IOS.xml") 
+			{
+				downloadIaps = true;
+			}
+		}
+		catch (Exception ex)
+		{
+			Debug.Log( "CompleteWrite error: " +ex + filePath);
+		}
+		
+		Debug.Log( "CompleteWrite: " + filePath);
+	}
+	bool needDownLoad(string filePath)
+	{
+		
+		if (AlvaraHelper.packgaeType == "COMMON") {
+			filePath = "COMMON" + filePath;
+		}
+		string FolderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
+		string versionLoad = string.Empty;
+		string fullPath = FolderPath + filePath;
+		if (System.IO.File.Exists (fullPath)) {
+			versionLoad = System.IO.File.ReadAllText(fullPath);
+			
+			string[] textinfo = versionLoad.Split(new char[] { '#' });
+			if (textinfo.Length > 2 && textinfo [1] == version) {
+				return false;
+			}
+			
+		}
+		return true;
+	}
+}

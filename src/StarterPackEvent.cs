@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Sends the pay or close analytics event for the starter pack popup, depending on where it is
+/// shown.
+/// </summary>
+public class StarterPackEvent : MonoBehaviour
+{
+    public bool pay = false;
+
+    void Start ()
+    {
+	}
+	
+	void Update ()
+    {
+	}
+
+    void OnClick()
+    {
+		// Any position other than the start is counted as end-of-game.
+		if (Menus.instance.starterPackPopup.popupPos == StarterPackPopupPos.SPPP_START)
+		{
+			if (pay)
+			{
+                GameEventManager.instance.NotifyPopPayBeforGame();
+                AlvaraHelper.payPosition = "游戏开始弹窗";
+			}
+			else
+			{
+				GameEventManager.instance.NotifyPopCloseBeforGame();
+			}
+		}
+		else
+		{
+			if (pay)
+			{
+                GameEventManager.instance.NotifyPopPayEndGame();
+                AlvaraHelper.payPosition = "游戏结束弹窗";
+			}
+			else
+			{
+				GameEventManager.instance.NotifyPopCloseEndGame();
+			}
+		}
+    }
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Plays a plain Vungle ad as the more-games ad.
+/// </summary>
+public class VungleMoreGamesAd : MoreGamesAd
+{
+	public override void Show()
+	{
+		VungleAccess.PlayAd();
+	}
+
+	public override bool IsAvailable()
+	{
+		return VungleAccess.IsVideoAvailable();
+	}
+}

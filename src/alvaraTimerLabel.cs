@@ -1,0 +1,50 @@
+using UnityEngine;
+using System;
+
+public class alvaraTimerLabel : MonoBehaviour
+{
+
+    private static string endTime = "2020-01-01 00:00:00";
+    public void StartEndingTime(GameObject gameObject, string endTime)
+    {
+        if (gameObject.GetComponent<alvaraTimerLabel>() == null)
+            gameObject.AddComponent<alvaraTimerLabel>();
+
+        alvaraTimerLabel.endTime = endTime;
+    }
+
+    public static string EndTime
+    {
+        set
+        {
+            try
+            {
+                DateTime endTime = Convert.ToDateTime(value);
+                alvaraTimerLabel.endTime = value;
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+    void Start()
+    {
+        InvokeRepeating("refreshLabel", 0f, 1f);
+    }
+    void refreshLabel()
+    {
+        UIWidget widget = GetComponent<UIWidget>();
+        UILabel label = widget as UILabel;
+        DateTime endTime = Convert.ToDateTime(alvaraTimerLabel.endTime);
+        DateTime nowTime = DateTime.Now;
+        TimeSpan timeDur = endTime.Subtract(nowTime);
+        if (timeDur.TotalSeconds > 0)
+        {
+            label.text = "还剩" + timeDur.Days + "天" + timeDur.Hours + "小时" + timeDur.Minutes + "分" + timeDur.Seconds + "秒";
+        }
+        else
+        {
+            label.text = "已经结束！";
+        }
+    }
+}

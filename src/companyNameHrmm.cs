@@ -1,0 +1,18 @@
+using UnityEngine;
+using Utils;
+public class companyNameHrmm : MonoBehaviour 
+{
+	public UILabel companyName;
+	void OnEnable()
+	{
+		if (AlvaraHelper.packgaeType.Equals ("MM")) {
+			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2_hrmm");
+		} else if (AlvaraHelper.packgaeType.Equals ("CM")) {
+			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2_wecm");
+		} else if (AlvaraHelper.packgaeType.Equals ("COMMON")) {
+			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2_wecm");
+		} else {
+			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2");
+		}
+	}
+}

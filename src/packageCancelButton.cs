@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class packageCancelButton : MonoBehaviour 
+{
+
+	public GameObject ct;
+	public GameObject common;
+	// Use this for initialization
+	void Start () 
+	{
+		if (AlvaraHelper.packgaeType == "CT") 
+		{
+			ct.SetActive(true);
+			common.SetActive(false);
+		}
+		else 
+		{
+			ct.SetActive(false);
+			common.SetActive(true);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class weibologin : MonoBehaviour 
+{
+    void OnClick()
+    {
+        AlvaraHelper.U3dLogin();
+    }
+
+   
+}

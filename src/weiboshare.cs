@@ -1,0 +1,36 @@
+using UnityEngine;
+using ItemAndBuilding;
+using ItemAndBuilding.ClimberAbility;
+using Animation;
+using Utils;
+using ItemAndBuilding.Item;
+using ItemAndBuilding.Powerups;
+
+public class weiboshare : MonoBehaviour
+{
+	public bool gameover;
+	public bool buyRoles;
+	public bool buyHelper;
+	public bool helperLevelUp;
+    void OnClick()
+    {
+        AlvaraHelper.U3dShareToFriendsWeiBo();
+
+		if(gameover)
+		{
+			GameEventManager.instance.NotifyGameoverShare();
+		}
+		else if(buyRoles)
+		{
+			GameEventManager.instance.NotifyUnlockRoseShare();
+		}
+		else if(buyHelper)
+		{
+			GameEventManager.instance.NotifyGetHelperShare();
+		}
+		else if(helperLevelUp)
+		{
+			GameEventManager.instance.NotifyGetHelperShare();
+		}
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using UnityEngine;
+using System.Collections;
+using ItemAndBuilding;
+using ItemAndBuilding.ClimberAbility;
+using Animation;
+using Utils;
+using ItemAndBuilding.Item;
+using ItemAndBuilding.Powerups;
+using Assets.Scripts.menu.gameover;
+
+public class weixinShare : MonoBehaviour 
+{
+	public bool gameover;
+	public bool buyRoles;
+	public bool buyHelper;
+	public bool helperLevelUp;
+	void OnClick()
+	{
+		if (gameover) {
+			System.Random rm = new System.Random ();
+			int caption = rm.Next (1, 5);
+			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + caption);
+			AlvaraHelper.CaptureScreen ();
+			GameEventManager.instance.NotifyGameoverShare ();
+			AlvaraHelper.U3dShareToFriendsWeiXin ();
+		} else {
+			StartCoroutine(ShowShareMenu());
+			
+			if(buyRoles)
+			{
+				GameEventManager.instance.NotifyUnlockRoseShare();
+			}
+			else if(buyHelper)
+			{
+				GameEventManager.instance.NotifyGetHelperShare();
+			}
+			else if(helperLevelUp)
+			{
+				GameEventManager.instance.NotifyGetHelperShare();
+			}
+		}
+	}
+	private IEnumerator ShowShareMenu(){	
+		yield return StartCoroutine(RenderScreenshot());
+		AlvaraHelper.U3dShareToFriendsWeiXin ();
+	}
+	public IEnumerator RenderScreenshot()
+	{
+		Menus.instance.PhotoLayoutSahrePanel.SetActive (true);
+		yield return StartCoroutine(Menus.instance.PhotoLayoutSahrePanel.GetComponent<PhotoLayoutSharePanel> ().LoadSence ());
+		yield return new WaitForSeconds (0.1f);
+		AlvaraHelper.PhotoLayoutCaptureScreen ();
+		Menus.instance.PhotoLayoutSahrePanel.SetActive (false);
+	}
+}

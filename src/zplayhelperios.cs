@@ -1,0 +1,6 @@
+using UnityEngine;
+using Utils;
+
+public class zplayhelperios : MonoBehaviour
+{  
+}
