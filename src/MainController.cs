@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using Holoville.HOTween;
 using Social;
-using SimpleJSON;
 
 using Assets.clientcore;
 using Assets.clientcore.social;

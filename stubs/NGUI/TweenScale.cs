@@ -1,0 +1,14 @@
+// Stand-in for NGUI 2.x's TweenScale (NGUI is not available here): only what src/ uses.
+// Moves transform.localScale from `from` to `to`.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void Sample(float f)
+    {
+        transform.localScale = Vector3.Lerp(from, to, f);
+    }
+}

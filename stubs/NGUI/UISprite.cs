@@ -1,0 +1,14 @@
+// Stand-in for NGUI 2.x's UISprite (NGUI is not available here): only what src/ uses.
+using UnityEngine;
+
+public class UISprite : UIWidget
+{
+    public string spriteName;
+    public float fillAmount = 1f;
+
+    // The atlases are not here: every sprite is a blank one of size zero.
+    public UIAtlas.Sprite GetAtlasSprite()
+    {
+        return new UIAtlas.Sprite();
+    }
+}
