@@ -33,6 +33,14 @@ namespace UnityEngine
             }
         }
 
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            if (callback != null)
+            {
+                callback(false);
+            }
+        }
+
         public static void ShowAchievementsUI()
         {
         }
