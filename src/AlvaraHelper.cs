@@ -3,10 +3,9 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using ItemAndBuilding.Powerups;
-using ItemAndBuilding.Item;
+using Powerups;
+using Item;
 using Utils;
-using ItemAndBuilding;
 
 public class AlvaraHelper : MonoBehaviour
 {

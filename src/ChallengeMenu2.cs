@@ -1,6 +1,5 @@
 using Utils;
 using UnityEngine;
-using Database;
 
 /// <summary>
 /// Menu used in the challenge menu.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Utils;
-using Database;
 
 /// <summary>
 /// Show some notifications for challenge progress,

@@ -128,7 +128,7 @@ public class Description {
 	/// Any parse failure is swallowed and defaultDate returned, so a bad date reads as the default
 	/// value rather than an error.
 	/// </summary>
-	public DateTime ParseDateXmlAttribute(XElement element, string attributeName, DateTime defaultDate = new DateTime()) {
+	public static DateTime ParseDateXmlAttribute(XElement element, string attributeName, DateTime defaultDate = new DateTime()) {
 		string str = (string) element.Attribute(attributeName);
 		
 		if (str != null) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Social;
-using Social.GooglePlayGameServices;
 using Utils;
 
 public class GooglePlayGameServicesLoginButton : MenuElement {

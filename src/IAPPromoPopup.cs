@@ -39,10 +39,10 @@ public class IAPPromoPopup : MenuElement
 		// A dispatcher is created only when the requirements can stop being met. Its event closes
 		// the popup.
 		if (iapDescription.requirements != null &&
-		    iapDescription.requirements.PossibleToUnsatisfy())
+		    iapDescription.requirements.PossibleToUnsatisfy(null))
 		{
 			requirementUnsatisfyEventDispatcher =
-				iapDescription.requirements.CreateUnsatisfyEventDispatcher();
+				iapDescription.requirements.CreateUnsatisfyEventDispatcher(null);
 			requirementUnsatisfyEventDispatcher.RequirementSatisfyEvent +=
 				OnRequirementUnsatisfyEvent;
 		}

@@ -15,7 +15,7 @@ public class InboxPanel : MenuElement
     public GameObject friendEntryPrefab;
     public GameObject rewardEntryPrefab;
     
-    private SocialPlatformManager socialPlatformManager;
+    private SocialPlatformManager socialPlatformManager { get { return MainController.instance.socialPlatformManager; } }
 
     private UILabel leftButtonLabel;
     private UILabel rightButtonLabel;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using Holoville.HOTween;
 using Social;
-using SimpleJSON;
 
 using Assets.clientcore;
 using Assets.clientcore.social;
@@ -77,8 +76,8 @@ public class MainController : MonoBehaviour {
     public bool DoubleCrash = false;
 	
 	public void Awake() {
-        string test4 = AlvaraHelper.U3dgetMinPricePoint();
-        string test3 = AlvaraHelper.U3dgetVersionName();
+        AlvaraHelper.U3dgetMinPricePoint();
+        AlvaraHelper.U3dgetVersionName();
 		// Only the first instance survives scene loads; later copies from reloaded scenes destroy
 		// themselves before touching any state.
 		if (instance != null) {

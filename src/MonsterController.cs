@@ -556,6 +556,7 @@ public class MonsterController : MonoBehaviour {
             } else {
                 RemoveActivePowerups(false);
                 ActivePowerup activePowerup = powerupDescription.CreateActivePowerup(this);
+                _cachedActivePowerups = null;
                 PowerupAnimation powerupAnim = Utils.GameObjectUtils.InstantiateGameObject("Powerup/PowerupAnimation", MainGame.instance.dynamicUI).GetComponent<PowerupAnimation>();
                 powerupAnim.SetPowerup(powerupDescription);
                 activePowerup.powerupStartAnimation = powerupAnim;

@@ -7,7 +7,7 @@ public class SendRequestsPanel : MenuElement
     private const int AMOUNT_APP_USERS = 20;
     private const int AMOUNT_NON_APP_USERS = 30;
 
-    private SocialPlatformManager socialPlatformManager;
+    private SocialPlatformManager socialPlatformManager { get { return MainController.instance.socialPlatformManager; } }
 	
     public GameObject askFriendPrefab;
 	public GameObject connectToFacebookMenu;

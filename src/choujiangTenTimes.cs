@@ -1,5 +1,4 @@
 using UnityEngine;
-using Database;
 using Utils;
 using System.Collections.Generic;
 

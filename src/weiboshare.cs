@@ -1,10 +1,5 @@
 using UnityEngine;
-using ItemAndBuilding;
-using ItemAndBuilding.ClimberAbility;
-using Animation;
 using Utils;
-using ItemAndBuilding.Item;
-using ItemAndBuilding.Powerups;
 
 public class weiboshare : MonoBehaviour
 {

@@ -1,12 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using ItemAndBuilding;
-using ItemAndBuilding.ClimberAbility;
-using Animation;
 using Utils;
-using ItemAndBuilding.Item;
-using ItemAndBuilding.Powerups;
 using Assets.Scripts.menu.gameover;
 
 public class weixinShare : MonoBehaviour 

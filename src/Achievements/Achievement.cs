@@ -1,8 +1,6 @@
 using UnityEngine;
 using Achievements.Descriptions;
 using Holoville.HOTween;
-using Holoville.HOTween.Core;
-using Game.Basics;
 using Utils;
 
 

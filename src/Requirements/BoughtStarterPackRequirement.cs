@@ -1,7 +1,6 @@
 using Requirements;
 using UnityEngine;
 using Item;
-using ExtendableEventAttribute;
 
 namespace Requirements {
 	public class BoughtStarterPackRequirement : Requirement {

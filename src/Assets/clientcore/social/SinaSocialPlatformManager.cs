@@ -77,7 +77,7 @@ namespace Assets.clientcore.social
 			};
 		}
 
-		public Social.LeaderboardDescription defaultLeaderboard
+		public LeaderboardDescription defaultLeaderboard
 		{
 			get
 			{

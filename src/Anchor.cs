@@ -1,0 +1,4 @@
+/* Where GridScroller.ScrollToEntry puts the entry in the view. */
+public enum Anchor {
+	CENTER,
+}

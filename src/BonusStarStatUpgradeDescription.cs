@@ -1,0 +1,10 @@
+/// <summary>
+/// Percentage upgrade named bonusStar in the XML.
+/// </summary>
+public class BonusStarStatUpgradeDescription : PercentageStatUpgradeDescription
+{
+	public override string name
+	{
+		get { return "BonusStar"; }
+	}
+}

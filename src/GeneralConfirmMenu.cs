@@ -1,0 +1,33 @@
+using System;
+using EventExtension;
+
+/* Asks the player a yes/no question.  The menu's confirm and cancel buttons call Confirm and
+ * Cancel, which close it and then tell the caller the answer. */
+public class GeneralConfirmMenu : MenuElement {
+	public UILabel label;
+
+	private Action<bool> onAnswered;
+
+	public void Show(string text, Action<bool> onAnswered) {
+		label.text = text;
+		this.onAnswered = onAnswered;
+		menuBase.Activate();
+	}
+
+	public void Confirm() {
+		Answer(true);
+	}
+
+	public void Cancel() {
+		Answer(false);
+	}
+
+	/* The menu is closed before the caller hears the answer, so the caller can open another menu
+	 * at once; each question is answered once. */
+	private void Answer(bool confirmed) {
+		Action<bool> answered = onAnswered;
+		onAnswered = null;
+		menuBase.Deactivate();
+		answered.Fire(confirmed);
+	}
+}

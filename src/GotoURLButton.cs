@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/* A button that opens a web page; subclasses set the url. */
+public class GotoURLButton : MonoBehaviour {
+	public string url;
+
+	public void OnClick() {
+		MainController.instance.platform.ShowWebPage(url);
+	}
+}

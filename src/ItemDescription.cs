@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Anything the player can own as an item: it has a cost, can make its item and its icon, and may
+/// be used up at once when earned instead of being kept.
+/// </summary>
+public class ItemDescription : Description
+{
+	/* What the item costs; a group without costs when the XML names none, which counts as free. */
+	public CostGroupDescription cost;
+	
+	/* False for items that cannot be bought with the costs (only through an IAP or as loot). */
+	public bool isPurchasable;
+	
+	/* The item components named in the "components" child (shop text, exclusive item...). */
+	public List<ItemComponentDescription> components;
+	
+	/// <summary>
+	/// Reads the "cost" child (a cost group), the "purchasable" attribute (true when absent) and
+	/// the "components" child, whose elements are named as in ItemComponentXmlToTypeMappings.
+	/// </summary>
+	public override void InitializeFromXml(XElement element)
+	{
+		base.InitializeFromXml(element);
+		
+		cost = ParseCostGroupFromChildXmlElement(element, "cost");
+		if (cost == null) {
+			cost = new CostGroupDescription();
+			cost.SetCosts(new CostDescription[0]);
+		}
+		
+		isPurchasable = ParseBoolXmlAttribute(element, "purchasable", true);
+		
+		components = new List<ItemComponentDescription>();
+		XElement componentsElement = element.Element("components");
+		if (componentsElement != null) {
+			foreach (XElement componentElement in componentsElement.Elements()) {
+				ItemComponentDescription component = ItemComponentXmlToTypeMappings.CreateItemComponentDescriptionFromXmlName(componentElement.Name.ToString());
+				if (component != null) {
+					component.InitializeFromXml(componentElement);
+					components.Add(component);
+				}
+			}
+		}
+	}
+	
+	/* Replaces the cost with a single coin cost of the given amount. */
+	protected void SetCoinCost(int coins)
+	{
+		CoinCostDescription coinCost = new CoinCostDescription();
+		coinCost.amount = coins;
+		cost = new CostGroupDescription();
+		cost.SetCosts(new CostDescription[] { coinCost });
+	}
+	
+	public bool IsFree(LocalPlayer player)
+	{
+		return cost.IsFree(player);
+	}
+	
+	/*  Returns a new item of this description for the player's inventory.  */
+	public virtual Item.BaseItem CreateItem()
+	{
+		return new Item.BaseItem(this);
+	}
+	
+	/*  Returns the icon made under the given parent, or null when the item has none.  */
+	public virtual GameObject CreateIcon(Transform attachToParent)
+	{
+		return null;
+	}
+	
+	public bool TryConsume(LocalPlayer player, EarnEventSource eventSource)
+	{
+		return TryConsume(player, 1, eventSource);
+	}
+	
+	/// <summary>
+	/// Returns true when earning count of this item used it up at once (loot given instead), so
+	/// no item is to be added; false (the default) when the item is to be kept.
+	/// </summary>
+	public virtual bool TryConsume(LocalPlayer player, int count, EarnEventSource eventSource)
+	{
+		return false;
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using EventExtension;
+
+/* The options menu.  A running game listens to enableEvent and disableEvent to pause while the
+ * menu is open. */
+public class OptionsMenu : MenuElement {
+	public event Action enableEvent;
+	public event Action disableEvent;
+
+	private void OnEnable() {
+		enableEvent.Fire();
+	}
+
+	private void OnDisable() {
+		disableEvent.Fire();
+	}
+}

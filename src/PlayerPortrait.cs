@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/* Shows a player's profile picture. */
+public class PlayerPortrait : MonoBehaviour {
+	/* Draws the picture. */
+	public Renderer portraitRenderer;
+
+	/* The player shown. */
+	public Social.GameUser gameUser;
+
+	/* A player without a picture shows none. */
+	public void SetGameUser(Social.GameUser gameUser) {
+		this.gameUser = gameUser;
+		portraitRenderer.material.mainTexture = gameUser.profileImage;
+	}
+}

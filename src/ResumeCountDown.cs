@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/* On the panel MainGame shows to resume a paused run: counts down, then hides itself and
+ * unpauses the run.  It counts in real time, as game time stands still while paused. */
+public class ResumeCountDown : MonoBehaviour {
+	public UILabel countDownLabel;
+
+	/* Seconds counted down. */
+	public int countDownSeconds = 3;
+
+	private float startTime;
+
+	private void OnEnable() {
+		Restart();
+	}
+
+	/* Counts down from the start again. */
+	public void Restart() {
+		startTime = Time.realtimeSinceStartup;
+		Refresh();
+	}
+
+	private void Update() {
+		if (Time.realtimeSinceStartup - startTime >= countDownSeconds) {
+			gameObject.SetActive(false);
+			MainGame.instance.gamePaused = false;
+		} else {
+			Refresh();
+		}
+	}
+
+	/* Shows the whole seconds left, rounded up: 3, 2, 1. */
+	private void Refresh() {
+		float secondsLeft = countDownSeconds - (Time.realtimeSinceStartup - startTime);
+		countDownLabel.text = ((int)System.Math.Ceiling(secondsLeft)).ToString();
+	}
+}

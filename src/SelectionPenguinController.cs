@@ -1,0 +1,50 @@
+using UnityEngine;
+using Utils;
+
+/* A penguin of the selection scene: holds the model of its penguin, dressed in the clothes the
+ * player wears, and plays its animations and its sound. */
+public class SelectionPenguinController : MonoBehaviour {
+	/* Played when the penguin is selected. */
+	public AudioClip selectAudioClip;
+
+	public PenguinDescription penguinDescription;
+
+	private GameObject penguinModel;
+
+	/* Puts the selection model of the penguin under this object, replacing the one before. */
+	public void SetPenguinDescription(PenguinDescription penguinDescription) {
+		this.penguinDescription = penguinDescription;
+		if (penguinModel != null) {
+			Destroy(penguinModel);
+		}
+		penguinModel = GameObjectUtils.InstantiateGameObject(penguinDescription.selectionPenguinName, transform);
+		RefreshPenguinParts();
+	}
+
+	/* Shows the parts of the clothes the player wears and hides the others. */
+	public void RefreshPenguinParts() {
+		penguinDescription.SetupPenguinParts(penguinModel);
+	}
+
+	/* Shows or hides the model's parts with these names (a clothing item tried on). */
+	public void SetPenguinPartsVisible(string[] partNames, bool visible) {
+		foreach (string partName in partNames) {
+			foreach (GameObject part in GameObjectUtils.FindChildrenWithName(penguinModel, partName)) {
+				part.SetActive(visible);
+			}
+		}
+	}
+
+	public void PlayAnimation(string animationName) {
+		penguinModel.animation.Play(animationName);
+	}
+
+	/* Plays after the animation playing now. */
+	public void QueueAnimation(string animationName) {
+		penguinModel.animation.PlayQueued(animationName);
+	}
+
+	public void PlaySound() {
+		AudioUtils.PlayOneShot(selectAudioClip, AudioChannelType.UI_Menu);
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+using UnityEngine;
+
+/* The phone number part of the submit phone popup. */
+public class SubmitPhone : MonoBehaviour {
+	/* Opens the popup to update the phone number when the channel has switched that on
+	 * (MainController.OpenUpdatePhoneNumner), and waits until it is closed. */
+	public IEnumerator OpenUpdatePhoneNumber() {
+		if (MainController.instance.OpenUpdatePhoneNumner) {
+			Menus.instance.submitPhonePopup.Show();
+			yield return StartCoroutine(Menus.instance.submitPhonePopup.menuBase.WaitUntilDeactivated());
+		}
+	}
+}

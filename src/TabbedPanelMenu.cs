@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/* A menu whose children with a TabbedPanelMenuTab are tabs; one is shown at a time. */
+public class TabbedPanelMenu : MonoBehaviour {
+	/* Shows the tab named tabName and hides the others. */
+	public void SelectTab(string tabName) {
+		foreach (Transform child in transform) {
+			if (child.GetComponent<TabbedPanelMenuTab>() != null) {
+				child.gameObject.SetActive(child.name == tabName);
+			}
+		}
+	}
+}
