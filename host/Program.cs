@@ -25,24 +25,35 @@ public static class Program
         return 0;
     }
 
-    // What the first scene holds for the start: a GameObject with MainController and its description XMLs.
+    // What the first scene holds for the start: MainController with its description XMLs, and the
+    // AlvaraHelper object that the native SDK answers.
     public static GameObject Start(string dataFolder)
     {
         Engine.sceneLoaded += level => System.Console.WriteLine("level loaded: " + level);
-        var main = new GameObject("MainController");
-        main.SetActive(false);
-        Type type = FindType("MainController");
-        if (type != null)
+        GameObject main = SceneObject("MainController");
+        Component controller = main.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == "MainController");
+        if (controller != null)
         {
-            var component = main.AddComponent(type);
             string folder = Path.Combine(dataFolder, "descriptions");
             var xmls = (Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml") : new string[0]).OrderBy(f => f)
                 .Select(f => new TextAsset(Path.GetFileNameWithoutExtension(f), File.ReadAllText(f))).ToArray();
-            type.GetField("descriptionXmls", Members).SetValue(component, xmls);
+            controller.GetType().GetField("descriptionXmls").SetValue(controller, xmls);
         }
+        GameObject helper = SceneObject("AlvaraHelper");
         main.SetActive(true);
+        helper.SetActive(true);
         Engine.Frame();
         return main;
+    }
+
+    // An inactive scene object named after the game's type, with that component if the type is in the build.
+    static GameObject SceneObject(string typeName)
+    {
+        var gameObject = new GameObject(typeName);
+        gameObject.SetActive(false);
+        Type type = FindType(typeName);
+        if (type != null) Serialized(gameObject.AddComponent(type));
+        return gameObject;
     }
 
     static string FindDataFolder()
@@ -114,7 +125,21 @@ public static class Program
 
     static void AddComponents(GameObject gameObject, IEnumerable<string> typeNames)
     {
-        foreach (string name in typeNames) gameObject.AddComponent(RequireType(name));
+        foreach (string name in typeNames) Serialized(gameObject.AddComponent(RequireType(name)));
+    }
+
+    // A scene's component comes with its serialized fields filled: no null text, array or list.
+    static Component Serialized(Component component)
+    {
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (field.IsInitOnly || field.GetValue(component) != null) continue;
+            Type type = field.FieldType;
+            if (type == typeof(string)) field.SetValue(component, "");
+            else if (type.IsArray) field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+            else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) field.SetValue(component, Activator.CreateInstance(type));
+        }
+        return component;
     }
 
     static GameObject MakePath(string path)
