@@ -15,6 +15,7 @@ public static class Program
 
     public static int Main(string[] args)
     {
+        Engine.sceneLoaded += level => System.Console.WriteLine("level loaded: " + level);
         Start(args.Length > 0 ? args[0] : FindDataFolder());
         string line;
         while ((line = System.Console.In.ReadLine()) != null)
@@ -29,7 +30,6 @@ public static class Program
     // AlvaraHelper object that the native SDK answers.
     public static GameObject Start(string dataFolder)
     {
-        Engine.sceneLoaded += level => System.Console.WriteLine("level loaded: " + level);
         GameObject main = SceneObject("MainController");
         Component controller = main.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == "MainController");
         if (controller != null)
@@ -56,7 +56,7 @@ public static class Program
         return gameObject;
     }
 
-    static string FindDataFolder()
+    public static string FindDataFolder()
     {
         for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
         {
