@@ -145,12 +145,16 @@ public static class Program
     static GameObject MakePath(string path)
     {
         Transform parent = null;
+        string made = null;
+        bool asset = false; // a path in a prefab makes parts of that asset (registered under their path)
         foreach (string name in path.Split('/'))
         {
+            made = made == null ? name : made + "/" + name;
             Transform child = parent == null ? Engine.Roots().Select(g => g.transform).FirstOrDefault(t => t.name == name) : parent.Find(name);
+            if (child == null && parent == null && (child = Engine.Prefabs().Select(g => g.transform).FirstOrDefault(t => t.name == name)) != null) asset = true;
             if (child == null)
             {
-                child = new GameObject(name).transform;
+                child = (asset ? Engine.CreatePrefab(made) : new GameObject(name)).transform;
                 child.parent = parent;
             }
             parent = child;
@@ -189,10 +193,16 @@ public static class Program
         return component;
     }
 
+    // A component, or the object itself for "GameObject" (SetActive…)
+    static object Target(string path, string typeName)
+    {
+        return typeName == "GameObject" ? Find(path) : Component(path, typeName);
+    }
+
     static void Set(string path, string member, string text)
     {
         int dot = member.LastIndexOf('.');
-        Component component = Component(path, member.Substring(0, dot));
+        object component = Target(path, member.Substring(0, dot));
         string name = member.Substring(dot + 1);
         FieldInfo field = component.GetType().GetField(name, Members);
         if (field != null)
@@ -207,7 +217,7 @@ public static class Program
     static void Call(string path, string member, string[] args)
     {
         int dot = member.LastIndexOf('.');
-        Component component = Component(path, member.Substring(0, dot));
+        object component = Target(path, member.Substring(0, dot));
         string name = member.Substring(dot + 1);
         MethodInfo method = component.GetType().GetMethods(Members)
             .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length) ?? throw new ArgumentException("no method " + member);
@@ -236,6 +246,11 @@ public static class Program
             return target.GetComponent(type);
         }
         if (type == typeof(string)) return text;
+        if (type == typeof(Vector3))
+        {
+            float[] v = text.Split(',').Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(v[0], v[1], v[2]);
+        }
         if (type.IsEnum) return Enum.Parse(type, text);
         return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
