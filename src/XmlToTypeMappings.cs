@@ -92,6 +92,8 @@ public class XmlToTypeMappings
 		mappings.Add("randomGroupSection", typeof(RandomGroupSectionDescription));
 		mappings.Add("fallingIciclesSection", typeof(FallingIciclesSectionDescription));
 		mappings.Add("tutorial", typeof(TutorialDescription));
+		mappings.Add("dailyChallenge", typeof(TaskListChallengeDescription));
+		mappings.Add("weeklyChallenge", typeof(TaskListChallengeDescription));
 		mappings.Add("collectibleTask", typeof(CollectibleTaskDescription));
 		mappings.Add("collectLetterTask", typeof(CollectLetterTaskDescription));
 		mappings.Add("coinPickup", typeof(CoinPickupDescription));
