@@ -1,0 +1,70 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/* A run's scene (data/scenes/run.txt) after the start; the game's statics a run leaves behind are reset. */
+public abstract class RunTest : GameTest
+{
+	protected readonly MainController main;
+
+	protected RunTest() {
+		MainGame.preselectedPowerups.Clear();
+		MainGame.gamesStartedCount = 0;
+		Pickup.allActivePickups.Clear();
+		AlvaraHelper.GetLife = false;
+		main = StartGame();
+		Run(File.ReadAllLines(Path.Combine(Program.FindDataFolder(), "scenes", "run.txt")));
+	}
+
+	protected static MainGame game { get { return MainGame.instance; } }
+	protected static MonsterController player { get { return MainGame.instance.playerController; } }
+
+	/* The character selection screen, its Ready button, then the booster menu's play button. */
+	protected static void Play() {
+		Run("call Game BradevioMainController.SetRootScene Scenes/PlayerSelectionScene", "frames 2", "click UI/Penguins/Ready", "frames 1",
+			"click UI/Boosters/PlayButton", "frames 2");
+	}
+
+	protected static void Pick<T>() where T : Pickup {
+		Pickup.allActivePickups.OfType<T>().First().OnTriggerEnter(player.controller);
+	}
+
+	/* Runs frames until the player has fallen into the water (the stand-in has no ground) and the popup shows. */
+	protected static void DrownAndWaitForPopup() {
+		for (int i = 0; i < 120 && !Menus.instance.extraLifePopupMenu.gameObject.activeSelf; i++) Engine.Frame();
+		Assert.True(player.IsDead());
+	}
+
+	protected static string Label(string path) {
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+}
+
+public class RunTests : RunTest
+{
+	[Fact]
+	public void ARunGoesFromTheStartButtonToGameOver() {
+		Play();
+		Assert.True(game.IsInTutorial());
+		Run("click MainGame(Clone)/HUD/Skip", "frames 3");
+		Assert.False(game.IsInTutorial());
+		Assert.Equal(160500, game.activeTrackSections[0].trackSectionDescription.id);
+		Assert.True(game.activeTrackSections.Count > 2);
+		Pick<CoinPickup>();
+		Run("frames 5");
+		Assert.True(game.distance > 2);
+		Assert.Equal("1", Label("MainGame(Clone)/HUD/Coins"));
+		DrownAndWaitForPopup();
+		Run("click UI/Life/Cancel", "frames 1");
+		Assert.True(game.gameHighScoreShowPanel.activeSelf);
+		LocalPlayer localPlayer = main.localPlayer;
+		Assert.Equal(1, localPlayer.coins);
+		Assert.Equal(1, localPlayer.exp);
+		Assert.Equal(game.score, localPlayer.highScore);
+		Assert.Equal(game.score, main.socialPlatformManager.localGameUser.GetHighScore(main.socialPlatformManager.leaderboards[0]));
+		Assert.True(File.Exists(Path.Combine(dataPath, "save")));
+		Run("click MainGame(Clone)/HighScore/Continue", "frames 1");
+		Assert.Equal(Mathf.FloorToInt(game.distance).ToString(), Label("MainGame(Clone)/GameOver/Distance"));
+	}
+}
