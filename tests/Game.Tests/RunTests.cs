@@ -9,6 +9,8 @@ public abstract class RunTest : GameTest
 	protected readonly MainController main;
 
 	protected RunTest() {
+		Prefs.Reset();
+		GameObjectDatabase.instance.UnloadAll();
 		MainGame.preselectedPowerups.Clear();
 		MainGame.gamesStartedCount = 0;
 		Pickup.allActivePickups.Clear();
