@@ -69,4 +69,64 @@ public class RunTests : RunTest
 		Run("click MainGame(Clone)/HighScore/Continue", "frames 1");
 		Assert.Equal(Mathf.FloorToInt(game.distance).ToString(), Label("MainGame(Clone)/GameOver/Distance"));
 	}
+
+	/* A run past the tutorial. */
+	void PlayAgain() {
+		Prefs.SetValue("tutorial", false);
+		Play();
+	}
+
+	[Fact]
+	public void AStarCountsForScoreWithTheScoreUpgradeAsBonusAndFillsTheFlightMeter() {
+		PlayAgain();
+		Transform point = game.currentTrackSection.trackObjects[0].gameObject.transform;
+		game.fishPickupGenerator.CreatePickup(DescriptionDatabase.FindDescription<PickupDescription>(220003), point, game.levelContext);
+		Pick<StarPickup>();
+		Assert.Equal(1f, game.starScore);
+		Assert.Equal(0.05f, game.bonusScore, 4);
+		Assert.Equal(game.distance + 1.05f, game.score, 4);
+		Assert.Equal(0.005f, game.flightMeter, 4);
+	}
+
+	[Fact]
+	public void APowerupPickupStartsItsPowerupAndAnotherOneEndsIt() {
+		PlayAgain();
+		PowerupPickup pickup = game.activeTrackSections.Select(s => s.trackObjects[0].gameObject.GetComponentInChildren<PowerupPickup>()).First(p => p != null);
+		pickup.OnTriggerEnter(player.controller);
+		Assert.True(player.HasActivePowerup<FishMagnetPowerup>());
+		Assert.NotNull(game.dynamicUI.GetComponentInChildren<PowerupAnimation>());
+		Assert.All(Pickup.allActivePickups, p => Assert.NotNull(p.GetComponentInChildren<FishMagnetEffect>()));
+		pickup.powerupDescriptionId = 60001;
+		pickup.OnTriggerEnter(player.controller);
+		Assert.True(player.HasActivePowerup<GiantPowerup>());
+		Assert.False(player.HasActivePowerup<FishMagnetPowerup>());
+	}
+
+	[Fact]
+	public void FreezeModeEndsAfterFiveTapsOnTheIceBlock() {
+		PlayAgain();
+		game.EnterFreezeMode();
+		Assert.True(player.frozen && player.jumpDisabled);
+		for (int i = 0; i < 4; i++) Run("call MainGame(Clone)/HUD/Ice IceBlockTapPanel.OnPress true");
+		Assert.Equal("1", Label("MainGame(Clone)/HUD/Ice"));
+		Run("call MainGame(Clone)/HUD/Ice IceBlockTapPanel.OnPress true", "frames 1");
+		Assert.False(player.frozen);
+		Assert.False(game.iceBlockTapPanel.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AFullFlightMeterFliesTheFlightTrackUntilTheFlightTimeIsOver() {
+		PlayAgain();
+		game.flightMeter = 1f;
+		Run("frames 1");
+		Assert.Equal(160150, game.activeTrackSections[0].trackSectionDescription.id);
+		Assert.Equal(20f, game.activeTrackSections[0].startPoint.position.y);
+		Assert.NotNull(game.GetFlightMode());
+		Assert.True(player.plane.activeSelf && game.flightSkyBox.activeSelf && !game.defaultSkyBox.activeSelf);
+		Run("frames 301");
+		Assert.Null(game.GetFlightMode());
+		Assert.Equal(160501, game.activeTrackSections[0].trackSectionDescription.id);
+		Assert.False(player.plane.activeSelf);
+		Assert.Equal(0f, game.flightMeter);
+	}
 }
