@@ -1,0 +1,48 @@
+using Xunit;
+
+public class GameOverTests : RunTest
+{
+	void RunToGameOver() {
+		Prefs.SetValue("tutorial", false);
+		Play();
+		DrownAndWaitForPopup();
+		Run("click UI/Life/Cancel", "frames 1", "click MainGame(Clone)/HighScore/Continue");
+	}
+
+	[Fact]
+	public void ALowerScoreShowsTheGameOverPanelAndKeepsTheHighScore() {
+		main.localPlayer.highScore = 1000f;
+		main.localPlayer.coins = 5;
+		RunToGameOver();
+		Assert.False(game.gameHighScoreShowPanel.activeSelf);
+		Assert.True(game.gameOverPanel.activeSelf);
+		Assert.Equal(1000f, main.localPlayer.highScore);
+		Assert.Equal(5, main.localPlayer.coins);
+		Assert.Equal(1, main.localPlayer.exp);
+		Assert.True(game.gameOverPanel.GetComponent<GameOverMenu>().normalScoreContainer.activeSelf);
+		Assert.Equal(((int)game.score).ToString(), Label("MainGame(Clone)/GameOver/Total"));
+	}
+
+	[Fact]
+	public void PlayingAgainNeedsEnergyElseTheEnergyShopOpens() {
+		RunToGameOver();
+		MainGame over = game;
+		PenguinItem penguin = (PenguinItem)main.localPlayer.FindItem(main.localPlayer.lastSelectedPenguin);
+		penguin.energy = 0;
+		Run("click MainGame(Clone)/GameOver/Again", "frames 2");
+		Assert.True(Menus.instance.buyEnergyMenu.gameObject.activeSelf);
+		Assert.Same(over, game);
+		penguin.energy = 1;
+		Run("click MainGame(Clone)/GameOver/Again", "frames 2");
+		Assert.NotSame(over, game);
+		Assert.False(player.IsDead());
+	}
+
+	[Fact]
+	public void BackGoesToTheCharacterSelection() {
+		RunToGameOver();
+		Run("click MainGame(Clone)/GameOver/Back", "frames 2");
+		Assert.Null(game);
+		Assert.NotNull(PlayerSelectionScene.instance);
+	}
+}
