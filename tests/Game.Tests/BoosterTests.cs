@@ -19,7 +19,7 @@ public class BoosterTests : RunTest
 		Assert.Equal(new[] { 60005, 60006, 60011 }, buttons.Select(b => b.powerupDescription.id));
 		buttons[0].SendMessage("OnClick");
 		Assert.Equal(700, main.localPlayer.coins);
-		buttons[0].SendMessage("OnClick");
+		buttons[0].GetComponentInChildren<PowerupCancelButton>().SendMessage("OnClick");
 		Assert.Equal(1000, main.localPlayer.coins);
 		Assert.Null(main.localPlayer.FindItem(60005));
 		buttons[1].SendMessage("OnClick");
