@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using Utils;
 
@@ -16,18 +17,32 @@ public class BradevioMainController : MonoBehaviour
 	private GameObject rootScene;
 
 	/// <summary>
-	/// Only the first instance survives scene loads; a later copy destroys itself.
+	/// It lives in the loading scene, which is loaded at the start and again by
+	/// MainController.ReloadGame: the newest instance takes over and the one before goes.
 	/// </summary>
 	private void Awake()
 	{
 		if (instance != null && instance != this)
 		{
-			Destroy(gameObject);
-			return;
+			Destroy(instance.gameObject);
 		}
 
 		instance = this;
 		DontDestroyOnLoad(gameObject);
+	}
+
+	/// <summary>
+	/// The loading scene's work, which MainController leaves to it: the local player is read,
+	/// then the game goes on to its own level, where saving is allowed again, with the main menu.
+	/// </summary>
+	private IEnumerator Start()
+	{
+		if (MainController.instance.IsLoading())
+		{
+			MainController.instance.LoadLocalPlayer();
+			yield return Application.LoadLevelAsync("main");
+			SetRootScene("Scenes/MainMenuScene");
+		}
 	}
 
 	/// <summary>
