@@ -27,7 +27,7 @@ public static class Program
     }
 
     // What the first scene holds for the start: MainController with its description XMLs, and the
-    // AlvaraHelper object that the native SDK answers.
+    // AlvaraHelper object that the native SDK answers; data/scene.txt sets their other serialized fields.
     public static GameObject Start(string dataFolder)
     {
         GameObject main = SceneObject("MainController");
@@ -40,6 +40,8 @@ public static class Program
             controller.GetType().GetField("descriptionXmls").SetValue(controller, xmls);
         }
         GameObject helper = SceneObject("AlvaraHelper");
+        string scene = Path.Combine(dataFolder, "scene.txt");
+        if (File.Exists(scene)) foreach (string line in File.ReadAllLines(scene)) Run(line);
         main.SetActive(true);
         helper.SetActive(true);
         Engine.Frame();
@@ -98,6 +100,9 @@ public static class Program
                     break;
                 case "call":
                     Call(words[1], words[2], words.Skip(3).ToArray());
+                    break;
+                case "key":
+                    Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                     break;
                 case "show":
                     Show(Find(words[1]));
@@ -216,7 +221,8 @@ public static class Program
         if (result is IEnumerator routine && component is MonoBehaviour behaviour) behaviour.StartCoroutine(routine);
     }
 
-    // A serialized value: number, true/false, text, @PATH (GameObject), @PATH:Type (component), a,b,c (array).
+    // A serialized value: number, true/false, text, @PATH (GameObject), @PATH:Type (component), a,b,c (array),
+    // a name for an asset (a blank one).
     static object Parse(string text, Type type)
     {
         if (type.IsArray)
@@ -234,6 +240,13 @@ public static class Program
             if (type == typeof(GameObject)) return target;
             if (type == typeof(Transform)) return target.transform;
             return target.GetComponent(type);
+        }
+        if (typeof(UnityEngine.Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+        {
+            // An asset (clip, texture…): the art is missing, so a blank one of that name.
+            var asset = (UnityEngine.Object)Activator.CreateInstance(type);
+            asset.name = text;
+            return asset;
         }
         if (type == typeof(string)) return text;
         if (type.IsEnum) return Enum.Parse(type, text);

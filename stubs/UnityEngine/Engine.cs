@@ -80,6 +80,13 @@ namespace UnityEngine
             {
                 LoadPendingLevel();
             }
+            Input.keysDown.Clear();
+        }
+
+        /// <summary>A key (the back key: Escape) goes down for the next frame.</summary>
+        public static void PressKey(KeyCode key)
+        {
+            Input.keysDown.Add(key);
         }
 
         public static void Frames(int n)
@@ -116,6 +123,7 @@ namespace UnityEngine
             pendingLevel = null;
             quitRequested = false;
             fixedTime = 0f;
+            Input.keysDown.Clear();
             Time.Reset();
             Application.loadedLevelName = "";
             PlayerPrefs.Forget();

@@ -9,4 +9,11 @@ public class LoginTests : GameTest
 		Assert.Equal("loading", Application.loadedLevelName);
 		Assert.Null(GameObject.Find("UI"));
 	}
+
+	[Fact]
+	public void ChannelSignInAsGuestLoadsTheLoadingScene() {
+		StartGame();
+		Run("new UI/Login weibologin", "click UI/Login", "frames 2");
+		Assert.Equal("loading", Application.loadedLevelName);
+	}
 }
