@@ -6,7 +6,7 @@ using System;
 /// </summary>
 public class Tapjoy
 {
-	public static TapjoyBase tapjoyBase;
+	public static TapjoyBase tapjoyBase = new TapjoyOfficialBase();
 
 	private static bool showFullScreenAdAfterLoading;
 

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class AdsAndAnalyticsTests : GameTest, IDisposable
+{
+	readonly List<string> log = new List<string>();
+
+	public AdsAndAnalyticsTests() {
+		Debug.logged += OnLogged;
+	}
+
+	void OnLogged(string message, string kind) {
+		log.Add(message);
+	}
+
+	public new void Dispose() {
+		Debug.logged -= OnLogged;
+		base.Dispose();
+	}
+
+	[Fact]
+	public void AdProvidersAreSetUpAtTheStartAndNoInterstitialIsReady() {
+		MainController main = StartGame();
+		Run("frames 1");
+		Assert.NotNull(main.GetComponent<TapjoyEventManager>());
+		InterstitialAdManager.PreloadInterstitialAd(10001, false);
+		Run("frames 1");
+		Assert.False(InterstitialAdManager.IsReadyToShow());
+		Assert.Equal(float.MaxValue, InterstitialAdManager.MinutesSinceLastDisplayedAd());
+	}
+
+	[Fact]
+	public void GameEventsReachAnalyticsAndTheSdkStatistics() {
+		StartGame();
+		Run("new Game GameEventManager", "frames 1");
+		GameEventManager.instance.NotifyTutorialStarted();
+		GameEventManager.instance.NotifyControlButtonShow();
+		Run("frames 1");
+		Assert.Contains("Analytics event: Game Start", log);
+		Assert.Contains("Analytics event: Tutorial Started", log);
+		Assert.Contains(log, line => line.StartsWith("U3dPlugin.U3dEventStatistics"));
+	}
+}
