@@ -121,6 +121,7 @@ public class ClaimPromocodeButton : MenuElement
 				ShowDefaultErrorConfirmationAlert();
 			}else
 			{	
+				StoreUsage(cdkey);
 				ParseResponse(www.text.Trim());
 			}
 		}

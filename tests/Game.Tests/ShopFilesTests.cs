@@ -1,0 +1,75 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/* Job 2: NetWork downloads the shop files from the files server when their version changed. */
+public class ShopFilesTests : GameTest, IDisposable
+{
+	readonly string shop, downloads;
+	readonly Server server;
+
+	public ShopFilesTests() {
+		foreach (FieldInfo f in typeof(NetWork).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			if (f.FieldType == typeof(bool)) f.SetValue(null, false);
+		typeof(NetWork).GetField("version", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "0");
+		shop = Path.Combine(dataPath, "shop");
+		downloads = Path.Combine(dataPath, "Resources", "downloads");
+		Directory.CreateDirectory(shop);
+		server = new Server("files", shop, 0);
+		Environment.SetEnvironmentVariable("WWW_HOSTS", "static.example:4001=127.0.0.1:" + server.port);
+	}
+
+	void Serve(string version, int appScoreId) {
+		File.WriteAllText(Path.Combine(shop, "COMMONiapsVersion.txt"), version + "\n");
+		File.WriteAllText(Path.Combine(shop, "COMMONappScore.xml"),
+			"<!--#" + version + "#--><descriptions><appScore id=\"" + appScoreId + "\" packageid=\"PRO\" url=\"0\"/></descriptions>");
+	}
+
+	/* A start of the game (after the first, a next one) with NetWork in the scene. */
+	static void StartWithNetWork() {
+		Engine.Reset();
+		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		StartGame();
+		Run("new NetWork NetWork", "frames 3");
+	}
+
+	public new void Dispose() {
+		server.Dispose();
+		base.Dispose();
+	}
+
+	[Fact]
+	public void FilesOfANewVersionAreLoadedAtTheNextStart() {
+		Serve("2", 259001);
+		StartWithNetWork();
+		Assert.Null(DescriptionDatabase.FindDescription(259001));
+		Assert.Contains("#2#", File.ReadAllText(Path.Combine(downloads, "COMMONappScore.xml")));
+
+		// The next start; the SDK has told the package type (COMMON) before, as in the game's scene order.
+		Assert.Equal("COMMON", AlvaraHelper.packgaeType);
+		StartWithNetWork();
+		Assert.NotNull(DescriptionDatabase.FindDescription(259001));
+		Assert.Null(DescriptionDatabase.FindDescription(250001));
+	}
+
+	[Theory]
+	[InlineData("2", 259002)]
+	[InlineData("3", 259003)]
+	public void OnlyAChangedVersionIsDownloadedAgain(string secondVersion, int expectedId) {
+		Serve("2", 259002);
+		StartWithNetWork();
+		Serve(secondVersion, 259003);
+		StartWithNetWork();
+		Assert.Contains("id=\"" + expectedId + "\"", File.ReadAllText(Path.Combine(downloads, "COMMONappScore.xml")));
+	}
+
+	[Fact]
+	public void NoVersionFileDownloadsNothing() {
+		File.WriteAllText(Path.Combine(shop, "COMMONiaps.xml"), "<descriptions/>");
+		StartWithNetWork();
+		Assert.False(File.Exists(Path.Combine(downloads, "COMMONiaps.xml")));
+	}
+}
