@@ -48,7 +48,8 @@ public class ShopFilesTests : GameTest, IDisposable
 		Assert.Null(DescriptionDatabase.FindDescription(259001));
 		Assert.Contains("#2#", File.ReadAllText(Path.Combine(downloads, "COMMONappScore.xml")));
 
-		// The next start; the SDK has told the package type (COMMON) before, as in the game's scene order.
+		// The next start, with the package type that the SDK told in the first (in a new process it is "MM"
+		// while MainController wakes, and the COMMON files are not read: see the closing note of issue 10).
 		Assert.Equal("COMMON", AlvaraHelper.packgaeType);
 		StartWithNetWork();
 		Assert.NotNull(DescriptionDatabase.FindDescription(259001));
