@@ -49,7 +49,8 @@ public class BuyPenguinButton : MenuElement
 			    MainController.instance.localPlayer.PurchaseItem(penguinDescription, new SpendEventSource(SpendEventSourceType.Others));
 				GameEventManager.instance.NotifyPurchasedPenguin(penguinDescription);
 				PenguinSelectionMenu myPenguinSelectionMenu = Utils.GameObjectUtils.FindComponentInParent<PenguinSelectionMenu>(transform);
-				myPenguinSelectionMenu.OnPenguinUnlocked(penguinDescription);
+				// Sent as a message, so the clothing menu on the same object (CustomizationMenu) hears it too.
+				myPenguinSelectionMenu.SendMessage("OnPenguinUnlocked", penguinDescription);
 			}
 			else
 			{

@@ -128,7 +128,7 @@ public class ClothingItemEntry : MenuElement {
       this.nameLabel.text = LocalizationUtils.Get(clothingItemDescription.name);
   
       // Set cost label
-      this.costLabel.text = this.clothingItemDescription.cost.ToString();
+      this.costLabel.text = this.clothingItemDescription.cost.GetCoinCost().ToString();
   
       // Setup ClothingItemIcon Game object
       GameObject iconGameObject = GameObjectDatabase.instance.InstantiateGameObject(clothingItemDescription.iconName);

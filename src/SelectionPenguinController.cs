@@ -23,6 +23,9 @@ public class SelectionPenguinController : MonoBehaviour {
 
 	/* Shows the parts of the clothes the player wears and hides the others. */
 	public void RefreshPenguinParts() {
+		foreach (ClothingItemDescription clothingItem in ClothingItemDatabase.GetAllClothingItemsForPenguin(penguinDescription.id)) {
+			SetPenguinPartsVisible(clothingItem.partNames, true);
+		}
 		penguinDescription.SetupPenguinParts(penguinModel);
 	}
 
