@@ -3,7 +3,7 @@
 // through Unity's UnitySendMessage: GameObject.Find("AlvaraHelper").SendMessage("<X>CallBack", "<text>"),
 // delivered on the next frame. A plain table of answers: the player signs in as a guest, payments end cancelled
 // (unless a test sets paymentSucceeds), no ad or video is there to show, shares go through, the package is
-// "COMMON"; statistics, push and notice calls are written to the log.
+// "MM" (the game's own default); statistics, push and notice calls are written to the log.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,7 +37,7 @@ namespace NativeSdk
                 case "U3dShowOtherLogout": Answer("U3dShowOtherLogoutCallBack", "0"); break; // no channel log-out screen
 
                 // Package and device.
-                case "U3dgetPackageType": Answer("U3dgetPackageTypeCallBack", "COMMON"); break;
+                case "U3dgetPackageType": Answer("U3dgetPackageTypeCallBack", "MM"); break;
                 case "U3dgetDevice": Answer("U3dgetDeviceCallBack", "000000000000000"); break;
                 case "U3dgetVersionName": Answer("U3dgetVersionNameCallBack", "1.0.0"); break;
                 case "U3dgetMinPricePoint": Answer("U3dgetMinPricePointCallBack", "0"); break;

@@ -12,9 +12,6 @@ public class ShopFilesTests : GameTest, IDisposable
 	readonly Server server;
 
 	public ShopFilesTests() {
-		foreach (FieldInfo f in typeof(NetWork).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			if (f.FieldType == typeof(bool)) f.SetValue(null, false);
-		typeof(NetWork).GetField("version", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "0");
 		shop = Path.Combine(dataPath, "shop");
 		downloads = Path.Combine(dataPath, "Resources", "downloads");
 		Directory.CreateDirectory(shop);
@@ -23,13 +20,16 @@ public class ShopFilesTests : GameTest, IDisposable
 	}
 
 	void Serve(string version, int appScoreId) {
-		File.WriteAllText(Path.Combine(shop, "COMMONiapsVersion.txt"), version + "\n");
-		File.WriteAllText(Path.Combine(shop, "COMMONappScore.xml"),
+		File.WriteAllText(Path.Combine(shop, "iapsVersion.txt"), version + "\n");
+		File.WriteAllText(Path.Combine(shop, "appScore.xml"),
 			"<!--#" + version + "#--><descriptions><appScore id=\"" + appScoreId + "\" packageid=\"PRO\" url=\"0\"/></descriptions>");
 	}
 
-	/* A start of the game (after the first, a next one) with NetWork in the scene. */
+	/* A start of the game (after the first, a next one) with NetWork in the scene, in a new process. */
 	static void StartWithNetWork() {
+		foreach (FieldInfo f in typeof(NetWork).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			if (f.FieldType == typeof(bool)) f.SetValue(null, false);
+		typeof(NetWork).GetField("version", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "0");
 		Engine.Reset();
 		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		StartGame();
@@ -46,11 +46,8 @@ public class ShopFilesTests : GameTest, IDisposable
 		Serve("2", 259001);
 		StartWithNetWork();
 		Assert.Null(DescriptionDatabase.FindDescription(259001));
-		Assert.Contains("#2#", File.ReadAllText(Path.Combine(downloads, "COMMONappScore.xml")));
+		Assert.Contains("#2#", File.ReadAllText(Path.Combine(downloads, "appScore.xml")));
 
-		// The next start, with the package type that the SDK told in the first (in a new process it is "MM"
-		// while MainController wakes, and the COMMON files are not read: see the closing note of issue 10).
-		Assert.Equal("COMMON", AlvaraHelper.packgaeType);
 		StartWithNetWork();
 		Assert.NotNull(DescriptionDatabase.FindDescription(259001));
 		Assert.Null(DescriptionDatabase.FindDescription(250001));
@@ -64,13 +61,13 @@ public class ShopFilesTests : GameTest, IDisposable
 		StartWithNetWork();
 		Serve(secondVersion, 259003);
 		StartWithNetWork();
-		Assert.Contains("id=\"" + expectedId + "\"", File.ReadAllText(Path.Combine(downloads, "COMMONappScore.xml")));
+		Assert.Contains("id=\"" + expectedId + "\"", File.ReadAllText(Path.Combine(downloads, "appScore.xml")));
 	}
 
 	[Fact]
 	public void NoVersionFileDownloadsNothing() {
-		File.WriteAllText(Path.Combine(shop, "COMMONiaps.xml"), "<descriptions/>");
+		File.WriteAllText(Path.Combine(shop, "iaps.xml"), "<descriptions/>");
 		StartWithNetWork();
-		Assert.False(File.Exists(Path.Combine(downloads, "COMMONiaps.xml")));
+		Assert.False(File.Exists(Path.Combine(downloads, "iaps.xml")));
 	}
 }
