@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class ShareTests : GameTest, IDisposable
+{
+	readonly List<string> log = new List<string>();
+
+	public ShareTests() {
+		Debug.logged += Logged;
+	}
+
+	void Logged(string text, string kind) {
+		log.Add(text);
+	}
+
+	public new void Dispose() {
+		Debug.logged -= Logged;
+		base.Dispose();
+	}
+
+	/* The UI camera and the share menu (facebookShareMenu) with its Weibo button. */
+	static readonly string[] ShareMenu = {
+		"new Events GameEventManager", "new UI/Camera Camera", "new UI/Menus Menus",
+		"new UI/Menus/Share/Caption UIInput", "new UI/Menus/Share/Screenshot Renderer", "new UI/Menus/Share MenuBase ShareMenu",
+		"set UI/Menus/Share ShareMenu.captionInput @UI/Menus/Share/Caption",
+		"set UI/Menus/Share ShareMenu.screenshotRenderer @UI/Menus/Share/Screenshot",
+		"set UI/Menus Menus.facebookShareMenu @UI/Menus/Share", "call UI/Menus/Share MenuBase.Deactivate",
+		"new UI/Menus/Share/Weibo weiboshare",
+	};
+
+	string Screenshot {
+		get { return Path.Combine(dataPath, "temp/screenshot.png"); }
+	}
+
+	[Fact]
+	public void GameOverScreenshotIsSharedToWeiboAndCounted() {
+		StartGame();
+		Run(ShareMenu);
+		Run("new UI/GameOver/Share weiboShareMenu", "set UI/GameOver/Share weiboShareMenu.gameover true", "click UI/GameOver/Share");
+		ShareMenu menu = Menus.instance.facebookShareMenu;
+		Assert.True(menu.gameObject.activeSelf);
+		Assert.Equal(new[] { 960, 640 }, new[] { menu.screenshotTexture.width, menu.screenshotTexture.height });
+		Assert.StartsWith("\x89PNG", File.ReadAllText(Screenshot, System.Text.Encoding.Latin1));
+		Run("click UI/Menus/Share/Weibo", "frames 2");
+		Assert.Contains("zplayhelper.U3dShareToFriendsWeiBo(): " + menu.captionInput.defaultText + "," + Screenshot + ",", log);
+		Assert.Contains("U3dPlugin.U3dEventStatistics(微博分享成功:)", log);
+		Assert.False(menu.gameObject.activeSelf);
+	}
+
+	/* Shared from the popup of a helper just got: the share card shows the helper, and its text names it. */
+	[Fact]
+	public void UnlockedHelperCardIsSharedToWeChat() {
+		MainController main = StartGame();
+		Run(ShareMenu);
+		Run("new UI/CameraPhotoLayer Camera", "new UI/Card/Icon", "new UI/Card/Sprite UISprite", "new UI/Card/Helper", "new UI/Card/Title UILabel",
+			"new UI/Card/Level UILabel", "new UI/Card/Stats UILabel", "new UI/Card PhotoLayoutSharePanel",
+			"set UI/Card PhotoLayoutSharePanel.iconObject @UI/Card/Icon", "set UI/Card PhotoLayoutSharePanel.characterIconSprite @UI/Card/Sprite",
+			"set UI/Card PhotoLayoutSharePanel.helperContainer @UI/Card/Helper", "set UI/Card PhotoLayoutSharePanel.titleLabel @UI/Card/Title",
+			"set UI/Card PhotoLayoutSharePanel.titleLabe2 @UI/Card/Level", "set UI/Card PhotoLayoutSharePanel.titleLabe3 @UI/Card/Stats",
+			"set UI/Menus Menus.PhotoLayoutSahrePanel @UI/Card",
+			"new UI/Menus/Unlock MenuBase FeedPostMenu", "set UI/Menus Menus.characterUnlockMenu @UI/Menus/Unlock", "call UI/Menus/Unlock MenuBase.Deactivate",
+			"new UI/Menus/Helper MenuBase", "call UI/Menus/Helper MenuBase.Deactivate", "new UI/Menus/Helper/Name UILabel", "new UI/Menus/Helper/Level UILabel",
+			"new UI/Menus/Helper/Stats UILabel", "new UI/Menus/Helper/Down", "new UI/Menus/Helper/Icon", "new UI/Menus/Helper SupportCharacterPopup",
+			"set UI/Menus/Helper SupportCharacterPopup.nameLabel @UI/Menus/Helper/Name", "set UI/Menus/Helper SupportCharacterPopup.levelLabel @UI/Menus/Helper/Level",
+			"set UI/Menus/Helper SupportCharacterPopup.statsLabel @UI/Menus/Helper/Stats", "set UI/Menus/Helper SupportCharacterPopup.downlabel @UI/Menus/Helper/Down",
+			"set UI/Menus/Helper SupportCharacterPopup.iconContainer @UI/Menus/Helper/Icon",
+			"set UI/Menus Menus.supportCharacterUnlockedPopup @UI/Menus/Helper", "set UI/Menus Menus.supportCharacterLevelUpPopup @UI/Menus/Helper",
+			"new UI/Menus/Helper/Share weixinShare", "set UI/Menus/Helper/Share weixinShare.buyHelper true");
+		SupportCharacter helper = (SupportCharacter)DescriptionDatabase.FindDescription<SupportCharacterDescription>(180001).CreateItem();
+		main.localPlayer.AddItem(helper);
+		Menus.instance.supportCharacterUnlockedPopup.Show(helper);
+		Run("click UI/Menus/Helper/Share", "frames 6");
+		Transform card = Menus.instance.PhotoLayoutSahrePanel.transform;
+		Assert.Equal("Level 1/5", card.Find("Level").GetComponent<UILabel>().text);
+		Assert.Equal("Magnet +10.0%\n", card.Find("Stats").GetComponent<UILabel>().text);
+		Assert.Contains("U3dPlugin.U3dEventStatistics(召唤小帮手成功后分享)", log);
+		string share = log.Find(l => l.StartsWith("zplayhelper.U3dShareToFriendsWeiXin(): "));
+		Assert.Contains("Balloon", share);
+		Assert.EndsWith("," + Screenshot + ",", share);
+		Assert.True(File.Exists(Screenshot));
+	}
+}
