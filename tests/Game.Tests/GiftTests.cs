@@ -119,6 +119,8 @@ public class GiftTests : GameTest
 		Assert.Equal(claimedToday + gifts, main.localPlayer.giftHistory.giftsClaimedToday);
 	}
 
+	/* Dummy 0 asks twice and Dummy 1 once (a request asks for gift 40001), Dummy 0 also sends a gift, and a request
+	 * without a sender is not valid and stays. */
 	[Fact]
 	public void RequestsAreSentBackOnAcceptAndSend() {
 		Start();

@@ -82,4 +82,25 @@ public class ShareTests : GameTest, IDisposable
 		Assert.EndsWith("," + Screenshot + ",", share);
 		Assert.True(File.Exists(Screenshot));
 	}
+
+	/* Twitter is not there (its plugin is not in this build): its log-in fails and nothing is posted or counted. */
+	[Fact]
+	public void PostFromTheShareMenuIsCountedOnlyWhenSent() {
+		StartGame();
+		Run(ShareMenu);
+		Run("new UI/Menus/Share/Facebook FacebookPostButton", "new UI/Menus/Share/Twitter TwitterPostButton",
+			"new UI/Sina SinaButtonClick", "click UI/Sina", "frames 4", "click UI/Menus/Share/Twitter", "frames 1");
+		Assert.True(Menus.instance.facebookShareMenu.gameObject.activeSelf);
+		Run("click UI/Menus/Share/Facebook", "frames 1");
+		Assert.False(Menus.instance.facebookShareMenu.gameObject.activeSelf);
+		Assert.Contains("Analytics event: Social_Facebook_Share {Type=End Score}", log);
+		Assert.DoesNotContain(log, l => l.Contains("Social_Twitter_Share"));
+	}
+
+	[Fact]
+	public void CustomizedScreenshotIsSavedToTheAlbum() {
+		StartGame();
+		Run("new UI/Camera Camera", "new UI/Customize/Photo CustomizeScreenshotButton", "click UI/Customize/Photo");
+		Assert.Single(Directory.GetFiles(Path.Combine(dataPath, "PhotoAlbum/Bradevio"), "*.png"));
+	}
 }
