@@ -14,7 +14,7 @@ public class HelpSpriteAnimation : MonoBehaviour {
 		// Drains 1/2000 per physics step; at the default 50 steps per second that is 40 seconds.
 		sprite.fillAmount -= 1.0f / 2000;
 		
-		// Exact-zero check; float drift may skip zero and leave fillAmount negative.
+		// fillAmount stops at 0, so the drained sprite resets and hides.
 		if (sprite.fillAmount == 0)
 		{
 			sprite.fillAmount = 1;

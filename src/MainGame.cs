@@ -342,6 +342,7 @@ public class MainGame : SingletonBehaviour
             Animator anim = supportCharacter_animChild.GetComponent<Animator>();
             anim.runtimeAnimatorController = anmc;
             supportCharacter_animChild.AddComponent<shootingstarAnimControll>().cachedAnimation = anim;
+            supportCharacter_shoot = supportCharacter_animChild;
 
             //서포트 캐릭터의 컨트롤러.
             SupportCharacterController sc = supportCharacter.GetComponent<SupportCharacterController>();
