@@ -166,7 +166,9 @@ public class SupportCharacterTests : GameTest
 		Run("new Game MainGame", "new Game/Player CharacterController MonsterController", "new Game/Resume", "new Game/Shadow BlobShadow",
 			"set Game MainGame.playerController @Game/Player", "set Game MainGame.resumeCountDownPanel @Game/Resume",
 			"set Game MainGame.supportCharacterBlobShadow @Game/Shadow", "set Game/Player MonsterController.ragdollEnabled false",
-			"new HUD/Help HelpButton");
+			"new HUD/Help HelpButton", "new UI/Options MenuBase", "call UI/Options MenuBase.Deactivate", "new UI/Options OptionsMenu",
+			"new UI/Bought MenuBase", "call UI/Bought MenuBase.Deactivate", "new UI/Bought PurchaseFinishedMenu",
+			"set UI Menus.optionsMenu @UI/Options", "set UI Menus.purchaseFinishedMenu @UI/Bought");
 		if (withHelper) {
 			Run("new Game/Helper SupportCharacterController", "new Game/Helper/Anim Animator shootingstarAnimControll",
 				"set Game MainGame.supportCharacter @Game/Helper", "set Game MainGame.supportCharacter_shoot @Game/Helper/Anim");
