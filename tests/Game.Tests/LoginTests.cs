@@ -17,3 +17,27 @@ public class LoginTests : GameTest
 		Assert.Equal("loading", Application.loadedLevelName);
 	}
 }
+
+/* The back key on the penguin selection menu (the screen as PenguinSelectionTests builds it). */
+public class BackKeyTests : GameTest
+{
+	[Theory]
+	[InlineData("MM", false)]
+	[InlineData("CM", true)]
+	public void BackKeyAsksToQuitOrLogsOut(string package, bool logsOut) {
+		StartGame();
+		Run("frames 2");
+		AlvaraHelper.packgaeType = package;
+		try {
+			Run(PenguinSelectionTests.Scene);
+			Run("new UI/Quit MenuBase GeneralConfirmMenu", "new UI/Quit/Label UILabel", "set UI/Quit GeneralConfirmMenu.label @UI/Quit/Label:UILabel",
+				"set UI Menus.generalConfirmMenu @UI/Quit:GeneralConfirmMenu", "call UI/Quit MenuBase.Deactivate", "frames 1", "key Escape", "frames 1");
+			Assert.Equal(!logsOut, GameObject.Find("UI/Quit") != null);
+			if (!logsOut) Run("call UI/Quit GeneralConfirmMenu.Confirm");
+			Run("frames 2");
+			Assert.True(Engine.quitRequested);
+		} finally {
+			AlvaraHelper.packgaeType = "MM";
+		}
+	}
+}

@@ -6,7 +6,7 @@ using Xunit;
 public class PenguinSelectionTests : GameTest
 {
 	/* The screen's objects as the scene holds them; popups start closed. */
-	static readonly string[] Scene = {
+	internal static readonly string[] Scene = {
 		"new Main BradevioMainController", "new Events GameEventManager", "new UI UIController Menus", "new UI/Resources",
 		"set UI Menus.resourcePanel @UI/Resources",
 		"new UI/NotEnoughCoins MenuBase NotEnoughResourcePopup", "new UI/NotEnoughCash MenuBase NotEnoughResourcePopup",
