@@ -214,9 +214,10 @@ public static class Program
         int dot = member.LastIndexOf('.');
         Component component = Component(path, member.Substring(0, dot));
         string name = member.Substring(dot + 1);
-        MethodInfo method = component.GetType().GetMethods(Members)
-            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length) ?? throw new ArgumentException("no method " + member);
-        object[] values = method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
+        MethodInfo method = component.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == name
+            && m.GetParameters().Length >= args.Length && m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
+            ?? throw new ArgumentException("no method " + member);
+        object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : p.DefaultValue).ToArray();
         object result = method.Invoke(component, values);
         if (result is IEnumerator routine && component is MonoBehaviour behaviour) behaviour.StartCoroutine(routine);
     }

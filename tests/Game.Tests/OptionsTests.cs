@@ -68,4 +68,41 @@ public class OptionsTests : GameTest, IDisposable
 			Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", null);
 		}
 	}
+
+	[Fact]
+	public void MenuButtonsShowOrHideByTheAppScoreKeys() {
+		string downloads = System.IO.Path.Combine(dataPath, "Resources", "downloads");
+		System.IO.Directory.CreateDirectory(downloads);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(downloads, "appScore.xml"),
+			"<descriptions><appScore id=\"250001\" packageid=\"SNB\" url=\"0\"/><appScore id=\"250002\" packageid=\"RAB\" url=\"1\"/></descriptions>");
+		StartGame();
+		Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/Grid/Sina", "new UI/Hidden/Grid/Rate", "new UI/Hidden/Grid/Movie",
+			"new UI/Hidden/Grid GridButtonList", "set UI/Hidden/Grid GridButtonList.SinaButton @UI/Hidden/Grid/Sina",
+			"set UI/Hidden/Grid GridButtonList.RateAppButton @UI/Hidden/Grid/Rate", "set UI/Hidden/Grid GridButtonList.MovieButton @UI/Hidden/Grid/Movie",
+			"call UI/Hidden MenuBase.Activate");
+		Assert.NotNull(GameObject.Find("UI/Hidden/Grid/Sina"));
+		Assert.Null(GameObject.Find("UI/Hidden/Grid/Rate"));
+		Assert.Null(GameObject.Find("UI/Hidden/Grid/Movie"));
+	}
+
+	[Theory]
+	[InlineData("MM", "Published by Alvara for HRMM.", true)]
+	[InlineData("CT", "Published by Alvara.", false)]
+	public void AboutLabelsFollowThePackage(string package, string company, bool mmTitle) {
+		StartGame();
+		Run("frames 2");
+		AlvaraHelper.packgaeType = package;
+		try {
+			Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/About/Title", "new UI/Hidden/About/Ct",
+				"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
+				"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",
+				"set UI/Hidden/About packageCancelButton.common @UI/Hidden/About/Common", "call UI/Hidden MenuBase.Activate", "frames 1");
+			Assert.Equal(company, GameObject.Find("UI/Hidden/About/Company").GetComponent<UILabel>().text);
+			Assert.Equal(mmTitle, GameObject.Find("UI/Hidden/About/Title") != null);
+			Assert.Equal(package == "CT", GameObject.Find("UI/Hidden/About/Ct") != null);
+			Assert.Equal(package != "CT", GameObject.Find("UI/Hidden/About/Common") != null);
+		} finally {
+			AlvaraHelper.packgaeType = "MM";
+		}
+	}
 }
