@@ -1,12 +1,13 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /* The menus' root and the shop, as the selection scene holds them; used by the shop, offer and reward tests. */
 public abstract class StoreTest : GameTest, IDisposable
 {
-	protected const string Menus = @"
+	protected const string Root = @"
 new UI UIController Menus GameEventManager
 new UI/Loading
 set UI UIController.loadingOverlay @UI/Loading
@@ -83,6 +84,7 @@ new UI/Home/Plus GetCoinsButton";
 
 	protected StoreTest() {
 		Prefs.Reset();
+		typeof(GameObjectDatabase).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		NativeSdk.U3dPlugin.paymentSucceeds = false;
 		AlvaraHelper.payPosition = "";
 	}
@@ -102,7 +104,9 @@ new UI/Home/Plus GetCoinsButton";
 	}
 
 	protected static GameObject Find(string path) {
-		return Engine.Roots().Select(r => r.transform).First(t => t.name == path.Split('/')[0]).Find(path.Substring(path.IndexOf('/') + 1)).gameObject;
+		string[] names = path.Split('/');
+		Transform found = Engine.Roots().Select(r => r.transform).First(t => t.name == names[0]);
+		return names.Skip(1).Aggregate(found, (t, name) => t.Find(name)).gameObject;
 	}
 
 	protected static string Text(string path) {
@@ -121,7 +125,7 @@ public class ShopTests : StoreTest
 
 	[Fact]
 	public void ShopListsThePacksAndAnUnpaidPurchaseGivesNothing() {
-		StartWith(Menus, Shop);
+		StartWith(Root, Shop);
 		Run("click UI/Home/Plus");
 		Assert.Equal("￥2", Text(Row + "00/Price"));
 		Assert.Equal("1000", Text(Row + "10/Name"));
@@ -133,7 +137,7 @@ public class ShopTests : StoreTest
 
 	[Fact]
 	public void PaidPurchaseGrantsTheItemsAndShowsTheFinishedMenu() {
-		StartWith(Menus, Shop);
+		StartWith(Root, Shop);
 		Run("click UI/Home/Plus");
 		NativeSdk.U3dPlugin.paymentSucceeds = true;
 		Tap(Row + "00");
@@ -146,7 +150,7 @@ public class ShopTests : StoreTest
 	/* A role unlock closes the game-over package popup and shows no finished menu. */
 	[Fact]
 	public void PaidRoleUnlockFromThePackagePopupUnlocksTheRole() {
-		StartWith(Menus, Shop, @"
+		StartWith(Root, Shop, @"
 new UI/Package MenuBase
 call UI/Package MenuBase.Deactivate
 new UI/Package GameOverPackagePopup
@@ -176,7 +180,7 @@ new UI/Home/SuperBradevio BuyPenguinCoinShopButton");
 	/* The Android store cannot restore: the shop has no restore rows. A store that can, restores the bought IAP. */
 	[Fact]
 	public void RestoreRowsComeOnlyFromAStoreThatRestores() {
-		StartWith(Menus, Shop);
+		StartWith(Root, Shop);
 		Run("click UI/Home/Plus");
 		Assert.Null(Find("UI/Shop/Currency/Grid").GetComponentInChildren<RestoreShopEntry>());
 		IAPManager.purchaseManager = new RestoringStore();
@@ -197,7 +201,7 @@ new UI/Home/SuperBradevio BuyPenguinCoinShopButton");
 
 	[Fact]
 	public void CoinPackIsBoughtWithDiamondsAfterTheConfirmMenu() {
-		StartWith(Menus, Shop);
+		StartWith(Root, Shop);
 		player.cash = 15;
 		Run("click UI/Home/Plus", "click " + Row + "10");
 		Assert.Equal("Buy 1000 gold for 10 diamonds?", Text("UI/Confirm/Label"));
@@ -212,7 +216,7 @@ new UI/Home/SuperBradevio BuyPenguinCoinShopButton");
 	[InlineData(5, false)]
 	[InlineData(10, true)]
 	public void CoinPackNotBoughtWithoutDiamondsOrConfirm(int cash, bool asked) {
-		StartWith(Menus, Shop);
+		StartWith(Root, Shop);
 		player.cash = cash;
 		Run("click UI/Home/Plus", "click " + Row + "10");
 		Assert.Equal(asked, Find("UI/Confirm").activeSelf);
@@ -235,7 +239,7 @@ new UI/Run/Double InGameDoubleCoinsButton IAPItemEntry";
 
 	[Fact]
 	public void CoinDoublerIsOfferedUntilBought() {
-		StartWith(Menus, Doubler);
+		StartWith(Root, Doubler);
 		Run("call UI/Booster MenuBase.Show");
 		Assert.Equal("￥6", Text("UI/Booster/Double/Price"));
 		NativeSdk.U3dPlugin.paymentSucceeds = true;
@@ -255,7 +259,7 @@ new UI/Run/Double InGameDoubleCoinsButton IAPItemEntry";
 	[InlineData(false, false, true)]
 	[InlineData(false, true, false)]
 	public void InGameDoublerButtonShowsOutsideTheTutorialWithoutADoubler(bool tutorial, bool owned, bool shown) {
-		StartWith(Menus, Doubler);
+		StartWith(Root, Doubler);
 		Prefs.SetValue("tutorial", tutorial);
 		if (owned) player.AddItems(DescriptionDatabase.FindDescription<ItemDescription>(60015), 1);
 		Run("call UI/Run MenuBase.Show");
