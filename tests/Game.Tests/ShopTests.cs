@@ -26,9 +26,15 @@ new UI/NotEnoughCash MenuBase NotEnoughResourcePopup
 new UI/NotEnoughCash/Shop OpenResourceMenuButton
 set UI Menus.notEnoughCashPopup @UI/NotEnoughCash:NotEnoughResourcePopup
 call UI/NotEnoughCash MenuBase.Deactivate
+new UI/Top MenuBase
+call UI/Top MenuBase.Deactivate
+new UI/Top/Movie MovieButtonURL
 new UI/Top/Movie/Label UILabel
+set UI/Top/Movie MovieButtonURL.uilable @UI/Top/Movie/Label:UILabel
+set UI Menus.movieButton @UI/Top/Movie:MovieButtonURL
 new UI/Top/RedPoint
-set UI Menus.RedPointTop @UI/Top/RedPoint";
+set UI Menus.RedPointTop @UI/Top/RedPoint
+call UI/Top MenuBase.Show";
 
 	protected const string Shop = @"
 new Rows/Cash CashShopEntry
