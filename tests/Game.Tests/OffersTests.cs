@@ -32,6 +32,11 @@ set UI/Doubler IAPPromoPopup.entry @UI/Doubler/Buy:IAPItemEntry
 set UI Menus.coinDoublerPopup @UI/Doubler:CoinDoublerPopup
 new UI/Helper MenuBase
 call UI/Helper MenuBase.Deactivate
+new UI/Helper HelpSpritePopupmenu IAPPromoPopup LittleHelperPopup
+new UI/Helper/Buy IAPLittleHelperEntry
+new UI/Helper/Buy/Diamond
+set UI/Helper/Buy IAPLittleHelperEntry.Diamond @UI/Helper/Buy/Diamond
+set UI/Helper IAPPromoPopup.entry @UI/Helper/Buy:IAPLittleHelperEntry
 set UI Menus.HelpSpritePopup @UI/Helper:MenuBase
 prefab Merchandising/MerchandisingStarterPackButton MerchandisingStarterPackButton UILabel
 set MerchandisingStarterPackButton MerchandisingStarterPackButton.headLabel @MerchandisingStarterPackButton:UILabel
@@ -67,7 +72,7 @@ prefab Merchandising/MerchandisingCoinDoublerButton MerchandisingCoinDoublerButt
 		Assert.Equal(offered ? "MerchandisingStarterPackButton(Clone)" : "MerchandisingCoinDoublerButton(Clone)", Find("UI/Home/Slot").transform.GetChild(0).name);
 	}
 
-	/* At the end of a game: the time-limited role until it is owned, then the helper pack in its own popup. */
+	/* At the end of a game: the time-limited role until it is owned, then the helper pack in its own popup, which closes once helpers are added. */
 	[Fact]
 	public void GameSettlementOffersTheRoleThenTheHelperPack() {
 		StartWith(Root, Shop, Offers);
@@ -79,6 +84,10 @@ prefab Merchandising/MerchandisingCoinDoublerButton MerchandisingCoinDoublerButt
 		Run("call UI/Managers StarterPackPopupManager.ShowStartPackPopup SPPP_GAMESETTLEMENT", "frames 4");
 		Assert.False(Find("UI/StarterPack").activeSelf);
 		Assert.True(Find("UI/Helper").activeSelf);
+		NativeSdk.U3dPlugin.paymentSucceeds = true;
+		Tap("UI/Helper/Buy");
+		Assert.Equal(10, player.iHelpSpriteCount);
+		Assert.False(Find("UI/Helper").activeSelf);
 	}
 
 	/* The home-screen chain: last-chance pack, coin doubler, one level-up menu a level, then the phone popup; each waits for the one before. */

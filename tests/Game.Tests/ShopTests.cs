@@ -217,16 +217,21 @@ new UI/Home/SuperBradevio BuyPenguinCoinShopButton");
 		Assert.Equal("1000 gold", Text("UI/Finished/Label"));
 	}
 
-	/* Too few diamonds opens the not-enough popup, whose button leads to the shop; a cancelled confirm spends nothing. */
+	/* Too few diamonds opens the not-enough popup (offering the large diamond bag), whose button leads to the shop; a cancelled confirm spends nothing. */
 	[Theory]
 	[InlineData(5, false)]
 	[InlineData(10, true)]
 	public void CoinPackNotBoughtWithoutDiamondsOrConfirm(int cash, bool asked) {
-		StartWith(Root, Shop);
+		StartWith(Root, Shop, @"
+new UI/NotEnoughCash/Offer CantBuyCoinButton
+new UI/NotEnoughCash/Offer/Sprite UISlicedSprite
+set UI/NotEnoughCash/Offer CantBuyCoinButton.packageSprite @UI/NotEnoughCash/Offer/Sprite:UISlicedSprite
+set UI/NotEnoughCash/Offer CantBuyCoinButton.DoubleSprite @UI/NotEnoughCash/Offer/Sprite");
 		player.cash = cash;
 		Run("click UI/Home/Plus", "click " + Row + "10");
 		Assert.Equal(asked, Find("UI/Confirm").activeSelf);
 		Assert.Equal(!asked, Find("UI/NotEnoughCash").activeSelf);
+		if (!asked) Assert.Equal("package_10", Find("UI/NotEnoughCash/Offer/Sprite").GetComponent<UISlicedSprite>().spriteName);
 		Run(asked ? "call UI/Confirm PurchaseConfirmMenu.Cancel" : "click UI/NotEnoughCash/Shop");
 		Assert.Equal(cash, player.cash);
 		Assert.Equal(0, player.coins);
