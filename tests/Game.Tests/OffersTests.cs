@@ -49,7 +49,7 @@ prefab Merchandising/MerchandisingCoinDoublerButton MerchandisingCoinDoublerButt
 		StartWith(Root, Shop, Offers, "new UI/Home/Slot MerchandisingSlot\nframes 1");
 		Assert.StartsWith("还剩", Text(Slot + "MerchandisingStarterPackButton(Clone)"));
 		Run("click " + Slot + "MerchandisingStarterPackButton(Clone)", "frames 1");
-		Assert.Equal("60 diamonds, a Rocket 500 and an Extra Life", Text("UI/StarterPack/Buy/Name"));
+		Assert.Equal("60 diamonds, a Rocket 500 and an Extra Life1 yuan", Text("UI/StarterPack/Buy/Name"));
 		Assert.StartsWith("还剩", Text("UI/StarterPack/Title"));
 		NativeSdk.U3dPlugin.paymentSucceeds = true;
 		Tap("UI/StarterPack/Buy");

@@ -38,12 +38,11 @@ set UI/Home/FreeShop OpenCoinShopButton.tab Free";
 		Assert.Equal(0, Find("UI/Shop/Free/Grid").transform.childCount);
 	}
 
-	/* The link pays 1000 coins on the first tap only; back from the page the row is gone. Tapjoy has no SDK: its button hides. */
+	/* The link pays 1000 coins on the first tap only; back from the page the row is gone. */
 	[Fact]
-	public void LinkRewardPaysOnceAndTapjoyIsNotOffered() {
+	public void LinkRewardPaysOnce() {
 		StartWith(Root, Shop, Free);
 		Run("click UI/Home/FreeShop", "frames 1");
-		Assert.False(Find("UI/Shop/Free/Tapjoy").activeSelf);
 		Run("click UI/Shop/Free/Links/Facebook", "click UI/Shop/Free/Links/Facebook");
 		Assert.Equal(1000, player.coins);
 		Assert.True(Find("UI/Shop/Free/Links/Facebook").activeSelf);

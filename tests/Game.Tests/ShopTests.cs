@@ -133,7 +133,7 @@ public class ShopTests : StoreTest
 	public void ShopListsThePacksAndAnUnpaidPurchaseGivesNothing() {
 		StartWith(Root, Shop);
 		Run("click UI/Home/Plus");
-		Assert.Equal("￥2", Text(Row + "00/Price"));
+		Assert.Equal("2 yuan", Text(Row + "00/Price"));
 		Assert.Equal("1000", Text(Row + "10/Name"));
 		Tap(Row + "00");
 		Assert.Equal(0, player.cash);
@@ -252,7 +252,7 @@ new UI/Run/Double InGameDoubleCoinsButton IAPItemEntry";
 	public void CoinDoublerIsOfferedUntilBought() {
 		StartWith(Root, Doubler);
 		Run("call UI/Booster MenuBase.Show");
-		Assert.Equal("￥6", Text("UI/Booster/Double/Price"));
+		Assert.Equal("6 yuan", Text("UI/Booster/Double/Price"));
 		NativeSdk.U3dPlugin.paymentSucceeds = true;
 		Tap("UI/Booster/Double");
 		Assert.True(player.OwnsItem((int)ConsumableItemIDs.COIN_DOUBLER));
