@@ -216,7 +216,7 @@ public static class Program
         if (result is IEnumerator routine && component is MonoBehaviour behaviour) behaviour.StartCoroutine(routine);
     }
 
-    // A serialized value: number, true/false, text, @PATH (GameObject), @PATH:Type (component), a,b,c (array).
+    // A serialized value: number, true/false, text, @PATH (GameObject), @PATH:Type (component), a,b,c (array or list).
     static object Parse(string text, Type type)
     {
         if (type.IsArray)
@@ -226,6 +226,8 @@ public static class Program
             for (int i = 0; i < parts.Length; i++) array.SetValue(Parse(parts[i].Trim(), type.GetElementType()), i);
             return array;
         }
+        if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            return Activator.CreateInstance(type, Parse(text, type.GetGenericArguments()[0].MakeArrayType()));
         if (text.StartsWith("@"))
         {
             string[] reference = text.Substring(1).Split(':');

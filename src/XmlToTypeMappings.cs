@@ -94,6 +94,7 @@ public class XmlToTypeMappings
 		mappings.Add("tutorial", typeof(TutorialDescription));
 		mappings.Add("collectibleTask", typeof(CollectibleTaskDescription));
 		mappings.Add("collectLetterTask", typeof(CollectLetterTaskDescription));
+		mappings.Add("fixedChallenge", typeof(FixedChallengeDescription));
 		mappings.Add("coinPickup", typeof(CoinPickupDescription));
 		mappings.Add("starPickup", typeof(StarPickupDescription));
 		mappings.Add("tokenPickup", typeof(TokenPickupDescription));
