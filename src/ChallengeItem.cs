@@ -47,16 +47,15 @@ public class ChallengeItem : BaseItem
 			// pick challenge tasks:
 			List<ChallengeTaskDescription> challengeTaskDescriptions = challengeDescription.PickChallengeTasks(now);
 
+			// New tasks start at once if the item's tasks are running (StartTasks has run).
 			foreach (ChallengeTaskDescription challengeTaskDescription in challengeTaskDescriptions)
 			{
-				tasks.Add(challengeTaskDescription.CreateChallengeTask());
-			}
-
-			// New tasks start only if StartTasks has run; RemoveTasks cleared tasksStarted, so
-			// this sees false after a session change.
-			if (tasksStarted)
-			{
-				StartTasks();
+				ChallengeTask task = challengeTaskDescription.CreateChallengeTask();
+				tasks.Add(task);
+				if (tasksStarted)
+				{
+					task.Start();
+				}
 			}
 		}
 	}
@@ -134,8 +133,12 @@ public class ChallengeItem : BaseItem
 
 	private void RemoveTasks()
 	{
-		// Tasks are stopped before being dropped so they stop listening.
-		StopTasks();
+		// Tasks are stopped before being dropped so they stop listening; tasksStarted is kept
+		// for the next session's tasks.
+		foreach (ChallengeTask task in tasks)
+		{
+			task.Stop();
+		}
 		tasks.Clear();
 	}
 
