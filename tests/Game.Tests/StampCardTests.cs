@@ -1,0 +1,36 @@
+using System;
+using Xunit;
+
+public class StampCardTests : ProgressTest
+{
+	const string ComeBack = "call UI/Selection ShowPopups.OnApplicationPause false";
+
+	static bool CardShown() {
+		return Menus.instance.stampCardMenu.gameObject.activeSelf;
+	}
+
+	[Fact]
+	public void TheCardIsStampedOnceADayFromTwelveHoursAfterTheFirstLaunch() {
+		LocalPlayer player = Launch();
+		Assert.False(CardShown());
+		Run("set MainController DateTimeManager.timeOffset 43200", ComeBack, "frames 2");
+		Assert.True(CardShown());
+		Assert.Equal("x100", Text("UI/StampCard/Grid/1/Amount"));
+		Run("click UI/StampCard/Stamp", "frames 30", "click UI/StampCard/Close", ComeBack, "frames 2");
+		Assert.Equal(100, player.coins);
+		Assert.False(CardShown());
+		Run("set MainController DateTimeManager.timeOffset 129600", ComeBack, "frames 2", "click UI/StampCard/Stamp", "frames 30");
+		Assert.Equal(2, player.dailyRewardProgress.daysClaimed);
+		Assert.Equal(300, player.coins);
+	}
+
+	[Fact]
+	public void ANewMonthStartsTheCardAgain() {
+		DailyRewardProgress progress = new DailyRewardProgress();
+		progress.Claim(new DateTime(2026, 1, 30));
+		progress.Claim(new DateTime(2026, 1, 31));
+		Assert.False(progress.IsClaimable(new DateTime(2026, 1, 31, 23, 0, 0)));
+		progress.Claim(new DateTime(2026, 2, 1));
+		Assert.Equal(1, progress.daysClaimed);
+	}
+}
