@@ -16,10 +16,10 @@ public class StampCardTests : ProgressTest
 		Run("set MainController DateTimeManager.timeOffset 43200", ComeBack, "frames 2");
 		Assert.True(CardShown());
 		Assert.Equal("x100", Text("UI/StampCard/Grid/1/Amount"));
-		Run("click UI/StampCard/Stamp", "frames 30", "click UI/StampCard/Close", ComeBack, "frames 2");
+		Run("click UI/StampCard/Grid/1/Selection", "frames 30", "click UI/StampCard/Grid/1/Selection", "click UI/StampCard/Close", ComeBack, "frames 2");
 		Assert.Equal(100, player.coins);
 		Assert.False(CardShown());
-		Run("set MainController DateTimeManager.timeOffset 129600", ComeBack, "frames 2", "click UI/StampCard/Stamp", "frames 30");
+		Run("set MainController DateTimeManager.timeOffset 129600", ComeBack, "frames 2", "click UI/StampCard/Grid/2/Selection", "frames 30");
 		Assert.Equal(2, player.dailyRewardProgress.daysClaimed);
 		Assert.Equal(300, player.coins);
 	}
