@@ -28,6 +28,8 @@ public class DescriptionDataTests : GameTest
 	[InlineData(160500, typeof(TrackSections.TrackSectionDescription))]
 	[InlineData(160501, typeof(TrackSections.TrackSectionDescription))]
 	[InlineData(160150, typeof(TrackSections.TrackSectionDescription))]
+	[InlineData(120014, typeof(ChallengeDescription))]
+	[InlineData(120015, typeof(ChallengeDescription))]
 	public void FixedIdHasTheTypeItsCallersCastTo(int id, Type type) {
 		foreach (string file in Directory.GetFiles(Path.Combine(Program.FindDataFolder(), "descriptions"), "*.xml"))
 			DescriptionDatabase.LoadXml(File.ReadAllText(file));
