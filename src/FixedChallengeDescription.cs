@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 
-/// <summary>
-/// A challenge (the daily and the weekly one) whose every session gives the tasks its
-/// &lt;task taskId="…"/&gt; entries name, in their order.
-/// </summary>
-public class TaskListChallengeDescription : ChallengeDescription
+/* A challenge whose sessions always have the same tasks: the ones its task entries name, in order
+ * (the daily and the weekly challenge). */
+public class FixedChallengeDescription : ChallengeDescription
 {
 	public List<ChallengeTaskEntryDescription> taskEntries = new List<ChallengeTaskEntryDescription>();
 

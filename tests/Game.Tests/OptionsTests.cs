@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/* Settings, the about labels, links, rating and the notice. */
+public class OptionsTests : GameTest, IDisposable
+{
+	readonly List<string> log = new List<string>();
+
+	public OptionsTests() {
+		Debug.logged += OnLogged;
+	}
+
+	void OnLogged(string message, string kind) {
+		log.Add(message);
+	}
+
+	public new void Dispose() {
+		Debug.logged -= OnLogged;
+		base.Dispose();
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void MusicFollowsItsPrefAcrossARestart(bool musicOn) {
+		StartGame();
+		Prefs.SetValue("music", musicOn);
+		Run("quit");
+		Engine.Reset();
+		StartGame();
+		Run("new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
+			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme", "frames 2");
+		AudioSource music = GameObject.Find("Game").GetComponent<AudioSource>();
+		Assert.True(music.isPlaying);
+		Assert.Equal(!musicOn, music.mute);
+	}
+
+	[Fact]
+	public void VersionLabelShowsTheVersionTheSdkGives() {
+		StartGame();
+		Run("new UI/Version gameVersion", "new UI/Version/Label UILabel", "set UI/Version gameVersion.version @UI/Version/Label:UILabel", "frames 1");
+		Assert.Equal("版本 1.0.0", GameObject.Find("UI/Version/Label").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void LinkButtonOpensItsUrlAndRatingSetsItsPref() {
+		StartGame();
+		Run("new UI/Link GotoAlvaraURL", "click UI/Link", "new UI/Rate SetAppReviewedButton", "click UI/Rate");
+		Assert.Contains("Open web page: http://bradevio.studio.example", log);
+		Assert.True(Prefs.GetBool("AppReviewed"));
+	}
+
+	[Theory]
+	[InlineData("ReachableViaLocalAreaNetwork", false)]
+	[InlineData("NotReachable", true)]
+	public void NoticeAsksTheSdkOrSaysThereIsNoNetwork(string reachability, bool offline) {
+		Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", reachability);
+		try {
+			StartGame();
+			Run("new UI UIController Menus", "new UI/Confirm MenuBase PurchaseConfirmMenu", "new UI/Confirm/Label UILabel",
+				"set UI/Confirm PurchaseConfirmMenu.label @UI/Confirm/Label:UILabel", "set UI Menus.purchaseConfirmMenu @UI/Confirm:PurchaseConfirmMenu",
+				"call UI/Confirm MenuBase.Deactivate", "new UI/Notice GameNoticeButton", "click UI/Notice");
+			Assert.Equal(offline, GameObject.Find("UI/Confirm") != null);
+			Assert.Equal(!offline, log.Contains("U3dPlugin.U3dGameNotice()"));
+		} finally {
+			Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", null);
+		}
+	}
+
+	[Fact]
+	public void MenuButtonsShowOrHideByTheAppScoreKeys() {
+		string downloads = System.IO.Path.Combine(dataPath, "Resources", "downloads");
+		System.IO.Directory.CreateDirectory(downloads);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(downloads, "appScore.xml"),
+			"<descriptions><appScore id=\"250001\" packageid=\"SNB\" url=\"0\"/><appScore id=\"250002\" packageid=\"RAB\" url=\"1\"/></descriptions>");
+		StartGame();
+		Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/Grid/Sina", "new UI/Hidden/Grid/Rate", "new UI/Hidden/Grid/Movie",
+			"new UI/Hidden/Grid GridButtonList", "set UI/Hidden/Grid GridButtonList.SinaButton @UI/Hidden/Grid/Sina",
+			"set UI/Hidden/Grid GridButtonList.RateAppButton @UI/Hidden/Grid/Rate", "set UI/Hidden/Grid GridButtonList.MovieButton @UI/Hidden/Grid/Movie",
+			"call UI/Hidden MenuBase.Activate");
+		Assert.NotNull(GameObject.Find("UI/Hidden/Grid/Sina"));
+		Assert.Null(GameObject.Find("UI/Hidden/Grid/Rate"));
+		Assert.Null(GameObject.Find("UI/Hidden/Grid/Movie"));
+	}
+
+	[Theory]
+	[InlineData("MM", "Published by Alvara for HRMM.", true)]
+	[InlineData("CT", "Published by Alvara.", false)]
+	public void AboutLabelsFollowThePackage(string package, string company, bool mmTitle) {
+		StartGame();
+		Run("frames 2");
+		AlvaraHelper.packgaeType = package;
+		try {
+			Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/About/Title", "new UI/Hidden/About/Ct",
+				"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
+				"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",
+				"set UI/Hidden/About packageCancelButton.common @UI/Hidden/About/Common", "call UI/Hidden MenuBase.Activate", "frames 1");
+			Assert.Equal(company, GameObject.Find("UI/Hidden/About/Company").GetComponent<UILabel>().text);
+			Assert.Equal(mmTitle, GameObject.Find("UI/Hidden/About/Title") != null);
+			Assert.Equal(package == "CT", GameObject.Find("UI/Hidden/About/Ct") != null);
+			Assert.Equal(package != "CT", GameObject.Find("UI/Hidden/About/Common") != null);
+		} finally {
+			AlvaraHelper.packgaeType = "MM";
+		}
+	}
+}
