@@ -106,3 +106,24 @@ public class OptionsTests : GameTest, IDisposable
 		}
 	}
 }
+
+/* The control mode (tilt, or on-screen buttons) is kept in its pref; a run past the tutorial shows it. */
+public class ControlModeTests : RunTest
+{
+	[Theory]
+	[InlineData(true, "control_button")]
+	[InlineData(false, "control_phone")]
+	public void RunShowsTheKeptControlMode(bool buttons, string front) {
+		Prefs.SetValue("tutorial", false);
+		Prefs.SetValue("CONTROLBUTTONSHOW", buttons);
+		Play();
+		Run("new Controls MenuBase", "call Controls MenuBase.Deactivate", "new Controls/Panel/Up BoxCollider", "new Controls/Panel/Left", "new Controls/Panel/Right",
+			"new Controls/Panel/Front UISprite", "new Controls/Panel/Back UISprite", "new Controls/Panel ControlButtonDown",
+			"set Controls/Panel ControlButtonDown.UpButton @Controls/Panel/Up", "set Controls/Panel ControlButtonDown.LeftButton @Controls/Panel/Left",
+			"set Controls/Panel ControlButtonDown.RightButton @Controls/Panel/Right", "set Controls/Panel ControlButtonDown.BackgroundFront @Controls/Panel/Front:UISprite",
+			"set Controls/Panel ControlButtonDown.BackgroundBack @Controls/Panel/Back:UISprite", "call Controls MenuBase.Activate", "frames 1");
+		Assert.Equal(buttons, game.controlButtonShow);
+		Assert.Equal(buttons, GameObject.Find("Controls/Panel/Left") != null);
+		Assert.Equal(front, GameObject.Find("Controls/Panel/Front").GetComponent<UISprite>().spriteName);
+	}
+}
