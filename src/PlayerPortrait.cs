@@ -5,12 +5,8 @@ public class PlayerPortrait : MonoBehaviour {
 	/* Draws the picture. */
 	public Renderer portraitRenderer;
 
-	/* The player shown. */
-	public Social.GameUser gameUser;
-
 	/* A player without a picture shows none. */
 	public void SetGameUser(Social.GameUser gameUser) {
-		this.gameUser = gameUser;
 		portraitRenderer.material.mainTexture = gameUser.profileImage;
 	}
 }
