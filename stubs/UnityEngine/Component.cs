@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Component (Unity is not available here): only what src/ uses.
 // A component belongs to one GameObject; its lookups, messages and the Unity 4 shortcut properties go
 // through that object.
-using System;
 
 namespace UnityEngine
 {
@@ -28,17 +27,11 @@ namespace UnityEngine
         public string tag
         {
             get { return owner.tag; }
-            set { owner.tag = value; }
         }
 
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
         }
 
         public T[] GetComponents<T>()
@@ -74,11 +67,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             owner.SendMessage(methodName, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            owner.SendMessage(methodName, value, options);
         }
 
         public Animation animation

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player's engine loop (Unity is not available here): the host's handle on it.
 // It holds the scene (GameObjects and MonoBehaviours), sends the messages (Awake, OnEnable, Start, Update,
-// FixedUpdate, LateUpdate, OnDisable, OnDestroy, OnApplicationPause, OnApplicationQuit) found by reflection at any access
+// FixedUpdate, LateUpdate, OnDisable, OnDestroy, OnApplicationQuit) found by reflection at any access
 // level, runs coroutines and invokes, destroys at the end of the frame, clones for Instantiate and loads levels.
 // A frame: pending Start calls, FixedUpdate at each fixedDeltaTime step of game time, Update, coroutines, invokes, LateUpdate, WaitForEndOfFrame coroutines,
 // pending Destroys, pending LoadLevel. An exception from a message or coroutine is logged and the frame goes on.
@@ -89,14 +89,6 @@ namespace UnityEngine
             Input.keysDown.Add(key);
         }
 
-        public static void Frames(int n)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                Frame();
-            }
-        }
-
         /// <summary>Destroys everything, forgets the prefabs, and resets Time, the quit flag, the loaded level
         /// and PlayerPrefs (read again on next use), so that a test starts clean.</summary>
         public static void Reset()
@@ -138,21 +130,10 @@ namespace UnityEngine
             return prefab;
         }
 
-        public static void RegisterPrefab(string name, GameObject prefab)
-        {
-            prefabs[name] = prefab;
-        }
-
         /// <summary>Sends OnApplicationQuit to every MonoBehaviour on an active scene object.</summary>
         public static void Quit()
         {
-            SendToActive("OnApplicationQuit", false, null);
-        }
-
-        /// <summary>Sends OnApplicationPause(paused) to every MonoBehaviour on an active scene object.</summary>
-        public static void Pause(bool paused)
-        {
-            SendToActive("OnApplicationPause", true, paused);
+            SendToActive("OnApplicationQuit");
         }
 
         /// <summary>The scene's root objects.</summary>
@@ -161,7 +142,7 @@ namespace UnityEngine
             return sceneObjects.FindAll(g => g.transform.parentTransform == null);
         }
 
-        /// <summary>The prefabs made or registered (and the placeholders Resources.Load made).</summary>
+        /// <summary>The prefabs made (and the placeholders Resources.Load made).</summary>
         public static IEnumerable<GameObject> Prefabs()
         {
             return new List<GameObject>(prefabs.Values);
@@ -620,13 +601,13 @@ namespace UnityEngine
             }
         }
 
-        private static void SendToActive(string methodName, bool hasValue, object value)
+        private static void SendToActive(string methodName)
         {
             foreach (MonoBehaviour behaviour in behaviours.ToArray())
             {
                 if (!behaviour.destroyed && behaviour.owner.activeInHierarchy)
                 {
-                    Send(behaviour, methodName, hasValue, value);
+                    Send(behaviour, methodName, false, null);
                 }
             }
         }

@@ -36,11 +36,6 @@ namespace UnityEngine
             request = Fetch(url, form);
         }
 
-        public bool isDone
-        {
-            get { return timedOut || request.IsCompleted; }
-        }
-
         /// <summary>Null on success; the status ("404 Not Found") or the exception's text on failure.</summary>
         public string error
         {
