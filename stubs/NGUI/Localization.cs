@@ -1,13 +1,10 @@
 // Stand-in for NGUI 2.x's Localization singleton (NGUI is not available here): only what src/ uses.
 // Its table is empty (the game localizes through its own LocalizationUtils), so Get returns the key.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Localization : MonoBehaviour
 {
     static Localization mInstance;
-
-    Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 
     // The one in the scene, or a lasting one made on first use.
     public static Localization instance
@@ -34,7 +31,6 @@ public class Localization : MonoBehaviour
 
     public string Get(string key)
     {
-        string value;
-        return mDictionary.TryGetValue(key, out value) ? value : key;
+        return key;
     }
 }

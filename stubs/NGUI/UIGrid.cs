@@ -7,7 +7,6 @@ public class UIGrid : MonoBehaviour
     public enum Arrangement
     {
         Horizontal,
-        Vertical,
     }
 
     public Arrangement arrangement = Arrangement.Horizontal;
@@ -30,8 +29,8 @@ public class UIGrid : MonoBehaviour
         }
     }
 
-    // Cells go along the arrangement (right for Horizontal, down for Vertical), starting a new
-    // line after maxPerLine cells when maxPerLine is above zero. A child keeps its z.
+    // Cells go right, starting a new line below after maxPerLine cells when maxPerLine is above zero.
+    // A child keeps its z.
     public void Reposition()
     {
         int along = 0;
@@ -44,15 +43,7 @@ public class UIGrid : MonoBehaviour
             {
                 continue;
             }
-            float z = child.localPosition.z;
-            if (arrangement == Arrangement.Horizontal)
-            {
-                child.localPosition = new Vector3(cellWidth * along, -cellHeight * line, z);
-            }
-            else
-            {
-                child.localPosition = new Vector3(cellWidth * line, -cellHeight * along, z);
-            }
+            child.localPosition = new Vector3(cellWidth * along, -cellHeight * line, child.localPosition.z);
             along++;
             if (maxPerLine > 0 && along >= maxPerLine)
             {

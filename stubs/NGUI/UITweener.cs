@@ -9,7 +9,6 @@ public abstract class UITweener : MonoBehaviour
     {
         Once,
         Loop,
-        PingPong,
     }
 
     public delegate void OnFinished(UITweener tween);
@@ -47,19 +46,6 @@ public abstract class UITweener : MonoBehaviour
         if (style == Style.Loop)
         {
             factor = factor - (float)System.Math.Floor(factor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (factor > 1f)
-            {
-                factor = 2f - factor;
-                direction = -direction;
-            }
-            else if (factor < 0f)
-            {
-                factor = -factor;
-                direction = -direction;
-            }
         }
 
         if (style == Style.Once && (direction > 0f ? factor >= 1f : factor <= 0f))

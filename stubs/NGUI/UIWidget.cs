@@ -4,22 +4,8 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-    public enum Pivot
-    {
-        TopLeft,
-        Top,
-        TopRight,
-        Left,
-        Center,
-        Right,
-        BottomLeft,
-        Bottom,
-        BottomRight,
-    }
-
     public Color color = Color.white;
     public int depth;
-    public Pivot pivot = Pivot.Center;
     public Vector2 relativeSize = Vector2.one;
 
     public Transform cachedTransform
@@ -27,16 +13,10 @@ public class UIWidget : MonoBehaviour
         get { return transform; }
     }
 
-    // Offset of the widget's geometry from its transform, in units of relativeSize:
-    // x is 0 / -0.5 / -1 for a left / centred / right pivot, y is 0 / 0.5 / 1 for top / centre / bottom.
+    // Offset of the widget's geometry from its transform, in units of relativeSize: a centred pivot.
     public Vector2 pivotOffset
     {
-        get
-        {
-            int column = (int)pivot % 3;
-            int row = (int)pivot / 3;
-            return new Vector2(-0.5f * column, 0.5f * row);
-        }
+        get { return new Vector2(-0.5f, 0.5f); }
     }
 
     // Sizes come from art that is not here, so there is nothing to fit.
