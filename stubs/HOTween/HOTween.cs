@@ -18,7 +18,6 @@ namespace Holoville.HOTween
             public Vector3 end;
             public float duration;
             public float elapsed;
-            public EaseType easeType;
         }
 
         private static readonly List<Tween> tweens = new List<Tween>();
@@ -56,7 +55,6 @@ namespace Holoville.HOTween
             tween.start = (Vector3)GetValue(tween);
             tween.end = (Vector3)parms.endValue;
             tween.duration = duration;
-            tween.easeType = parms.easeType;
 
             if (overwriteManagerEnabled)
             {
@@ -75,8 +73,7 @@ namespace Holoville.HOTween
             foreach (Tween tween in tweens.ToArray())
             {
                 // A target that Unity has destroyed compares equal to null: its tweens end with it.
-                Object unityObject = tween.target as Object;
-                if (tween.target is Object && unityObject == null)
+                if (tween.target is Object unityObject && unityObject == null)
                 {
                     tweens.Remove(tween);
                     continue;
@@ -88,12 +85,12 @@ namespace Holoville.HOTween
                     tweens.Remove(tween);
                     continue;
                 }
-                float k = Ease(tween.easeType, tween.elapsed / tween.duration);
+                float k = Ease(tween.elapsed / tween.duration);
                 SetValue(tween, tween.start + (tween.end - tween.start) * k);
             }
         }
 
-        private static float Ease(EaseType easeType, float t)
+        private static float Ease(float t)
         {
             // EaseOutQuint: fast start, slowing to the end value (1 - (1 - t)^5).
             float u = 1f - t;

@@ -1,12 +1,11 @@
 // Stand-in for HOTween's TweenParms (Holoville.HOTween; the library is not available here): only what src/ uses.
-// It holds the property to tween with its end value, and the ease.
+// It holds the property to tween with its end value; the one ease src/ names (EaseOutQuint) is the only one.
 namespace Holoville.HOTween
 {
     public class TweenParms
     {
         internal string propertyName;
         internal object endValue;
-        internal EaseType easeType;
 
         public TweenParms Prop(string propertyName, object endValue)
         {
@@ -17,7 +16,6 @@ namespace Holoville.HOTween
 
         public TweenParms Ease(EaseType easeType)
         {
-            this.easeType = easeType;
             return this;
         }
     }
