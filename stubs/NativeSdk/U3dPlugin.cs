@@ -50,13 +50,9 @@ namespace NativeSdk
                 // Payment: "tag|paypoint", tag 0 paid, 1 failed, 2 cancelled.
                 case "U3dPay": Answer("U3dPayInfoCallBack", (paymentSucceeds ? "0|" : "2|") + args[0]); break;
 
-                // Ads and videos: none to show. Pop-up and banner ads answer nothing.
+                // Videos: none to show. Pop-up and banner ads (U3dAdvertisement…) answer nothing.
                 case "U3dGetVideoReady": Answer("U3dGetVideoReadyCallBack", "0"); break;
                 case "U3dPlayVideoAD": Answer("U3dEndVideoADCallBack", "0"); break;
-                case "U3dAdvertisementPop": break;
-                case "U3dAdvertisementPopClose": break;
-                case "U3dAdvertisementBanner": break;
-                case "U3dAdvertisementBannerClose": break;
 
                 // Shares go through.
                 case "U3dShareToFriendsWeiXin": Answer("U3dShareToFriendsWeiXinCallBack", "0"); break;
@@ -67,9 +63,11 @@ namespace NativeSdk
                     Write(method, args);
                     Answer("U3dEventStatisticsCallBack", (string)args[0]);
                     break;
-                case "U3dPushNotification": Write(method, args); break;
-                case "U3dLoadGamePush": Write(method, args); break;
-                case "U3dGameNotice": Write(method, args); break;
+                case "U3dPushNotification":
+                case "U3dLoadGamePush":
+                case "U3dGameNotice":
+                    Write(method, args);
+                    break;
                 case "U3dGameNoticeState": Answer("U3dGameNoticeCallBack", "0"); break; // no notice to show
             }
         }

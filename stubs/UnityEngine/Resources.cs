@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Resources (Unity is not available here): only what src/ uses.
-// Load returns the prefab the host registered under that name (Engine.CreatePrefab / RegisterPrefab),
+// Load returns the prefab the host registered under that name (Engine.CreatePrefab),
 // else a blank placeholder prefab named after it: the art is not here.
 namespace UnityEngine
 {
