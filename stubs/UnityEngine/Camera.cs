@@ -82,11 +82,9 @@ namespace UnityEngine
             return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
         }
 
-        /// <summary>From the camera's position through the screen point.</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
-            Vector3 through = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
-            return new Ray(transform.position, through - transform.position);
+            return new Ray();
         }
 
         private static float Aspect()

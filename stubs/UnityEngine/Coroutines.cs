@@ -1,16 +1,12 @@
-// Stand-in for UnityEngine's coroutine types (Unity is not available here): Coroutine, YieldInstruction,
+// Stand-in for UnityEngine's coroutine types (Unity is not available here): Coroutine,
 // WaitForSeconds, WaitForEndOfFrame and AsyncOperation. They only hold state; Engine.cs runs them.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
     /// <summary>A running StartCoroutine; yielding it waits until it has finished.</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
@@ -28,7 +24,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -38,12 +34,12 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 
     /// <summary>Application.LoadLevelAsync's handle: done once the level has been loaded.</summary>
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal bool isDone;
     }

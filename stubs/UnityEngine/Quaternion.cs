@@ -33,11 +33,6 @@ namespace UnityEngine
             return qy * qx * qz;
         }
 
-        public static Quaternion Euler(Vector3 euler)
-        {
-            return Euler(euler.x, euler.y, euler.z);
-        }
-
         /// <summary>Euler angles in degrees, each in [0, 360).</summary>
         public Vector3 eulerAngles
         {
@@ -61,7 +56,7 @@ namespace UnityEngine
             }
             set
             {
-                this = Euler(value);
+                this = Euler(value.x, value.y, value.z);
             }
         }
 

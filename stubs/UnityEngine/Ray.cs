@@ -1,15 +1,8 @@
-// Stand-in for UnityEngine's Ray (Unity is not available here): only what src/ uses.
+// Stand-in for UnityEngine's Ray (Unity is not available here): src/ only hands one from the camera to a
+// collider's Raycast, which hits nothing here.
 namespace UnityEngine
 {
     public struct Ray
     {
-        public Vector3 origin;
-        public Vector3 direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
     }
 }
