@@ -208,6 +208,13 @@ public class HelpButton : MenuElement{
 				Utils.GameObjectUtils.InstantiateGameObject (
 					MainController.instance.localPlayer.selectedSupportCharacter.ingamePrefab,
 					MainGame.instance.gameObject.transform);
+			// As in MainGame.Start, the model goes under a child with the Animator and the animation controller.
+			GameObject animChild = new GameObject();
+			animChild.transform.parent = MainGame.instance.supportCharacter.transform;
+			MainGame.instance.supportCharacter.transform.GetChild(0).parent = animChild.transform;
+			animChild.AddComponent<Animator>().runtimeAnimatorController = MainGame.instance.anmc;
+			animChild.AddComponent<shootingstarAnimControll>().cachedAnimation = animChild.GetComponent<Animator>();
+			MainGame.instance.supportCharacter_shoot = animChild;
 			SupportCharacterController supportCharacterController = MainGame.instance.supportCharacter.GetComponent<SupportCharacterController> ();
 			supportCharacterController.followingTarget = MainGame.instance.playerController;
 			MainGame.instance.supportCharacterBlobShadow.gameObject.SetActive (true);

@@ -198,7 +198,7 @@ public class SupportCharacterTests : GameTest
 	public void HelpButtonWithoutAHelperOpensTheMenuAndBringsThePickedOne() {
 		player.AddItems(Helper(180002), 1);
 		OpenHelperMenu();
-		Run("click UI/Helpers/Back", "prefab Helpers/Ingame/Robot SupportCharacterController");
+		Run("click UI/Helpers/Back", "prefab Helpers/Ingame/Robot SupportCharacterController", "new Robot/Model");
 		MainGame game = StartRun(false);
 		Run("click HUD/Help");
 		Assert.True(Find("Helpers").activeSelf);
@@ -208,6 +208,13 @@ public class SupportCharacterTests : GameTest
 		Assert.Equal("Robot(Clone)", game.supportCharacter.name);
 		Assert.Same(Owned(180002), game.selectedSupportCharacter);
 		Assert.Same(game.playerController, game.supportCharacter.GetComponent<SupportCharacterController>().followingTarget);
+
+		// The picked helper is summoned like one picked before the run.
+		game.supportCharacter.SetActive(false);
+		player.iHelpSpriteCount = 1;
+		Run("click HUD/Help");
+		Assert.True(game.supportCharacter.activeSelf);
+		Assert.Equal(0, player.iHelpSpriteCount);
 	}
 
 	[Fact]
