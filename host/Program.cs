@@ -300,6 +300,8 @@ public static class Program
         if (value is string s) return "\"" + s + "\"";
         if (value is UnityEngine.Object unityObject) return unityObject.name + " (" + value.GetType().Name + ")";
         if (value is IEnumerable items) return "[" + string.Join(", ", items.Cast<object>().Select(Format)) + "]";
+        if (value.GetType().IsValueType && value.GetType().GetMethod("ToString", Type.EmptyTypes).DeclaringType == typeof(ValueType))
+            return "(" + string.Join(", ", value.GetType().GetFields().Select(f => Format(f.GetValue(value)))) + ")";
         return Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 }
