@@ -3,23 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class AdsAndAnalyticsTests : GameTest, IDisposable
+public class AdsAndAnalyticsTests : GameTest
 {
-	readonly List<string> log = new List<string>();
-
-	public AdsAndAnalyticsTests() {
-		Debug.logged += OnLogged;
-	}
-
-	void OnLogged(string message, string kind) {
-		log.Add(message);
-	}
-
-	public new void Dispose() {
-		Debug.logged -= OnLogged;
-		base.Dispose();
-	}
-
 	[Fact]
 	public void AdProvidersAreSetUpAtTheStartAndNoInterstitialIsReady() {
 		MainController main = StartGame();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -7,12 +8,15 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/* Each test starts with a clean engine, no loaded descriptions and its own persistent data folder. */
+/* Each test starts with a clean engine, no loaded descriptions and its own persistent data folder; what the game
+ * logs is kept in log. */
 public abstract class GameTest : IDisposable
 {
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+	protected readonly List<string> log = new List<string>();
 
 	protected GameTest() {
+		Debug.logged += OnLogged;
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
 		Engine.Reset();
 		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
@@ -28,7 +32,12 @@ public abstract class GameTest : IDisposable
 		foreach (string command in commands) Program.Run(command);
 	}
 
+	void OnLogged(string message, string kind) {
+		log.Add(message);
+	}
+
 	public void Dispose() {
+		Debug.logged -= OnLogged;
 		Engine.Reset();
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 	}

@@ -4,23 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /* Settings, the about labels, links, rating and the notice. */
-public class OptionsTests : GameTest, IDisposable
+public class OptionsTests : GameTest
 {
-	readonly List<string> log = new List<string>();
-
-	public OptionsTests() {
-		Debug.logged += OnLogged;
-	}
-
-	void OnLogged(string message, string kind) {
-		log.Add(message);
-	}
-
-	public new void Dispose() {
-		Debug.logged -= OnLogged;
-		base.Dispose();
-	}
-
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]

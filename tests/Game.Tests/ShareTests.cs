@@ -4,23 +4,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class ShareTests : GameTest, IDisposable
+public class ShareTests : GameTest
 {
-	readonly List<string> log = new List<string>();
-
-	public ShareTests() {
-		Debug.logged += Logged;
-	}
-
-	void Logged(string text, string kind) {
-		log.Add(text);
-	}
-
-	public new void Dispose() {
-		Debug.logged -= Logged;
-		base.Dispose();
-	}
-
 	/* The UI camera and the share menu (facebookShareMenu) with its Weibo button. */
 	static readonly string[] ShareMenu = {
 		"new Events GameEventManager", "new UI/Camera Camera", "new UI/Menus Menus",
