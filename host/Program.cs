@@ -26,36 +26,26 @@ public static class Program
         return 0;
     }
 
-    // What the first scene holds for the start: MainController with its description XMLs, and the
-    // AlvaraHelper object that the native SDK answers; data/scene.txt sets their other serialized fields.
+    // What the first scene holds for the start: MainController with its description XMLs; data/scene.txt holds
+    // the scene's other objects and serialized fields, made before MainController wakes.
     public static GameObject Start(string dataFolder)
     {
-        GameObject main = SceneObject("MainController");
-        Component controller = main.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == "MainController");
-        if (controller != null)
+        var main = new GameObject("MainController");
+        main.SetActive(false);
+        Type type = FindType("MainController");
+        if (type != null)
         {
+            Component controller = Serialized(main.AddComponent(type));
             string folder = Path.Combine(dataFolder, "descriptions");
             var xmls = (Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml") : new string[0]).OrderBy(f => f)
                 .Select(f => new TextAsset(Path.GetFileNameWithoutExtension(f), File.ReadAllText(f))).ToArray();
-            controller.GetType().GetField("descriptionXmls").SetValue(controller, xmls);
+            type.GetField("descriptionXmls").SetValue(controller, xmls);
         }
-        GameObject helper = SceneObject("AlvaraHelper");
         string scene = Path.Combine(dataFolder, "scene.txt");
         if (File.Exists(scene)) foreach (string line in File.ReadAllLines(scene)) Run(line);
         main.SetActive(true);
-        helper.SetActive(true);
         Engine.Frame();
         return main;
-    }
-
-    // An inactive scene object named after the game's type, with that component if the type is in the build.
-    static GameObject SceneObject(string typeName)
-    {
-        var gameObject = new GameObject(typeName);
-        gameObject.SetActive(false);
-        Type type = FindType(typeName);
-        if (type != null) Serialized(gameObject.AddComponent(type));
-        return gameObject;
     }
 
     public static string FindDataFolder()
