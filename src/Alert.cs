@@ -1,14 +1,22 @@
 using UnityEngine;
 
-/* The popup that shows what the lucky wheel gave (see choujiangonce and choujiangTenTimes, which
- * fill objContainer with the prize icons and open it). */
+/// <summary>
+/// The popup that shows what the lucky wheel gave (see choujiangonce and choujiangTenTimes, which
+/// fill objContainer with the prize icons and open it).
+/// </summary>
 public class Alert : MenuElement {
-	/* Holds the prize icons; it has a UIGrid and a UIAnchor. */
+	/// <summary>
+	/// Holds the prize icons; it has a UIGrid and a UIAnchor.
+	/// </summary>
 	public GameObject objContainer;
 
-	/* Played when a single spin's prize is shown. */
+	/// <summary>
+	/// Played when a single spin's prize is shown.
+	/// </summary>
 	public AudioClip luckySound;
 
-	/* Played when the prizes of ten spins are shown. */
+	/// <summary>
+	/// Played when the prizes of ten spins are shown.
+	/// </summary>
 	public AudioClip luckySound2;
 }

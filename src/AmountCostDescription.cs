@@ -24,7 +24,9 @@ public abstract class AmountCostDescription : CostDescription
 		amount = ParseIntXmlAttribute(element, "amount");
 	}
 	
-	/*  How much of the resource the player has.  */
+	/// <summary>
+	/// How much of the resource the player has.
+	/// </summary>
 	public abstract int GetAmountOwned(LocalPlayer player);
 	
 	public override bool CanAfford(LocalPlayer player)

@@ -1,4 +1,6 @@
-/* Where GridScroller.ScrollToEntry puts the entry in the view. */
+/// <summary>
+/// Where GridScroller.ScrollToEntry puts the entry in the view.
+/// </summary>
 public enum Anchor {
 	CENTER,
 }

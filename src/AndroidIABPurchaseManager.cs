@@ -54,7 +54,9 @@ public class AndroidIABPurchaseManager : PurchaseManager
 		return false;
 	}
 
-	/* The SDK cannot restore purchases. */
+	/// <summary>
+	/// The SDK cannot restore purchases.
+	/// </summary>
 	public override bool SupportRestorePurchase()
 	{
 		return false;

@@ -11,10 +11,14 @@ using UnityEngine;
 /// </summary>
 public class BasePlatform
 {
-	/* The folder under the persistent data path that stands for the photo album. */
+	/// <summary>
+	/// The folder under the persistent data path that stands for the photo album.
+	/// </summary>
 	private const string PHOTO_ALBUM_FOLDER = "PhotoAlbum";
 
-	/* The app's ids in the app stores, for its own store page. */
+	/// <summary>
+	/// The app's ids in the app stores, for its own store page.
+	/// </summary>
 	public AppID appID = new AppID();
 
 	/// <summary>

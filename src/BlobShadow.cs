@@ -1,11 +1,15 @@
 using UnityEngine;
 
-/* A round shadow on the ground under its target: it follows the target across, keeping its own
- * height. */
+/// <summary>
+/// A round shadow on the ground under its target: it follows the target across, keeping its own
+/// height.
+/// </summary>
 public class BlobShadow : MonoBehaviour {
 	public Transform targetTransform;
 
-	/* After the target has moved this frame. */
+	/// <summary>
+	/// After the target has moved this frame.
+	/// </summary>
 	private void LateUpdate() {
 		if (targetTransform != null) {
 			Vector3 position = transform.position;

@@ -11,7 +11,9 @@ public class BradevioMainController : MonoBehaviour
 {
 	public static BradevioMainController instance;
 
-	/* Set while interstitial ads must not be shown; the game over screen clears it. */
+	/// <summary>
+	/// Set while interstitial ads must not be shown; the game over screen clears it.
+	/// </summary>
 	public bool disableInterstitialAd = false;
 
 	private GameObject rootScene;

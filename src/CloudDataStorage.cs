@@ -10,10 +10,14 @@ public abstract class CloudDataStorage : DataStorage
 {
 	protected DataStorage localDataStorage;
 
-	/* Filled by ReadCloudData once the cloud data has been pulled. */
+	/// <summary>
+	/// Filled by ReadCloudData once the cloud data has been pulled.
+	/// </summary>
 	protected CloudData savedDataCloud;
 
-	/* The bytes written last and not yet pushed, or null. */
+	/// <summary>
+	/// The bytes written last and not yet pushed, or null.
+	/// </summary>
 	private byte[] unpushedBytes;
 
 	public CloudDataStorage(DataStorage localDataStorage)

@@ -7,7 +7,9 @@ using System.Text;
 /// </summary>
 public class CollectLetterTask : ChallengeTask
 {
-	/* NGUI colour codes of the letters in the task's label. */
+	/// <summary>
+	/// NGUI colour codes of the letters in the task's label.
+	/// </summary>
 	public const string COLLECTED_LETTER_COLOR = "[FFD800]";
 	public const string MISSING_LETTER_COLOR = "[808080]";
 

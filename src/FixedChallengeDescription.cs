@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 
-/* A challenge whose sessions always have the same tasks: the ones its task entries name, in order
- * (the daily and the weekly challenge). */
+/// <summary>
+/// A challenge whose sessions always have the same tasks: the ones its task entries name, in order
+/// (the daily and the weekly challenge).
+/// </summary>
 public class FixedChallengeDescription : ChallengeDescription
 {
 	public List<ChallengeTaskEntryDescription> taskEntries = new List<ChallengeTaskEntryDescription>();

@@ -1,11 +1,15 @@
 using UnityEngine;
 using Utils;
 
-/* An icon that flies from where something was collected to its counter and then goes away.  In
- * the game the icon is in the world and its counter in the HUD; in the menus both are in the
- * menus. */
+/// <summary>
+/// An icon that flies from where something was collected to its counter and then goes away.  In
+/// the game the icon is in the world and its counter in the HUD; in the menus both are in the
+/// menus.
+/// </summary>
 public class Flycon : MonoBehaviour {
-	/* Seconds a flight takes. */
+	/// <summary>
+	/// Seconds a flight takes.
+	/// </summary>
 	private const float FLY_TIME = 0.5f;
 
 	private Transform target;
@@ -17,20 +21,26 @@ public class Flycon : MonoBehaviour {
 		CreateInGame(icon, source, target, source.position);
 	}
 
-	/* The icon starts at startPosition instead of at the source. */
+	/// <summary>
+	/// The icon starts at startPosition instead of at the source.
+	/// </summary>
 	public static void CreateInGame(GameObject icon, Transform source, Transform target, Vector3 startPosition) {
 		Fly(icon, target, startPosition, true);
 	}
 
-	/* The icon is put under the source, in the source's layer, and flies from there. */
+	/// <summary>
+	/// The icon is put under the source, in the source's layer, and flies from there.
+	/// </summary>
 	public static void CreateInUI(GameObject icon, Transform source, Transform target) {
 		GameObjectUtils.AttachGameObjectToParent(icon.transform, source, true);
 		GameObjectUtils.SetLayerRecursively(icon, source.gameObject.layer);
 		Fly(icon, target, source.position, false);
 	}
 
-	/* Icons in the game may come from a pool and fly again later, so an icon keeps its Flycon.
-	 * Without a target there is nowhere to fly and the icon goes at once. */
+	/// <summary>
+	/// Icons in the game may come from a pool and fly again later, so an icon keeps its Flycon.
+	/// Without a target there is nowhere to fly and the icon goes at once.
+	/// </summary>
 	private static void Fly(GameObject icon, Transform target, Vector3 startPosition, bool inGame) {
 		Flycon flycon = icon.GetComponent<Flycon>();
 		if (flycon == null) {
@@ -56,9 +66,11 @@ public class Flycon : MonoBehaviour {
 		}
 	}
 
-	/* In the game the HUD counter is drawn by the UI camera, so the icon flies to the point in
-	 * front of the game camera that is seen at the same place on the screen, as far away as it
-	 * started.  Without those cameras it flies to the counter's own position. */
+	/// <summary>
+	/// In the game the HUD counter is drawn by the UI camera, so the icon flies to the point in
+	/// front of the game camera that is seen at the same place on the screen, as far away as it
+	/// started.  Without those cameras it flies to the counter's own position.
+	/// </summary>
 	private Vector3 GetTargetPosition() {
 		if (inGame) {
 			Camera uiCamera = NGUITools.FindCameraForLayer(target.gameObject.layer);
@@ -72,7 +84,9 @@ public class Flycon : MonoBehaviour {
 		return target.position;
 	}
 
-	/* Icons in the game go back to their pool. */
+	/// <summary>
+	/// Icons in the game go back to their pool.
+	/// </summary>
 	private void Finish() {
 		enabled = false;
 		if (inGame) {

@@ -1,8 +1,10 @@
 using UnityEngine;
 using Utils;
 
-/* Knows where the flying reward icons of the menus go: to the child of this object named after
- * the reward's target label ("coin", "cash", "energy", "helperCount", "other"). */
+/// <summary>
+/// Knows where the flying reward icons of the menus go: to the child of this object named after
+/// the reward's target label ("coin", "cash", "energy", "helperCount", "other").
+/// </summary>
 public class FlyconManager : SingletonBehaviour {
 	public static FlyconManager instance {
 		get {
@@ -18,7 +20,9 @@ public class FlyconManager : SingletonBehaviour {
 		RemoveInstance();
 	}
 
-	/* Null when no target has the label. */
+	/// <summary>
+	/// Null when no target has the label.
+	/// </summary>
 	public Transform GetTarget(string label) {
 		return transform.FindChild(label);
 	}

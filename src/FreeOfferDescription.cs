@@ -13,7 +13,9 @@ public class FreeOfferDescription : ItemDescription
 	
 	public string iconPrefab;
 	
-	/* Null keeps the entry's own background sprite. */
+	/// <summary>
+	/// Null keeps the entry's own background sprite.
+	/// </summary>
 	public string bgSprite;
 	
 	public string url;
@@ -34,7 +36,9 @@ public class FreeOfferDescription : ItemDescription
 		lootable = Lootable.ParseXml(element, "loot");
 	}
 	
-	/*  True when one of the "platform" children names the running platform's group.  */
+	/// <summary>
+	/// True when one of the "platform" children names the running platform's group.
+	/// </summary>
 	public bool IsAvailableOnCurrentPlatform()
 	{
 		return RuntimePlatformUtils.MatchCurrentPlatformGroups(platformGroups);

@@ -10,7 +10,9 @@ public class FreezeMode : MonoBehaviour
 	public const int DEFAULT_TAP_COUNT = 5;
 	public const string ICE_BREAK_EFFECT_PREFAB = "ParticlePrefabs/iceblock_break_particles";
 
-	/* Taps still needed. */
+	/// <summary>
+	/// Taps still needed.
+	/// </summary>
 	public int tapCount;
 
 	void Awake()

@@ -1,8 +1,10 @@
 using System;
 using EventExtension;
 
-/* Asks the player a yes/no question.  The menu's confirm and cancel buttons call Confirm and
- * Cancel, which close it and then tell the caller the answer. */
+/// <summary>
+/// Asks the player a yes/no question.  The menu's confirm and cancel buttons call Confirm and
+/// Cancel, which close it and then tell the caller the answer.
+/// </summary>
 public class GeneralConfirmMenu : MenuElement {
 	public UILabel label;
 
@@ -22,8 +24,10 @@ public class GeneralConfirmMenu : MenuElement {
 		Answer(false);
 	}
 
-	/* The menu is closed before the caller hears the answer, so the caller can open another menu
-	 * at once; each question is answered once. */
+	/// <summary>
+	/// The menu is closed before the caller hears the answer, so the caller can open another menu
+	/// at once; each question is answered once.
+	/// </summary>
 	private void Answer(bool confirmed) {
 		Action<bool> answered = onAnswered;
 		onAnswered = null;

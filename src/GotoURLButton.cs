@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/* A button that opens a web page; subclasses set the url. */
+/// <summary>
+/// A button that opens a web page; subclasses set the url.
+/// </summary>
 public class GotoURLButton : MonoBehaviour {
 	public string url;
 

@@ -1,17 +1,21 @@
 using UnityEngine;
 
-/* Scrolls the draggable panel under this object so an entry of the grid in it comes into view.
- * The grid is a child of the draggable panel, whose view is centred on the panel's position
- * before any scrolling. */
+/// <summary>
+/// Scrolls the draggable panel under this object so an entry of the grid in it comes into view.
+/// The grid is a child of the draggable panel, whose view is centred on the panel's position
+/// before any scrolling.
+/// </summary>
 public class GridScroller : MonoBehaviour {
 	private bool viewPositionKnown = false;
 	private Vector3 viewPosition;
 
-	/* An index outside the grid (as -1 for an empty grid) scrolls nothing. */
+	/// <summary>
+	/// An index outside the grid (as -1 for an empty grid) scrolls nothing.
+	/// </summary>
 	public void ScrollToEntry(int index, Anchor anchor) {
 		UIGrid grid = GetComponentInChildren<UIGrid>();
 		UIDraggablePanel draggablePanel = GetComponentInChildren<UIDraggablePanel>();
-		/* A grid that is not in a draggable panel does not scroll. */
+		// A grid that is not in a draggable panel does not scroll.
 		if (draggablePanel == null || index < 0 || index >= grid.transform.childCount) {
 			return;
 		}
@@ -22,8 +26,8 @@ public class GridScroller : MonoBehaviour {
 			viewPositionKnown = true;
 		}
 
-		/* CENTER: the panel is moved along the grid's direction so the entry is where the middle
-		 * of the view is. */
+		// CENTER: the panel is moved along the grid's direction so the entry is where the middle
+		// of the view is.
 		Vector3 entryPosition = grid.transform.localPosition + grid.transform.GetChild(index).localPosition;
 		Vector3 position = panelTransform.localPosition;
 		if (grid.arrangement == UIGrid.Arrangement.Horizontal) {

@@ -13,34 +13,50 @@ using Utils;
 /// </summary>
 public class IAPDescription : ItemDescription
 {
-	/* The store's product id. */
+	/// <summary>
+	/// The store's product id.
+	/// </summary>
 	public string skuId;
 
-	/* Text key of the offer's description; null when it has none. */
+	/// <summary>
+	/// Text key of the offer's description; null when it has none.
+	/// </summary>
 	public string description;
 
-	/* Sprite name of the shop row's background; null keeps the row's own. */
+	/// <summary>
+	/// Sprite name of the shop row's background; null keeps the row's own.
+	/// </summary>
 	public string bgSprite;
 
-	/* Prefab of the icon; null shows the first item's icon. */
+	/// <summary>
+	/// Prefab of the icon; null shows the first item's icon.
+	/// </summary>
 	public string iconPrefab;
 
 	public bool consumable;
 
 	public bool hideInShop;
 
-	/* The price in cents (the shop shows it as ￥ when the store gives none). */
+	/// <summary>
+	/// The price in cents (the shop shows it as ￥ when the store gives none).
+	/// </summary>
 	public float defaultUSD;
 
-	/* The ids of the items bought, in order. */
+	/// <summary>
+	/// The ids of the items bought, in order.
+	/// </summary>
 	public List<int> itemDescriptionIds;
 
-	/* Null when the IAP is always offered. */
+	/// <summary>
+	/// Null when the IAP is always offered.
+	/// </summary>
 	public RequirementGroup requirements;
 
 	public RuntimePlatformGroup[] platformGroups;
 
-	/* Set by UpdateItemDiscount. */
+	/// <summary>
+	/// Set by UpdateItemDiscount.
+	/// </summary>
 	public bool isDiscounted;
 	public IAPDiscountDescription iapDiscountDescription;
 
@@ -93,7 +109,9 @@ public class IAPDescription : ItemDescription
 		}
 	}
 
-	/* The items the IAP gives now: the discount's item while discounted. */
+	/// <summary>
+	/// The items the IAP gives now: the discount's item while discounted.
+	/// </summary>
 	public List<ItemDescription> itemDescriptions
 	{
 		get
@@ -129,7 +147,9 @@ public class IAPDescription : ItemDescription
 		}
 	}
 
-	/* The exclusive item the offer holds (its "exclusiveItem" component), or null. */
+	/// <summary>
+	/// The exclusive item the offer holds (its "exclusiveItem" component), or null.
+	/// </summary>
 	public ExclusiveItemComponentDescription exclusiveItemComponentDescription
 	{
 		get
@@ -146,7 +166,9 @@ public class IAPDescription : ItemDescription
 		}
 	}
 
-	/*  True when one of the "platform" children names the running platform's group.  */
+	/// <summary>
+	/// True when one of the "platform" children names the running platform's group.
+	/// </summary>
 	public bool IsAvailableOnCurrentPlatform()
 	{
 		return RuntimePlatformUtils.MatchCurrentPlatformGroups(platformGroups);

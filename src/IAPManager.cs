@@ -11,7 +11,9 @@ public class IAPManager
 
 	private static PurchaseManager _purchaseManager;
 
-	/* Null until the store has answered. */
+	/// <summary>
+	/// Null until the store has answered.
+	/// </summary>
 	private List<PurchasableProduct> purchasableProducts;
 
 	public static IAPManager instance
@@ -51,7 +53,9 @@ public class IAPManager
 		}
 	}
 
-	/* The IAPs available on this platform. */
+	/// <summary>
+	/// The IAPs available on this platform.
+	/// </summary>
 	public List<IAPDescription> iapDescriptions
 	{
 		get
@@ -84,7 +88,9 @@ public class IAPManager
 		return purchasableProducts != null;
 	}
 
-	/* The store's product for the skuId, or null when there is none (yet). */
+	/// <summary>
+	/// The store's product for the skuId, or null when there is none (yet).
+	/// </summary>
 	public PurchasableProduct FindPurchasableProduct(string skuId)
 	{
 		if (purchasableProducts != null)
@@ -100,7 +106,9 @@ public class IAPManager
 		return null;
 	}
 
-	/* The IAP whose id, as text, is the given one (for example "1000012"), or null. */
+	/// <summary>
+	/// The IAP whose id, as text, is the given one (for example "1000012"), or null.
+	/// </summary>
 	public IAPDescription FindIapDescription(string id)
 	{
 		foreach (IAPDescription iapDescription in iapDescriptions)
@@ -175,7 +183,9 @@ public class IAPManager
 		GameEventManager.instance.NotifyIAPFailed(message);
 	}
 
-	/* A restored purchase is granted again, without the purchase's notices. */
+	/// <summary>
+	/// A restored purchase is granted again, without the purchase's notices.
+	/// </summary>
 	private void OnRestorePurchaseSuccessful(PurchaseReceipt receipt)
 	{
 		IAPDescription iapDescription = FindIapDescriptionBySkuId(receipt.productId);

@@ -5,12 +5,16 @@ using System.Xml.Linq;
 /// </summary>
 public class IAPRoleUnlockDescription : IAPDescription
 {
-	/* Text keys: the offer's name, what it comes with, and the tip shown once unlocked. */
+	/// <summary>
+	/// Text keys: the offer's name, what it comes with, and the tip shown once unlocked.
+	/// </summary>
 	public string offerName;
 	public string attachName;
 	public string fullUnlockTip;
 
-	/* Prefab of the unlocked role's icon. */
+	/// <summary>
+	/// Prefab of the unlocked role's icon.
+	/// </summary>
 	public string unlockIcon;
 
 	/// <summary>

@@ -10,10 +10,14 @@ public class IAPStarterPackDescription : IAPDescription
 	public bool startInGameSettlement;
 	public bool achievement;
 
-	/* Text key of what the pack holds. */
+	/// <summary>
+	/// Text key of what the pack holds.
+	/// </summary>
 	public string content;
 
-	/* The IAP whose product the pack is priced against. */
+	/// <summary>
+	/// The IAP whose product the pack is priced against.
+	/// </summary>
 	public int linkedIAPId;
 
 	/// <summary>

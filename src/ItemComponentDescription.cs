@@ -6,6 +6,8 @@ using Item;
 /// </summary>
 public abstract class ItemComponentDescription : Description
 {
-	/*  Returns the runtime component for the item, or null when this part adds none.  */
+	/// <summary>
+	/// Returns the runtime component for the item, or null when this part adds none.
+	/// </summary>
 	public abstract ItemComponent CreateComponent();
 }

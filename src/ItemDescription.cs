@@ -8,13 +8,19 @@ using UnityEngine;
 /// </summary>
 public class ItemDescription : Description
 {
-	/* What the item costs; a group without costs when the XML names none, which counts as free. */
+	/// <summary>
+	/// What the item costs; a group without costs when the XML names none, which counts as free.
+	/// </summary>
 	public CostGroupDescription cost;
 	
-	/* False for items that cannot be bought with the costs (only through an IAP or as loot). */
+	/// <summary>
+	/// False for items that cannot be bought with the costs (only through an IAP or as loot).
+	/// </summary>
 	public bool isPurchasable;
 	
-	/* The item components named in the "components" child (shop text, exclusive item...). */
+	/// <summary>
+	/// The item components named in the "components" child (shop text, exclusive item...).
+	/// </summary>
 	public List<ItemComponentDescription> components;
 	
 	/// <summary>
@@ -46,7 +52,9 @@ public class ItemDescription : Description
 		}
 	}
 	
-	/* Replaces the cost with a single coin cost of the given amount. */
+	/// <summary>
+	/// Replaces the cost with a single coin cost of the given amount.
+	/// </summary>
 	protected void SetCoinCost(int coins)
 	{
 		CoinCostDescription coinCost = new CoinCostDescription();
@@ -60,13 +68,17 @@ public class ItemDescription : Description
 		return cost.IsFree(player);
 	}
 	
-	/*  Returns a new item of this description for the player's inventory.  */
+	/// <summary>
+	/// Returns a new item of this description for the player's inventory.
+	/// </summary>
 	public virtual Item.BaseItem CreateItem()
 	{
 		return new Item.BaseItem(this);
 	}
 	
-	/*  Returns the icon made under the given parent, or null when the item has none.  */
+	/// <summary>
+	/// Returns the icon made under the given parent, or null when the item has none.
+	/// </summary>
 	public virtual GameObject CreateIcon(Transform attachToParent)
 	{
 		return null;

@@ -3,6 +3,8 @@
 /// </summary>
 public static class ItemMiscIDs
 {
-	/* The gift sent to friends (a GiftDescription). */
+	/// <summary>
+	/// The gift sent to friends (a GiftDescription).
+	/// </summary>
 	public const int ANY_GIFT = 40001;
 }

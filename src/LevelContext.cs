@@ -13,11 +13,17 @@ public class LevelContext : Requirements.RequirementContext
 	public MainGame mainGame;
 	public MonsterController playerController;
 
-	/* How far along the track the player has got. */
+	/// <summary>
+	/// How far along the track the player has got.
+	/// </summary>
 	public float distanceTravelled;
-	/* How far along the track the last section placed ends. */
+	/// <summary>
+	/// How far along the track the last section placed ends.
+	/// </summary>
 	public float totalTrackLength;
-	/* Where the next section is placed. */
+	/// <summary>
+	/// Where the next section is placed.
+	/// </summary>
 	public DirectionalPoint3 lastTrackSectionEndPoint = DirectionalPoint3.zero;
 
 	List<TrackSectionDescription> trackSectionHistory = new List<TrackSectionDescription>();

@@ -43,7 +43,9 @@ public class LevelDatabase
 		return found;
 	}
 
-	/* The description of the given level number, or null when there is none. */
+	/// <summary>
+	/// The description of the given level number, or null when there is none.
+	/// </summary>
 	public static LevelDescription GetLevelDescription(int level)
 	{
 		foreach (LevelDescription levelDescription in levelDescriptions)

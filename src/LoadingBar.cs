@@ -1,8 +1,12 @@
 using UnityEngine;
 
-/* A progress bar: the filled sprite shows progress from 0 (empty) to 1 (full). */
+/// <summary>
+/// A progress bar: the filled sprite shows progress from 0 (empty) to 1 (full).
+/// </summary>
 public class LoadingBar : MonoBehaviour {
-	/* How much of the bar an eased change moves each second. */
+	/// <summary>
+	/// How much of the bar an eased change moves each second.
+	/// </summary>
 	private const float EASE_SPEED = 1f;
 
 	public UISprite fillSprite;
@@ -14,7 +18,9 @@ public class LoadingBar : MonoBehaviour {
 		SetProgress(progress, false);
 	}
 
-	/* With ease the bar moves to the new progress over the next frames instead of at once. */
+	/// <summary>
+	/// With ease the bar moves to the new progress over the next frames instead of at once.
+	/// </summary>
 	public void SetProgress(float progress, bool ease) {
 		this.progress = progress;
 		easing = ease;

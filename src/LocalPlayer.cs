@@ -18,17 +18,25 @@ public class LocalPlayer
 	public event Action LevelUpdated;
 	public event Action SelectedSupportCharacterUpdated;
 
-	/* Raised with the number of helper charges added. */
+	/// <summary>
+	/// Raised with the number of helper charges added.
+	/// </summary>
 	public event Action<int> LittleHelperAddedEvent;
 
-	/* Raised with the item's stack and the count added or removed. */
+	/// <summary>
+	/// Raised with the item's stack and the count added or removed.
+	/// </summary>
 	public event Action<BaseItem, int> ItemAddedEvent;
 	public event Action<BaseItem, int> ItemRemovedEvent;
 
-	/* Raised once every item of a bought IAP has been added. */
+	/// <summary>
+	/// Raised once every item of a bought IAP has been added.
+	/// </summary>
 	public event Action<IAPDescription> ItemAddedAllEvent;
 
-	/* True for the player MainController loaded for this device. */
+	/// <summary>
+	/// True for the player MainController loaded for this device.
+	/// </summary>
 	public bool isLocal;
 
 	private int _coins;
@@ -37,15 +45,21 @@ public class LocalPlayer
 	private int _iHelpSpriteCount;
 	private SupportCharacterDescription _selectedSupportCharacter;
 
-	/* Experience; the level follows it only through LevelUp. */
+	/// <summary>
+	/// Experience; the level follows it only through LevelUp.
+	/// </summary>
 	public int exp;
 
-	/* The level the player has reached (see CanLevelUp). */
+	/// <summary>
+	/// The level the player has reached (see CanLevelUp).
+	/// </summary>
 	public LevelDescription level;
 
 	public float highScore;
 
-	/* Helper charges used in the current run; not saved. */
+	/// <summary>
+	/// Helper charges used in the current run; not saved.
+	/// </summary>
 	public int UsedHelperCount;
 
 	public PenguinDescription lastSelectedPenguin;
@@ -60,10 +74,14 @@ public class LocalPlayer
 	/// </summary>
 	public HashSet<LootReward> lootRewards;
 
-	/* One item per description; a second one of the same description adds to its stack. */
+	/// <summary>
+	/// One item per description; a second one of the same description adds to its stack.
+	/// </summary>
 	private List<BaseItem> items;
 
-	/* The descriptions of the items in use (worn clothing). */
+	/// <summary>
+	/// The descriptions of the items in use (worn clothing).
+	/// </summary>
 	private List<ItemDescription> usedItemDescriptions;
 
 	public LocalPlayer()
@@ -153,7 +171,9 @@ public class LocalPlayer
 		}
 	}
 
-	/* A negative amount takes coins away. */
+	/// <summary>
+	/// A negative amount takes coins away.
+	/// </summary>
 	public void AddCoins(int amount)
 	{
 		coins += amount;
@@ -232,7 +252,9 @@ public class LocalPlayer
 		return null;
 	}
 
-	/* The first item whose description is a T (or a subclass of it). */
+	/// <summary>
+	/// The first item whose description is a T (or a subclass of it).
+	/// </summary>
 	public BaseItem FindItemWithDescriptionType<T>() where T : ItemDescription
 	{
 		foreach (BaseItem item in items)
@@ -259,7 +281,9 @@ public class LocalPlayer
 		return found;
 	}
 
-	/* True when the player holds at least count of the item. */
+	/// <summary>
+	/// True when the player holds at least count of the item.
+	/// </summary>
 	public bool OwnsItem(ItemDescription itemDescription, int count = 1)
 	{
 		return GetItemCount(itemDescription.id, count) >= count;
@@ -345,7 +369,9 @@ public class LocalPlayer
 		ItemAddedAllEvent.Fire(iapDescription);
 	}
 
-	/* Takes the whole stack out of the inventory. */
+	/// <summary>
+	/// Takes the whole stack out of the inventory.
+	/// </summary>
 	public void RemoveItem(BaseItem item)
 	{
 		if (items.Remove(item))
@@ -415,7 +441,9 @@ public class LocalPlayer
 		return itemDescription.cost.CanAfford(this);
 	}
 
-	/* All or nothing: every cost of the item is paid, or none is. */
+	/// <summary>
+	/// All or nothing: every cost of the item is paid, or none is.
+	/// </summary>
 	public bool TryDeductItemCost(ItemDescription itemDescription, SpendEventSource eventSource)
 	{
 		return itemDescription.cost.TryDeductFromPlayer(this, eventSource);
@@ -435,7 +463,9 @@ public class LocalPlayer
 		return false;
 	}
 
-	/* As above, for an item already made. */
+	/// <summary>
+	/// As above, for an item already made.
+	/// </summary>
 	public bool PurchaseItem(BaseItem item, SpendEventSource eventSource)
 	{
 		if (TryDeductItemCost(item.description, eventSource))

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/* Plays the looping music of the menus.  StopBgMusic stops it when a run is started. */
+/// <summary>
+/// Plays the looping music of the menus.  StopBgMusic stops it when a run is started.
+/// </summary>
 public class MenuBgMusicPlayer : MonoBehaviour {
 	private static MenuBgMusicPlayer current;
 
@@ -15,7 +17,9 @@ public class MenuBgMusicPlayer : MonoBehaviour {
 		Utils.AudioUtils.PlayAudio(bgAudioSource, bgAudioClip, AudioChannelType.Music);
 	}
 
-	/* Does nothing when no menu music plays. */
+	/// <summary>
+	/// Does nothing when no menu music plays.
+	/// </summary>
 	public static void StopBgMusic() {
 		if (current != null && current.bgAudioSource != null) {
 			current.bgAudioSource.Stop();

@@ -1,7 +1,9 @@
 using UnityEngine;
 using Utils;
 
-/* Every screen and popup of the menus, set in the scene, reached through Menus.instance. */
+/// <summary>
+/// Every screen and popup of the menus, set in the scene, reached through Menus.instance.
+/// </summary>
 public class Menus : SingletonBehaviour {
 	public MenuBase AchievementMenu;
 	public Alert alert;
@@ -13,7 +15,9 @@ public class Menus : SingletonBehaviour {
 	public FeedPostMenu characterUnlockMenu;
 	public CoinDoublerPopup coinDoublerPopup;
 	public CoinShopMenu coinShopMenu;
-	/* The menu an in-app purchase was started from (set by IAPShopEntry). */
+	/// <summary>
+	/// The menu an in-app purchase was started from (set by IAPShopEntry).
+	/// </summary>
 	public MenuBase courentMenuBase;
 	public ExtraLifePopupMenu extraLifePopupFriendMenu;
 	public ExtraLifePopupMenu extraLifePopupMenu;
@@ -30,7 +34,9 @@ public class Menus : SingletonBehaviour {
 	public GameObject loadingScreen;
 	public MenuBase LoadPanel;
 	public GameObject LunPan;
-	/* Set by the button itself when it is enabled. */
+	/// <summary>
+	/// Set by the button itself when it is enabled.
+	/// </summary>
 	public MerchandisingStarterPackButton merchandisingStarterPackButton;
 	public MovieButtonURL movieButton;
 	public JinQiHuoDongPopup newYearPackage;

@@ -9,7 +9,9 @@ public class NewUserPromotionManager
 {
 	private const string CLAIMED_PREFS_KEY = "NewUserPromotionClaimed";
 
-	/* The promotion running now on this platform, or null when there is none. */
+	/// <summary>
+	/// The promotion running now on this platform, or null when there is none.
+	/// </summary>
 	public PromotionDescription promotion;
 
 	public static bool HasClaimed()

@@ -1,8 +1,10 @@
 using System;
 using EventExtension;
 
-/* The options menu.  A running game listens to enableEvent and disableEvent to pause while the
- * menu is open. */
+/// <summary>
+/// The options menu.  A running game listens to enableEvent and disableEvent to pause while the
+/// menu is open.
+/// </summary>
 public class OptionsMenu : MenuElement {
 	public event Action enableEvent;
 	public event Action disableEvent;

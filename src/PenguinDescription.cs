@@ -9,25 +9,37 @@ using Utils;
 /// </summary>
 public class PenguinDescription : ItemDescription
 {
-	/* Prefab names: the model on the selection screen, the model in the run, and the icon. */
+	/// <summary>
+	/// Prefab names: the model on the selection screen, the model in the run, and the icon.
+	/// </summary>
 	public string selectionPenguinName;
 	public string ingamePenguinName;
 	public string iconPrefab;
 	
-	/* False for a penguin left out of the shop's list (see PenguinDatabase). */
+	/// <summary>
+	/// False for a penguin left out of the shop's list (see PenguinDatabase).
+	/// </summary>
 	public bool inShop;
 	
-	/* Hearts when full, and the seconds it takes one heart to come back. */
+	/// <summary>
+	/// Hearts when full, and the seconds it takes one heart to come back.
+	/// </summary>
 	public int maxEnergy;
 	public int energyRegenSeconds;
 	
-	/* What refilling the hearts costs (the "buyEnergyCost" child). */
+	/// <summary>
+	/// What refilling the hearts costs (the "buyEnergyCost" child).
+	/// </summary>
 	public CostGroupDescription buyEnergyCost;
 	
-	/* The levels (the "levels" child); without it, no levels. */
+	/// <summary>
+	/// The levels (the "levels" child); without it, no levels.
+	/// </summary>
 	public PenguinLevelsDescription levels;
 	
-	/* When the shop offers the penguin (the "shopTimes" child); null when it always does. */
+	/// <summary>
+	/// When the shop offers the penguin (the "shopTimes" child); null when it always does.
+	/// </summary>
 	public QuestTimeGroupDescription shopTimeGroup;
 	
 	public override void InitializeFromXml(XElement element)
@@ -61,7 +73,9 @@ public class PenguinDescription : ItemDescription
 		return shopTimeGroup != null;
 	}
 	
-	/*  True when the shop offers the penguin now.  */
+	/// <summary>
+	/// True when the shop offers the penguin now.
+	/// </summary>
 	public bool AvailableInShop()
 	{
 		return shopTimeGroup == null || shopTimeGroup.GetActiveQuestTime(DateTime.Now) != null;

@@ -12,12 +12,16 @@ public class PenguinItem : BaseItem
 {
 	public event Action<PenguinItem> LevelChangedEvent;
 
-	/* The level number, as in the description's levels; a new penguin starts at the first one. */
+	/// <summary>
+	/// The level number, as in the description's levels; a new penguin starts at the first one.
+	/// </summary>
 	public int level;
 
 	public int energy;
 
-	/* When the heart now coming back started to; only meaningful while below the maximum. */
+	/// <summary>
+	/// When the heart now coming back started to; only meaningful while below the maximum.
+	/// </summary>
 	private DateTime energyRegenStartTime;
 
 	public PenguinItem(PenguinDescription penguinDescription) : base(penguinDescription)
@@ -91,7 +95,9 @@ public class PenguinItem : BaseItem
 		return penguinDescription.levels.GetLatestStatUpgradeDescription<T>(level);
 	}
 
-	/* One upgrade of each type, the latest up to the current level. */
+	/// <summary>
+	/// One upgrade of each type, the latest up to the current level.
+	/// </summary>
 	public List<StatUpgradeDescription> GetAllLatestStatUpgradeDescriptions()
 	{
 		return penguinDescription.levels.GetAllLatestStatUpgradeDescriptions(level);

@@ -16,7 +16,9 @@ public class PenguinLevelsDescription : Description
 		levelDescriptions = ParseDescriptionsFromChildXmlElement<PenguinLevelDescription>(element, "level");
 	}
 	
-	/*  The highest level number, 0 when there are no levels.  */
+	/// <summary>
+	/// The highest level number, 0 when there are no levels.
+	/// </summary>
 	public int maxLevel
 	{
 		get
@@ -28,7 +30,9 @@ public class PenguinLevelsDescription : Description
 		}
 	}
 	
-	/*  Returns the description of the given level number, or null when there is no such level.  */
+	/// <summary>
+	/// Returns the description of the given level number, or null when there is no such level.
+	/// </summary>
 	public PenguinLevelDescription GetLevelDescription(int level)
 	{
 		foreach (PenguinLevelDescription levelDescription in levelDescriptions) {

@@ -7,7 +7,9 @@ using Utils;
 /// </summary>
 public static class PenguinParts
 {
-	/* Name of the child objects of the penguin model that make up the part. */
+	/// <summary>
+	/// Name of the child objects of the penguin model that make up the part.
+	/// </summary>
 	public const string LADYBUG = "ladybug";
 
 	public static void ShowPart(GameObject penguinGameObject, string partName)

@@ -1,11 +1,17 @@
 using UnityEngine;
 
-/* Shows a player's profile picture. */
+/// <summary>
+/// Shows a player's profile picture.
+/// </summary>
 public class PlayerPortrait : MonoBehaviour {
-	/* Draws the picture. */
+	/// <summary>
+	/// Draws the picture.
+	/// </summary>
 	public Renderer portraitRenderer;
 
-	/* A player without a picture shows none. */
+	/// <summary>
+	/// A player without a picture shows none.
+	/// </summary>
 	public void SetGameUser(Social.GameUser gameUser) {
 		portraitRenderer.material.mainTexture = gameUser.profileImage;
 	}

@@ -3,16 +3,22 @@
 /// </summary>
 public class PurchasableProduct
 {
-	/* The product id (an IAPDescription's skuId). */
+	/// <summary>
+	/// The product id (an IAPDescription's skuId).
+	/// </summary>
 	public string productId;
 
 	public string title;
 
 	public float price;
 
-	/* The price as the shop shows it, currency sign first (for example "￥6"). */
+	/// <summary>
+	/// The price as the shop shows it, currency sign first (for example "￥6").
+	/// </summary>
 	public string formattedPrice;
 
-	/* Null or empty when the store gives none. */
+	/// <summary>
+	/// Null or empty when the store gives none.
+	/// </summary>
 	public string currencyCode;
 }

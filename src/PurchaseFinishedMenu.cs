@@ -1,6 +1,8 @@
 using Utils;
 
-/* Tells the player what they have just got. */
+/// <summary>
+/// Tells the player what they have just got.
+/// </summary>
 public class PurchaseFinishedMenu : MenuElement {
 	public UILabel label;
 
@@ -9,7 +11,9 @@ public class PurchaseFinishedMenu : MenuElement {
 		menuBase.Activate();
 	}
 
-	/* Item names are localization keys. */
+	/// <summary>
+	/// Item names are localization keys.
+	/// </summary>
 	public void Show(ItemDescription itemDescription) {
 		Show(LocalizationUtils.Get(itemDescription.name));
 	}
@@ -18,8 +22,10 @@ public class PurchaseFinishedMenu : MenuElement {
 		Show(LocalizationUtils.Get(iapDescription.name));
 	}
 
-	/* A paused run does not resume while this menu is open (see MainGame and AlvaraHelper's
-	 * purchase callback), so closing it resumes the run unless another such menu is open. */
+	/// <summary>
+	/// A paused run does not resume while this menu is open (see MainGame and AlvaraHelper's
+	/// purchase callback), so closing it resumes the run unless another such menu is open.
+	/// </summary>
 	private void OnDisable() {
 		if (MainGame.instance != null && MainGame.instance.gamePaused) {
 			MainGame.instance.MenusResumePausedGameCountDown();

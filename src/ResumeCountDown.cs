@@ -1,11 +1,15 @@
 using UnityEngine;
 
-/* On the panel MainGame shows to resume a paused run: counts down, then hides itself and
- * unpauses the run.  It counts in real time, as game time stands still while paused. */
+/// <summary>
+/// On the panel MainGame shows to resume a paused run: counts down, then hides itself and
+/// unpauses the run.  It counts in real time, as game time stands still while paused.
+/// </summary>
 public class ResumeCountDown : MonoBehaviour {
 	public UILabel countDownLabel;
 
-	/* Seconds counted down. */
+	/// <summary>
+	/// Seconds counted down.
+	/// </summary>
 	public int countDownSeconds = 3;
 
 	private float startTime;
@@ -14,7 +18,9 @@ public class ResumeCountDown : MonoBehaviour {
 		Restart();
 	}
 
-	/* Counts down from the start again. */
+	/// <summary>
+	/// Counts down from the start again.
+	/// </summary>
 	public void Restart() {
 		startTime = Time.realtimeSinceStartup;
 		Refresh();
@@ -29,7 +35,9 @@ public class ResumeCountDown : MonoBehaviour {
 		}
 	}
 
-	/* Shows the whole seconds left, rounded up: 3, 2, 1. */
+	/// <summary>
+	/// Shows the whole seconds left, rounded up: 3, 2, 1.
+	/// </summary>
 	private void Refresh() {
 		float secondsLeft = countDownSeconds - (Time.realtimeSinceStartup - startTime);
 		countDownLabel.text = ((int)System.Math.Ceiling(secondsLeft)).ToString();

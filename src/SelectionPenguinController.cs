@@ -1,17 +1,23 @@
 using UnityEngine;
 using Utils;
 
-/* A penguin of the selection scene: holds the model of its penguin, dressed in the clothes the
- * player wears, and plays its animations and its sound. */
+/// <summary>
+/// A penguin of the selection scene: holds the model of its penguin, dressed in the clothes the
+/// player wears, and plays its animations and its sound.
+/// </summary>
 public class SelectionPenguinController : MonoBehaviour {
-	/* Played when the penguin is selected. */
+	/// <summary>
+	/// Played when the penguin is selected.
+	/// </summary>
 	public AudioClip selectAudioClip;
 
 	public PenguinDescription penguinDescription;
 
 	private GameObject penguinModel;
 
-	/* Puts the selection model of the penguin under this object, replacing the one before. */
+	/// <summary>
+	/// Puts the selection model of the penguin under this object, replacing the one before.
+	/// </summary>
 	public void SetPenguinDescription(PenguinDescription penguinDescription) {
 		this.penguinDescription = penguinDescription;
 		if (penguinModel != null) {
@@ -21,7 +27,9 @@ public class SelectionPenguinController : MonoBehaviour {
 		RefreshPenguinParts();
 	}
 
-	/* Shows the parts of the clothes the player wears and hides the others. */
+	/// <summary>
+	/// Shows the parts of the clothes the player wears and hides the others.
+	/// </summary>
 	public void RefreshPenguinParts() {
 		foreach (ClothingItemDescription clothingItem in ClothingItemDatabase.GetAllClothingItemsForPenguin(penguinDescription.id)) {
 			SetPenguinPartsVisible(clothingItem.partNames, true);
@@ -29,7 +37,9 @@ public class SelectionPenguinController : MonoBehaviour {
 		penguinDescription.SetupPenguinParts(penguinModel);
 	}
 
-	/* Shows or hides the model's parts with these names (a clothing item tried on). */
+	/// <summary>
+	/// Shows or hides the model's parts with these names (a clothing item tried on).
+	/// </summary>
 	public void SetPenguinPartsVisible(string[] partNames, bool visible) {
 		foreach (string partName in partNames) {
 			foreach (GameObject part in GameObjectUtils.FindChildrenWithName(penguinModel, partName)) {
@@ -42,7 +52,9 @@ public class SelectionPenguinController : MonoBehaviour {
 		penguinModel.animation.Play(animationName);
 	}
 
-	/* Plays after the animation playing now. */
+	/// <summary>
+	/// Plays after the animation playing now.
+	/// </summary>
 	public void QueueAnimation(string animationName) {
 		penguinModel.animation.PlayQueued(animationName);
 	}

@@ -1,7 +1,9 @@
 using UnityEngine;
 using Utils;
 
-/* The star counter icon of the HUD, which collected stars fly to. */
+/// <summary>
+/// The star counter icon of the HUD, which collected stars fly to.
+/// </summary>
 public class StarIcon : SingletonBehaviour {
 	/// <summary>
 	/// Registers in Start, so the instance is not available to other scripts' Awake.

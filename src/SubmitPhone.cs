@@ -1,10 +1,14 @@
 using System.Collections;
 using UnityEngine;
 
-/* The phone number part of the submit phone popup. */
+/// <summary>
+/// The phone number part of the submit phone popup.
+/// </summary>
 public class SubmitPhone : MonoBehaviour {
-	/* Opens the popup to update the phone number when the channel has switched that on
-	 * (MainController.OpenUpdatePhoneNumner), and waits until it is closed. */
+	/// <summary>
+	/// Opens the popup to update the phone number when the channel has switched that on
+	/// (MainController.OpenUpdatePhoneNumner), and waits until it is closed.
+	/// </summary>
 	public IEnumerator OpenUpdatePhoneNumber() {
 		if (MainController.instance.OpenUpdatePhoneNumner) {
 			Menus.instance.submitPhonePopup.Show();

@@ -22,7 +22,9 @@ public class SupportCharacter : BaseItem
 		}
 	}
 
-	/* 1 for a helper just unlocked; never above maxLevel. */
+	/// <summary>
+	/// 1 for a helper just unlocked; never above maxLevel.
+	/// </summary>
 	public int level
 	{
 		get
@@ -44,7 +46,9 @@ public class SupportCharacter : BaseItem
 		return supportCharacterDescription.levels.GetLevelDescription(level);
 	}
 
-	/* One upgrade of each type, the latest up to the current level. */
+	/// <summary>
+	/// One upgrade of each type, the latest up to the current level.
+	/// </summary>
 	public List<StatUpgradeDescription> GetAllLatestStatUpgradeDescriptions()
 	{
 		return supportCharacterDescription.levels.GetAllLatestStatUpgradeDescriptions(level);

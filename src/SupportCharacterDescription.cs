@@ -7,15 +7,19 @@ using Utils;
 /// </summary>
 public class SupportCharacterDescription : ItemDescription
 {
-	/* Prefab names: the icon, the model that follows the penguin in the run, and the model shown
-	   in menus. */
+	/// <summary>
+	/// Prefab names: the icon, the model that follows the penguin in the run, and the model shown
+	/// in menus.
+	/// </summary>
 	public string iconPrefab;
 	public string ingamePrefab;
 	public string selectionPrefab;
 	
 	public bool rare;
 	
-	/* The levels (the "levels" child); without it, no levels. */
+	/// <summary>
+	/// The levels (the "levels" child); without it, no levels.
+	/// </summary>
 	public PenguinLevelsDescription levels;
 	
 	public override void InitializeFromXml(XElement element)

@@ -1,8 +1,12 @@
 using UnityEngine;
 
-/* A menu whose children with a TabbedPanelMenuTab are tabs; one is shown at a time. */
+/// <summary>
+/// A menu whose children with a TabbedPanelMenuTab are tabs; one is shown at a time.
+/// </summary>
 public class TabbedPanelMenu : MonoBehaviour {
-	/* Shows the tab named tabName and hides the others. */
+	/// <summary>
+	/// Shows the tab named tabName and hides the others.
+	/// </summary>
 	public void SelectTab(string tabName) {
 		foreach (Transform child in transform) {
 			if (child.GetComponent<TabbedPanelMenuTab>() != null) {

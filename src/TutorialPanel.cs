@@ -1,13 +1,17 @@
 using UnityEngine;
 
-/* Shows the text of the tutorial step being played and its icon, a child of the panel named by
- * the step (such as "HandClick1"). */
+/// <summary>
+/// Shows the text of the tutorial step being played and its icon, a child of the panel named by
+/// the step (such as "HandClick1").
+/// </summary>
 public class TutorialPanel : MonoBehaviour {
 	public UILabel textLabel;
 
 	private GameObject currentIcon;
 
-	/* A null iconName shows no icon. */
+	/// <summary>
+	/// A null iconName shows no icon.
+	/// </summary>
 	public void StartTutorial(string text, string iconName) {
 		FinishCurrent();
 		gameObject.SetActive(true);
@@ -21,7 +25,9 @@ public class TutorialPanel : MonoBehaviour {
 		}
 	}
 
-	/* Clears the step; the panel stays for the next one. */
+	/// <summary>
+	/// Clears the step; the panel stays for the next one.
+	/// </summary>
 	public void FinishCurrent() {
 		textLabel.text = string.Empty;
 		if (currentIcon != null) {

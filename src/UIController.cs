@@ -2,18 +2,26 @@ using System.Collections.Generic;
 using UnityEngine;
 using Utils;
 
-/* Sits on the root of the menus (the MenuBases are under it).  Tells which menu is active, dims
- * the menus under a popup with the background fade panel, and shows the loading overlay while
- * something is being waited for. */
+/// <summary>
+/// Sits on the root of the menus (the MenuBases are under it).  Tells which menu is active, dims
+/// the menus under a popup with the background fade panel, and shows the loading overlay while
+/// something is being waited for.
+/// </summary>
 public class UIController : SingletonBehaviour {
-	/* Shown behind the active menu when that menu is a popup over other menus. */
+	/// <summary>
+	/// Shown behind the active menu when that menu is a popup over other menus.
+	/// </summary>
 	public GameObject bgFadePanel;
 
-	/* Covers the menus while isLoading. */
+	/// <summary>
+	/// Covers the menus while isLoading.
+	/// </summary>
 	public GameObject loadingOverlay;
 
-	/* True between ShowLoadingOverlay and HideLoadingOverlay; menus ignore closing taps
-	 * meanwhile. */
+	/// <summary>
+	/// True between ShowLoadingOverlay and HideLoadingOverlay; menus ignore closing taps
+	/// meanwhile.
+	/// </summary>
 	public bool isLoading = false;
 
 	public static UIController instance {
@@ -30,7 +38,9 @@ public class UIController : SingletonBehaviour {
 		RemoveInstance();
 	}
 
-	/* The open menu under this controller that was shown last; null when none is open. */
+	/// <summary>
+	/// The open menu under this controller that was shown last; null when none is open.
+	/// </summary>
 	public MenuBase GetActiveMenu() {
 		MenuBase activeMenu = null;
 		foreach (MenuBase menu in GetOpenMenus()) {
@@ -47,7 +57,7 @@ public class UIController : SingletonBehaviour {
 
 	public void ShowLoadingOverlay() {
 		isLoading = true;
-		/* A scene without an overlay still keeps isLoading. */
+		// A scene without an overlay still keeps isLoading.
 		if (loadingOverlay != null) {
 			loadingOverlay.SetActive(true);
 		}
@@ -60,9 +70,11 @@ public class UIController : SingletonBehaviour {
 		}
 	}
 
-	/* Runs after the menus have been opened and closed in Update, so the fade follows the active
-	 * menu of this frame: it dims the other open menus under a popup.  A scene without a fade
-	 * panel dims nothing. */
+	/// <summary>
+	/// Runs after the menus have been opened and closed in Update, so the fade follows the active
+	/// menu of this frame: it dims the other open menus under a popup.  A scene without a fade
+	/// panel dims nothing.
+	/// </summary>
 	private void LateUpdate() {
 		if (bgFadePanel != null) {
 			MenuBase activeMenu = GetActiveMenu();

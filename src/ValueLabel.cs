@@ -1,9 +1,13 @@
 using UnityEngine;
 
-/* Shows a number on the UILabel of its object; a changed number can count up or down to the new
- * one. */
+/// <summary>
+/// Shows a number on the UILabel of its object; a changed number can count up or down to the new
+/// one.
+/// </summary>
 public class ValueLabel : MonoBehaviour {
-	/* Seconds an animated change takes. */
+	/// <summary>
+	/// Seconds an animated change takes.
+	/// </summary>
 	private const float ANIMATION_TIME = 1f;
 
 	private UILabel label;
@@ -18,7 +22,7 @@ public class ValueLabel : MonoBehaviour {
 		}
 		this.value = value;
 		if (animate) {
-			/* Counts on from the number shown now. */
+			// Counts on from the number shown now.
 			fromValue = shownValue;
 			animationTime = 0f;
 		} else {

@@ -74,7 +74,9 @@ namespace Achievements
 			ResetListeners();
 		}
 
-		/* Unfinished achievements listen again; finished ones stay quiet. */
+		/// <summary>
+		/// Unfinished achievements listen again; finished ones stay quiet.
+		/// </summary>
 		public void ResetListeners()
 		{
 			foreach (Achievement achievement in _achievements)

@@ -10,7 +10,9 @@ namespace Achievements
 	/// </summary>
 	public class PickuplessAchievement : Achievement
 	{
-		/* True once anything has been picked up in the current run. */
+		/// <summary>
+		/// True once anything has been picked up in the current run.
+		/// </summary>
 		private bool pickedUp;
 
 		public PickuplessAchievement(AchievementDescription description, AchievementManager manager)

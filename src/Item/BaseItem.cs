@@ -9,7 +9,9 @@ namespace Item
 	{
 		public ItemDescription description;
 
-		/* A new item is a stack of one. */
+		/// <summary>
+		/// A new item is a stack of one.
+		/// </summary>
 		public Stackable stackable = new Stackable(1);
 
 		public BaseItem(ItemDescription description)
@@ -41,7 +43,9 @@ namespace Item
 			ReadSaveDataImpl(reader);
 		}
 
-		/* Items with no state of their own write nothing more. */
+		/// <summary>
+		/// Items with no state of their own write nothing more.
+		/// </summary>
 		protected virtual void WriteSaveDataImpl(UtilBinaryWriter writer)
 		{
 		}

@@ -10,13 +10,19 @@ namespace Item
 	/// </summary>
 	public class FreeOfferItem : BaseItem
 	{
-		/* Raised when a claim ends, with true when a reward was paid. */
+		/// <summary>
+		/// Raised when a claim ends, with true when a reward was paid.
+		/// </summary>
 		public event Action<bool> ClaimedEvent;
 
-		/* True while a claim is in progress. */
+		/// <summary>
+		/// True while a claim is in progress.
+		/// </summary>
 		public bool claiming;
 
-		/* The rewards still to be claimed, in order. */
+		/// <summary>
+		/// The rewards still to be claimed, in order.
+		/// </summary>
 		private Loots loots;
 
 		public FreeOfferItem(FreeOfferDescription description) : base(description)
@@ -33,7 +39,9 @@ namespace Item
 			}
 		}
 
-		/* An offer without loot has nothing to give. */
+		/// <summary>
+		/// An offer without loot has nothing to give.
+		/// </summary>
 		public bool IsAvailable()
 		{
 			return freeOfferDescription.lootable != null;

@@ -10,7 +10,9 @@ namespace Powerups {
 	public abstract class PowerupDescription : ItemDescription {
 		public string iconPrefab;
 		
-		/* A permanent power-up stays when another one is picked up (see IsPermanent). */
+		/// <summary>
+		/// A permanent power-up stays when another one is picked up (see IsPermanent).
+		/// </summary>
 		public bool permanent;
 		
 		public override void InitializeFromXml(XElement element) {
@@ -28,7 +30,9 @@ namespace Powerups {
 		
 		public abstract ActivePowerup AddActivePowerupComponent(GameObject gameObject);
 		
-		/*  Returns this power-up's component on the object, enabled or not, or null.  */
+		/// <summary>
+		/// Returns this power-up's component on the object, enabled or not, or null.
+		/// </summary>
 		public abstract ActivePowerup GetActivePowerupComponent(GameObject gameObject);
 		
 		/// <summary>

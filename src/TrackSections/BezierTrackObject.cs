@@ -23,7 +23,9 @@ namespace TrackSections {
 			}
 		}
 
-		/* Mirrors a point across the object's YZ plane (x becomes -x). */
+		/// <summary>
+		/// Mirrors a point across the object's YZ plane (x becomes -x).
+		/// </summary>
 		static DirectionalPoint3 Mirror(DirectionalPoint3 point)
 		{
 			Vector3 position = point.position;

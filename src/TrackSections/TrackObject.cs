@@ -16,7 +16,9 @@ namespace TrackSections {
 		public GameObject gameObject;
 		protected Transform transform;
 
-		/* The waypoints relative to the object's own position and rotation. */
+		/// <summary>
+		/// The waypoints relative to the object's own position and rotation.
+		/// </summary>
 		protected DirectionalPoint3 startWaypoint;
 		protected DirectionalPoint3 endWaypoint;
 

@@ -7,7 +7,9 @@ namespace TrackSections {
 	/// </summary>
 	public class TrackObjectAnimationPlayer : MonoBehaviour
 	{
-		/* Null plays the object's default animation. */
+		/// <summary>
+		/// Null plays the object's default animation.
+		/// </summary>
 		public string animationName;
 		public Requirements.Requirement requirement;
 

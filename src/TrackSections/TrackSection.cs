@@ -10,12 +10,18 @@ namespace TrackSections {
 	/// </summary>
 	public abstract class TrackSection
 	{
-		/* The children of a track prefab where the section's pickup is placed. */
+		/// <summary>
+		/// The children of a track prefab where the section's pickup is placed.
+		/// </summary>
 		public const string PICKUP_POINT_NAME = "pickup";
 
-		/* The length of path over which directions are measured, so they turn smoothly. */
+		/// <summary>
+		/// The length of path over which directions are measured, so they turn smoothly.
+		/// </summary>
 		const float DIRECTION_SAMPLE_LENGTH = 1f;
-		/* Path lengths closer than this count as the same place. */
+		/// <summary>
+		/// Path lengths closer than this count as the same place.
+		/// </summary>
 		const float PATH_LENGTH_TOLERANCE = 0.01f;
 
 		public TrackSectionDescription trackSectionDescription;
@@ -23,11 +29,15 @@ namespace TrackSections {
 		public DirectionalPoint3 endPoint;
 		public TrackObject[] trackObjects;
 		public TrackSection nextTrackSection;
-		/* The path length of all the sections before this one in the run. */
+		/// <summary>
+		/// The path length of all the sections before this one in the run.
+		/// </summary>
 		public float totalPreviousPathLength;
 
 		Vector3[] pathPoints;
-		/* pathLengths[i] is the path length from the start to pathPoints[i]. */
+		/// <summary>
+		/// pathLengths[i] is the path length from the start to pathPoints[i].
+		/// </summary>
 		float[] pathLengths;
 		float horizontalLength;
 		float lowestPointY;

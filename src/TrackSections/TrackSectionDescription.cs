@@ -27,13 +27,19 @@ namespace TrackSections {
 		public bool hasStartEdge;
 		public bool hasEndEdge;
 
-		/* How far below the section's lowest point the water lies. */
+		/// <summary>
+		/// How far below the section's lowest point the water lies.
+		/// </summary>
 		public float waterDepth;
 		public bool hideSkyBox;
-		/* Curves are mirrored left to right. */
+		/// <summary>
+		/// Curves are mirrored left to right.
+		/// </summary>
 		public bool flipped;
 
-		/* The pickup (usually a pickup group) placed at the section's "pickup" points; 0 for none. */
+		/// <summary>
+		/// The pickup (usually a pickup group) placed at the section's "pickup" points; 0 for none.
+		/// </summary>
 		public int pickupId;
 
 		public RequirementGroup requirements;

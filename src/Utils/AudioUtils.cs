@@ -12,10 +12,14 @@ namespace Utils
 		private static Dictionary<AudioChannelType, float> volumes = new Dictionary<AudioChannelType, float>();
 		private static Dictionary<AudioChannelType, bool> mutes = new Dictionary<AudioChannelType, bool>();
 
-		/* The sources last played through PlayAudio, with their channel. */
+		/// <summary>
+		/// The sources last played through PlayAudio, with their channel.
+		/// </summary>
 		private static Dictionary<AudioSource, AudioChannelType> channelSources = new Dictionary<AudioSource, AudioChannelType>();
 
-		/* One lasting source per channel for one-shots that have no source of their own. */
+		/// <summary>
+		/// One lasting source per channel for one-shots that have no source of their own.
+		/// </summary>
 		private static Dictionary<AudioChannelType, AudioSource> oneShotSources = new Dictionary<AudioChannelType, AudioSource>();
 
 		public static float GetVolume(AudioChannelType channel)

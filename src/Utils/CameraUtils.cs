@@ -8,10 +8,14 @@ namespace Utils
 	/// </summary>
 	public static class CameraUtils
 	{
-		/* The cameras that DisableAllCameras switched off, for EnableDisabledCameras. */
+		/// <summary>
+		/// The cameras that DisableAllCameras switched off, for EnableDisabledCameras.
+		/// </summary>
 		private static List<Camera> disabledCameras = new List<Camera>();
 
-		/* The screen-covering fade shown now, if any. */
+		/// <summary>
+		/// The screen-covering fade shown now, if any.
+		/// </summary>
 		private static GameObject fadeObject;
 
 		/// <summary>

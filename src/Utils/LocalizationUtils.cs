@@ -12,7 +12,9 @@ namespace Utils
 	/// </summary>
 	public static class LocalizationUtils
 	{
-		/* The PlayerPrefs key under which the chosen language outlives the session. */
+		/// <summary>
+		/// The PlayerPrefs key under which the chosen language outlives the session.
+		/// </summary>
 		private const string LANGUAGE_PREFS_KEY = "language";
 
 		private static string currentLanguage;

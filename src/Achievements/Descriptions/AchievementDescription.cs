@@ -9,13 +9,19 @@ namespace Achievements.Descriptions
 	/// </summary>
 	public abstract class AchievementDescription : Description
 	{
-		/* The achievement value at which the achievement is complete; must not be 0. */
+		/// <summary>
+		/// The achievement value at which the achievement is complete; must not be 0.
+		/// </summary>
 		public int completeValue;
 
-		/* The achievement's id on the platform's achievement service. */
+		/// <summary>
+		/// The achievement's id on the platform's achievement service.
+		/// </summary>
 		public int serverId;
 
-		/* Text key of what the achievement asks for. */
+		/// <summary>
+		/// Text key of what the achievement asks for.
+		/// </summary>
 		public string description;
 
 		public override void InitializeFromXml(XElement element)
