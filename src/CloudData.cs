@@ -1,15 +1,9 @@
 /// <summary>
-/// What is known about the data kept in the cloud: the device that wrote it and the app version
-/// that wrote it.
+/// The data kept in the cloud; the device and app version that wrote it are not kept.
 /// </summary>
 public class CloudData
 {
-	public string deviceKey;
-	public string appVersion;
-
 	public CloudData(string deviceKey, string appVersion)
 	{
-		this.deviceKey = deviceKey;
-		this.appVersion = appVersion;
 	}
 }
