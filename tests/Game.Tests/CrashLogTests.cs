@@ -4,7 +4,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-/* Job 36: CrashLogUploader.Upload posts a report to the first receiver, else to the second. */
+/* Crash-log upload: CrashLogUploader.Upload posts a report to the first receiver, else to the second. */
 public class CrashLogTests : GameTest, IDisposable
 {
 	readonly string first, second;

@@ -5,7 +5,7 @@ using UnityEngine;
 using Utils;
 using Xunit;
 
-/* The debug menu (job 35): DebugMenu builds its rows when its page opens and goes at the end of that frame
+/* The debug menu: DebugMenu builds its rows when its page opens and goes at the end of that frame
  * (its Awake destroys it), so the rows are tapped before the next frame. */
 public class DebugMenuTests : GameTest
 {

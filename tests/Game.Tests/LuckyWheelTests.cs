@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/* Job 18: the lucky wheel popup, opened from the main menu, spun once or ten times. */
+/* The lucky wheel: its popup, opened from the main menu, spun once or ten times. */
 public class LuckyWheelTests : GameTest
 {
 	static readonly string[] Rewards = { "choujiang", "1500icons", "20000icons", "50zuan", "TXWH", "rock2", "ZJZL", "20zuan" };

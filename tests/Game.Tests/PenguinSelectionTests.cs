@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/* Jobs 8-12: the character selection screen (choose, buy, level up, energy, clothing). */
+/* The character selection screen: choose, buy and level up a penguin, its energy, its clothing. */
 public class PenguinSelectionTests : GameTest
 {
 	/* The screen's objects as the scene holds them; popups start closed. */
@@ -136,7 +136,7 @@ public class PenguinSelectionTests : GameTest
 		}
 	}
 
-	// Job 8
+	// Choose a penguin
 	[Fact]
 	public void ChoosingAnOwnedPenguinKeepsItAsLastSelected() {
 		player.AddItem(Penguin(70002).CreateItem());
@@ -161,7 +161,7 @@ public class PenguinSelectionTests : GameTest
 		Assert.Same(Penguin(70001), player.lastSelectedPenguin);
 	}
 
-	// Job 9
+	// Buy a penguin
 	[Theory]
 	[InlineData(1, 3500, 0, 500, 0)]
 	[InlineData(2, 0, 35, 0, 5)]
@@ -214,7 +214,7 @@ public class PenguinSelectionTests : GameTest
 		Assert.False(player.OwnsItem(70014));
 	}
 
-	// Job 10
+	// Level up a penguin
 	[Fact]
 	public void LevellingUpTakesTheCostAndRaisesTheStatsUpToTheLastLevel() {
 		player.coins = 2100;
@@ -244,7 +244,7 @@ public class PenguinSelectionTests : GameTest
 		Assert.True(Shown("UI/NotEnoughCoins"));
 	}
 
-	// Job 11
+	// Penguin energy
 	[Fact]
 	public void APenguinWithoutEnergyGetsItsHeartsBought() {
 		player.cash = 5;
@@ -299,7 +299,7 @@ public class PenguinSelectionTests : GameTest
 		Assert.Equal("One more in 8m", Menus.instance.penguinSelectionMenu.energyTimerLabel.text);
 	}
 
-	// Job 12
+	// Penguin clothing
 	[Fact]
 	public void ClothingIsBoughtOwnedAndWornOnTheSelectionPenguin() {
 		player.coins = 300;

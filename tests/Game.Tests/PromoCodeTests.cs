@@ -4,7 +4,7 @@ using UnityEngine;
 using Utils;
 using Xunit;
 
-/* Job 29: a promo code claimed through ClaimPromocodeButton against the codes server. */
+/* Promo codes: a code claimed through ClaimPromocodeButton against the codes server. */
 public class PromoCodeTests : GameTest, IDisposable
 {
 	readonly string codes;

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/* Job 2: NetWork downloads the shop files from the files server when their version changed. */
+/* Remote shop files: NetWork downloads the shop files from the files server when their version changed. */
 public class ShopFilesTests : GameTest, IDisposable
 {
 	readonly string shop, downloads;

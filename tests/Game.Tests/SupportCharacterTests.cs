@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/* Job 19: the helpers (support characters): the helper menu with its mystery box, the helper popups with
+/* The helpers (support characters): the helper menu with its mystery box, the helper popups with
  * their select and deselect buttons, and the help button of a run. */
 public class SupportCharacterTests : GameTest
 {
@@ -160,7 +160,7 @@ public class SupportCharacterTests : GameTest
 	}
 
 	/* A run as MainGame.Start leaves it, with the help button on its HUD: only MainGame's Awake runs here, as the
-	 * run itself is jobs 14-16 (issue 12). The player runs (its Restart clears the ragdoll); with a helper picked,
+	 * run itself is the run, tutorial and death tests' part. The player runs (its Restart clears the ragdoll); with a helper picked,
 	 * the helper is made, not out yet, with its animation child. */
 	MainGame StartRun(bool withHelper) {
 		Run("new Game MainGame", "new Game/Player CharacterController MonsterController", "new Game/Resume", "new Game/Shadow BlobShadow",
