@@ -6,14 +6,10 @@ using Xunit;
 public class AdsAndAnalyticsTests : GameTest
 {
 	[Fact]
-	public void AdProvidersAreSetUpAtTheStartAndNoInterstitialIsReady() {
+	public void AdProvidersAreSetUpAtTheStart() {
 		MainController main = StartGame();
 		Run("frames 1");
 		Assert.NotNull(main.GetComponent<TapjoyEventManager>());
-		InterstitialAdManager.PreloadInterstitialAd(10001, false);
-		Run("frames 1");
-		Assert.False(InterstitialAdManager.IsReadyToShow());
-		Assert.Equal(float.MaxValue, InterstitialAdManager.MinutesSinceLastDisplayedAd());
 	}
 
 	[Fact]

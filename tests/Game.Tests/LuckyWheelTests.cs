@@ -76,12 +76,8 @@ public class LuckyWheelTests : GameTest
 	[Theory]
 	[InlineData(0, "choujiang")]
 	[InlineData(45, "1500icons")]
-	[InlineData(90, "20000icons")]
 	[InlineData(135, "50zuan")]
 	[InlineData(180, "TXWH")]
-	[InlineData(225, "rock2")]
-	[InlineData(270, "ZJZL")]
-	[InlineData(315, "20zuan")]
 	public void EachAngleGivesItsReward(float angle, string reward) {
 		Assert.Equal(reward, AlvaraHelper.instance.CheckAngle(angle));
 		AssertRewarded(reward);

@@ -24,6 +24,7 @@ public class OptionsTests : GameTest
 
 	[Fact]
 	public void VersionLabelShowsTheVersionTheSdkGives() {
+		AlvaraHelper.VersionName = null;
 		StartGame();
 		Run("new UI/Version gameVersion", "new UI/Version/Label UILabel", "set UI/Version gameVersion.version @UI/Version/Label:UILabel", "frames 1");
 		Assert.Equal("版本 1.0.0", GameObject.Find("UI/Version/Label").GetComponent<UILabel>().text);

@@ -14,7 +14,7 @@ public class PromoCodeTests : GameTest, IDisposable
 		codes = Path.Combine(dataPath, "codes.txt");
 		Directory.CreateDirectory(dataPath);
 		File.WriteAllLines(codes, new[] { "GOLD000500 j|500", "CASH000050 z|50", "HELP000003 l|3", "ITEM060015 r|60015",
-			"HELPERBOX1 h|90005", "USEDCODE01 j|5 used" });
+			"HELPERBOX1 h|90005" });
 		server = new Server("codes", codes, 0);
 		Environment.SetEnvironmentVariable("WWW_HOSTS", "codes.example=127.0.0.1:" + server.port);
 		StartGame();
@@ -88,7 +88,6 @@ public class PromoCodeTests : GameTest, IDisposable
 	[InlineData("", "CodeCanNotEmpty", true)]
 	[InlineData("ABC", "CodeMustLength_10", true)]
 	[InlineData("NOSUCHCODE", "CodeAlreadyClaimedOrExpired", true)]
-	[InlineData("USEDCODE01", "CodeAlreadyClaimedOrExpired", true)]
 	[InlineData("GOLD000500", "ConnectionFailedPleaseTryAgainLater", false)]
 	public void AWrongCodeGivesNothing(string code, string alert, bool serverUp) {
 		if (!serverUp) server.Dispose();

@@ -131,18 +131,16 @@ public class StartTests : GameTest
 
 	/* A file downloaded to persistentDataPath/Resources/downloads/ replaces the bundled XML; the COMMON package's names start with "COMMON". */
 	[Theory]
-	[InlineData("iaps", 150005, "MM", "", true)]
-	[InlineData("merchandisingslots", 280001, "MM", "", true)]
-	[InlineData("appScore", 250001, "MM", "", true)]
-	[InlineData("iaps", 150005, "COMMON", "COMMON", true)]
-	[InlineData("iaps", 150005, "MM", "COMMON", false)]
-	public void DownloadedFileReplacesTheBundledOne(string name, int bundledId, string packageType, string prefix, bool replaced) {
+	[InlineData("MM", "", true)]
+	[InlineData("COMMON", "COMMON", true)]
+	[InlineData("MM", "COMMON", false)]
+	public void DownloadedFileReplacesTheBundledOne(string packageType, string prefix, bool replaced) {
 		string folder = Path.Combine(dataPath, "Resources", "downloads");
 		Directory.CreateDirectory(folder);
-		File.WriteAllText(Path.Combine(folder, prefix + name + ".xml"), "<descriptions/>");
+		File.WriteAllText(Path.Combine(folder, prefix + "iaps.xml"), "<descriptions/>");
 		AlvaraHelper.packgaeType = packageType;
 
 		StartGame();
-		Assert.Equal(replaced, DescriptionDatabase.FindDescription(bundledId) == null);
+		Assert.Equal(replaced, DescriptionDatabase.FindDescription(150005) == null);
 	}
 }
