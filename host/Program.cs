@@ -214,6 +214,8 @@ public static class Program
         int dot = member.LastIndexOf('.');
         object component = Target(path, member.Substring(0, dot));
         string name = member.Substring(dot + 1);
+        // The payment answer is the payment SDK's alone (its stand-in answers unpaid): the engine never delivers it.
+        if (name == "U3dPayInfoCallBack" || args.Contains("U3dPayInfoCallBack")) throw new ArgumentException("the payment answer comes only from the payment SDK");
         MethodInfo method = component.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == name
             && m.GetParameters().Length >= args.Length && m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
             ?? throw new ArgumentException("no method " + member);

@@ -153,6 +153,13 @@ public class ShopTests : StoreTest
 		Assert.True(player.OwnsItem(150001));
 	}
 
+	[Fact]
+	public void TheHostDeliversNoPaymentAnswer() {
+		StartWith(Root, Shop);
+		Run("call AlvaraHelper AlvaraHelper.U3dPayInfoCallBack 0|PAY_LITTLE_DIAMOND", "call AlvaraHelper GameObject.SendMessage U3dPayInfoCallBack 0|PAY_LITTLE_DIAMOND", "frames 1");
+		Assert.Equal(0, player.cash);
+	}
+
 	/* A role unlock closes the game-over package popup and shows no finished menu. */
 	[Fact]
 	public void PaidRoleUnlockFromThePackagePopupUnlocksTheRole() {
