@@ -165,6 +165,18 @@ public class IAPManager
 		if (iapDescription != null)
 		{
 			MainController.instance.localPlayer.AddIAPItems(iapDescription);
+			// A diamond pack keeps its purchase time (<SKU>3, read by StarterPackPopupManager); its first purchase
+			// while CashShopEntry shows its double badge gives its diamonds twice and uses the double up (<SKU>2).
+			if (iapDescription.skuId.EndsWith("_DIAMOND"))
+			{
+				Prefs.SetValue(iapDescription.skuId + "3", System.DateTime.Now);
+				if (MainController.instance.DoubleCrash && !Prefs.GetBool(iapDescription.skuId + "2", false))
+				{
+					MainController.instance.localPlayer.AddItems(iapDescription.itemDescriptions[0], 1);
+					Prefs.SetValue(iapDescription.skuId + "2", true);
+					Menus.instance.coinShopMenu.RefreshUI(iapDescription.skuId);
+				}
+			}
 			MainController.instance.SaveGame();
 			GameEventManager.instance.NotifyIAPPurchased(iapDescription, receipt);
 		}

@@ -141,16 +141,24 @@ public class ShopTests : StoreTest
 		Assert.False(Find("UI/Finished").activeSelf);
 	}
 
+	/* A diamond pack's first purchase under its double badge pays twice and clears the badge; a bought bag is not the achievement pack again. */
 	[Fact]
 	public void PaidPurchaseGrantsTheItemsAndShowsTheFinishedMenu() {
-		StartWith(Root, Shop);
+		StartWith(Root, Shop, "new UI/Managers StarterPackPopupManager");
 		Run("click UI/Home/Plus");
+		Assert.True(Find(Row + "00/Double").activeSelf);
 		NativeSdk.U3dPlugin.paymentSucceeds = true;
 		Tap(Row + "00");
-		Assert.Equal(10, player.cash);
+		Assert.Equal(20, player.cash);
+		Assert.False(Find(Row + "00/Double").activeSelf);
 		Assert.Equal("A few diamonds", Text("UI/Finished/Label"));
 		Assert.False(Find("UI/Loading").activeSelf);
 		Assert.True(player.OwnsItem(150001));
+		Tap(Row + "00");
+		Assert.Equal(30, player.cash);
+		Assert.NotNull(StarterPackPopupManager.instance.gameAchievementStarterPackDescription);
+		Tap(Row + "01");
+		Assert.Null(StarterPackPopupManager.instance.gameAchievementStarterPackDescription);
 	}
 
 	[Fact]
