@@ -107,6 +107,18 @@ public class RunTests : RunTest
 		Assert.False(player.HasActivePowerup<FishMagnetPowerup>());
 	}
 
+	/* With the coin doubler owned, every fish on the track, in the run and in flight, counts twice: 2 for a small one, 6 for a big one. */
+	[Fact]
+	public void WithTheCoinDoublerEveryFishCountsTwice() {
+		main.localPlayer.AddItems(DescriptionDatabase.FindDescription<ItemDescription>(60015), 1);
+		PlayAgain();
+		game.flightMeter = 1f;
+		Run("frames 1");
+		CoinPickup[] fish = Pickup.allActivePickups.OfType<CoinPickup>().ToArray();
+		foreach (CoinPickup f in fish) f.OnTriggerEnter(player.controller);
+		Assert.Equal(fish.Sum(f => f.name.StartsWith("Fish1") ? 2 : 6), game.coins);
+	}
+
 	[Fact]
 	public void FreezeModeEndsAfterFiveTapsOnTheIceBlock() {
 		PlayAgain();
