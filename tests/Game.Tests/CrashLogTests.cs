@@ -15,8 +15,8 @@ public class CrashLogTests : GameTest, IDisposable
 		second = Path.Combine(dataPath, "second");
 		firstServer = new Server("crashlogs", first, 0);
 		secondServer = new Server("crashlogs", second, 0);
-		Environment.SetEnvironmentVariable("WWW_HOSTS", "crashlog.example=127.0.0.1:" + firstServer.port
-			+ ",crashlog-proxy.example=127.0.0.1:" + secondServer.port);
+		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS")
+			+ ",crashlog.example=127.0.0.1:" + firstServer.port + ",crashlog-proxy.example=127.0.0.1:" + secondServer.port);
 	}
 
 	public new void Dispose() {

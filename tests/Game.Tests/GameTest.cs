@@ -18,6 +18,8 @@ public abstract class GameTest : IDisposable
 	protected GameTest() {
 		Debug.logged += OnLogged;
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+		// The first scene's NetWork asks the files server at each start: no network, a port where nothing listens.
+		Environment.SetEnvironmentVariable("WWW_HOSTS", "static.example:4001=127.0.0.1:1");
 		Engine.Reset();
 		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 	}

@@ -16,7 +16,7 @@ public class PromoCodeTests : GameTest, IDisposable
 		File.WriteAllLines(codes, new[] { "GOLD000500 j|500", "CASH000050 z|50", "HELP000003 l|3", "ITEM060015 r|60015",
 			"HELPERBOX1 h|90005", "USEDCODE01 j|5 used" });
 		server = new Server("codes", codes, 0);
-		Environment.SetEnvironmentVariable("WWW_HOSTS", "codes.example=127.0.0.1:" + server.port);
+		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS") + ",codes.example=127.0.0.1:" + server.port);
 		StartGame();
 		Run("new Events GameEventManager", "new Gifts BradevioGiftManager", "new UI/Menus Menus",
 			"new UI/Menus/Alert MenuBase InfoAlert", "new UI/Menus/Alert/Text UILabel", "new UI/Menus/Alert/Button UILabel",

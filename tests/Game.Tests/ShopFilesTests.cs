@@ -25,7 +25,7 @@ public class ShopFilesTests : GameTest, IDisposable
 			"<!--#" + version + "#--><descriptions><appScore id=\"" + appScoreId + "\" packageid=\"PRO\" url=\"0\"/></descriptions>");
 	}
 
-	/* A start of the game (after the first, a next one) with NetWork in the scene, in a new process. */
+	/* A start of the game (after the first, a next one), in a new process; the first scene's NetWork downloads. */
 	static void StartWithNetWork() {
 		foreach (FieldInfo f in typeof(NetWork).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 			if (f.FieldType == typeof(bool)) f.SetValue(null, false);
@@ -33,7 +33,7 @@ public class ShopFilesTests : GameTest, IDisposable
 		Engine.Reset();
 		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		StartGame();
-		Run("new NetWork NetWork", "frames 3");
+		Run("frames 4");
 	}
 
 	public new void Dispose() {

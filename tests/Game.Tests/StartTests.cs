@@ -40,6 +40,7 @@ public class StartTests : GameTest
 			Run("frames 2");
 			Assert.Contains(log, l => l.Contains("U3dPlugin.U3dLoadGamePush()"));
 			Assert.DoesNotContain(log, l => l.StartsWith("Error"));
+			Assert.Contains(log, l => l.Contains("readandwrite error")); // the first scene's NetWork asked; no files server is up
 
 			Assert.IsType<TrackSections.StraightSectionDescription>(DescriptionDatabase.FindDescription(160500));
 			Assert.IsType<LocalDataStorage>(main.gameDataStorage);
