@@ -19,7 +19,7 @@ public class GiftTests : GameTest
 {
 	/* The main menu's ask button, the send requests panel (friend entry prefab) and the inbox (reward entry). */
 	static readonly string[] Scene = {
-		"new Events GameEventManager", "new Gifts BradevioGiftManager", "new UI/Menus Menus",
+		"new Events GameEventManager", "new UI/Menus Menus",
 		"new UI/Menus/Main MenuBase", "new UI/Menus/Main/AskForGifts AskForGiftsButton",
 		"new UI/Menus/Requests/Grid UIGrid", "new UI/Menus/Requests/Loading", "new UI/Menus/Requests/Connect",
 		"new UI/Menus/Requests/Send SendRequestsButton", "new UI/Menus/Requests MenuBase SendRequestsPanel",

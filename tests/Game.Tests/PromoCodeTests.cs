@@ -18,7 +18,7 @@ public class PromoCodeTests : GameTest, IDisposable
 		server = new Server("codes", codes, 0);
 		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS") + ",codes.example=127.0.0.1:" + server.port);
 		StartGame();
-		Run("new Events GameEventManager", "new Gifts BradevioGiftManager", "new UI/Menus Menus",
+		Run("new Events GameEventManager", "new UI/Menus Menus",
 			"new UI/Menus/Alert MenuBase InfoAlert", "new UI/Menus/Alert/Text UILabel", "new UI/Menus/Alert/Button UILabel",
 			"set UI/Menus/Alert InfoAlert.label @UI/Menus/Alert/Text:UILabel",
 			"set UI/Menus/Alert InfoAlert.buttonLabel @UI/Menus/Alert/Button:UILabel",
