@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /* Job 2: NetWork downloads the shop files from the files server when their version changed. */
-public class ShopFilesTests : GameTest, IDisposable
+public class ShopFilesTests : StoreTest, IDisposable
 {
 	readonly string shop, downloads;
 	readonly Server server;
@@ -69,5 +69,16 @@ public class ShopFilesTests : GameTest, IDisposable
 		File.WriteAllText(Path.Combine(shop, "iaps.xml"), "<descriptions/>");
 		StartWithNetWork();
 		Assert.False(File.Exists(Path.Combine(downloads, "iaps.xml")));
+	}
+
+	/* The files server's own shop files, downloaded, give the next start's coin shop every row. */
+	[Fact]
+	public void TheServersShopFilesFillTheCoinShop() {
+		foreach (string file in Directory.GetFiles(Path.Combine(Program.FindDataFolder(), "..", "stubs", "Servers", "shop")))
+			File.Copy(file, Path.Combine(shop, Path.GetFileName(file)));
+		StartWithNetWork();
+		StartWithNetWork();
+		Run((Root + Shop + "\nclick UI/Home/Plus").Split('\n'));
+		Assert.Equal(12, Find("UI/Shop/Currency/Grid").transform.childCount);
 	}
 }
