@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /* Remote shop files: NetWork downloads the shop files from the files server when their version changed. */
-public class ShopFilesTests : GameTest, IDisposable
+public class ShopFilesTests : StoreTest, IDisposable
 {
 	readonly string shop, downloads;
 	readonly Server server;
@@ -25,7 +25,7 @@ public class ShopFilesTests : GameTest, IDisposable
 			"<!--#" + version + "#--><descriptions><appScore id=\"" + appScoreId + "\" packageid=\"PRO\" url=\"0\"/></descriptions>");
 	}
 
-	/* A start of the game (after the first, a next one) with NetWork in the scene, in a new process. */
+	/* A start of the game (after the first, a next one), in a new process; the first scene's NetWork downloads. */
 	static void StartWithNetWork() {
 		foreach (FieldInfo f in typeof(NetWork).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 			if (f.FieldType == typeof(bool)) f.SetValue(null, false);
@@ -33,7 +33,7 @@ public class ShopFilesTests : GameTest, IDisposable
 		Engine.Reset();
 		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		StartGame();
-		Run("new NetWork NetWork", "frames 3");
+		Run("frames 4");
 	}
 
 	public new void Dispose() {
@@ -69,5 +69,16 @@ public class ShopFilesTests : GameTest, IDisposable
 		File.WriteAllText(Path.Combine(shop, "iaps.xml"), "<descriptions/>");
 		StartWithNetWork();
 		Assert.False(File.Exists(Path.Combine(downloads, "iaps.xml")));
+	}
+
+	/* The files server's own shop files, downloaded, give the next start's coin shop every row. */
+	[Fact]
+	public void TheServersShopFilesFillTheCoinShop() {
+		foreach (string file in Directory.GetFiles(Path.Combine(Program.FindDataFolder(), "..", "stubs", "Servers", "shop")))
+			File.Copy(file, Path.Combine(shop, Path.GetFileName(file)));
+		StartWithNetWork();
+		StartWithNetWork();
+		Run((Root + Shop + "\nclick UI/Home/Plus").Split('\n'));
+		Assert.Equal(12, Find("UI/Shop/Currency/Grid").transform.childCount);
 	}
 }
