@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Utils;
 
 namespace TrackSections {
 	/// <summary>
@@ -22,7 +21,7 @@ namespace TrackSections {
 
 		public TrackObject(string name)
 		{
-			gameObject = GameObjectUtils.InstantiateGameObject(name, null);
+			gameObject = BradevioMainController.instance.InstantiateGameObjectUnderRootScene(name);
 			transform = gameObject.transform;
 			startWaypoint = ReadWaypoint(START_WAYPOINT_NAME);
 			endWaypoint = ReadWaypoint(END_WAYPOINT_NAME);

@@ -315,6 +315,7 @@ namespace UnityEngine
                 return;
             }
             gameObject.destroying = true;
+            DisableTree(gameObject);
             foreach (Component component in gameObject.components.ToArray())
             {
                 if (!(component is Transform))
@@ -330,6 +331,24 @@ namespace UnityEngine
             gameObject.transform.destroyed = true;
             sceneObjects.RemoveAll(g => ReferenceEquals(g, gameObject));
             gameObject.destroyed = true;
+        }
+
+        // As in Unity, the whole hierarchy gets OnDisable before any of it gets OnDestroy.
+        private static void DisableTree(GameObject gameObject)
+        {
+            foreach (Component component in gameObject.components.ToArray())
+            {
+                MonoBehaviour behaviour = component as MonoBehaviour;
+                if (behaviour != null && behaviour.live)
+                {
+                    behaviour.live = false;
+                    Send(behaviour, "OnDisable", false, null);
+                }
+            }
+            foreach (Transform child in gameObject.transform.children.ToArray())
+            {
+                DisableTree(child.owner);
+            }
         }
 
         private static void DestroyComponent(Component component)

@@ -39,10 +39,13 @@ public class GameOverTests : RunTest
 	}
 
 	[Fact]
-	public void BackGoesToTheCharacterSelection() {
+	public void BackGoesToTheCharacterSelectionAndTheTrackGoesWithTheRun() {
 		RunToGameOver();
+		UnityEngine.GameObject piece = game.activeTrackSections[0].trackObjects[0].gameObject;
 		Run("click MainGame(Clone)/GameOver/Back", "frames 2");
 		Assert.Null(game);
 		Assert.NotNull(PlayerSelectionScene.instance);
+		Assert.True(piece == null);
+		Assert.DoesNotContain(log, line => line.Contains("Exception"));
 	}
 }

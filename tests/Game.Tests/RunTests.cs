@@ -33,8 +33,10 @@ public abstract class RunTest : GameTest
 			"click UI/Boosters/PlayButton", "frames 2");
 	}
 
-	protected static void Pick<T>() where T : Pickup {
-		Pickup.allActivePickups.OfType<T>().First().OnTriggerEnter(player.controller);
+	protected static T Pick<T>() where T : Pickup {
+		T pickup = Pickup.allActivePickups.OfType<T>().First();
+		pickup.OnTriggerEnter(player.controller);
+		return pickup;
 	}
 
 	/* Runs frames until the player has fallen into the water (the stand-in has no ground) and the popup shows. */
@@ -58,15 +60,15 @@ public class RunTests : RunTest
 		Assert.False(game.IsInTutorial());
 		Assert.Equal(160500, game.activeTrackSections[0].trackSectionDescription.id);
 		Assert.True(game.activeTrackSections.Count > 2);
-		Pick<CoinPickup>();
+		int coins = ((CoinPickupDescription)Pick<CoinPickup>().pickupDescription).coins;
 		Run("frames 5");
 		Assert.True(game.distance > 2);
-		Assert.Equal("1", Label("MainGame(Clone)/HUD/Coins"));
+		Assert.Equal(coins.ToString(), Label("MainGame(Clone)/HUD/Coins"));
 		DrownAndWaitForPopup();
 		Run("click UI/Life/Cancel", "frames 1");
 		Assert.True(game.gameHighScoreShowPanel.activeSelf);
 		LocalPlayer localPlayer = main.localPlayer;
-		Assert.Equal(1, localPlayer.coins);
+		Assert.Equal(coins, localPlayer.coins);
 		Assert.Equal(1, localPlayer.exp);
 		Assert.Equal(game.score, localPlayer.highScore);
 		Assert.Equal(game.score, main.socialPlatformManager.localGameUser.GetHighScore(main.socialPlatformManager.leaderboards[0]));
