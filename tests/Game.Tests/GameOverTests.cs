@@ -48,4 +48,19 @@ public class GameOverTests : RunTest
 		Assert.True(piece == null);
 		Assert.DoesNotContain(log, line => line.Contains("Exception"));
 	}
+
+	[Fact]
+	public void AfterATokenTheChallengeProgressShowsBeforeTheScoreIsAdded() {
+		Prefs.SetValue("tutorial", false);
+		Play();
+		game.fishPickupGenerator.CreatePickup(DescriptionDatabase.FindDescription<PickupDescription>(220004), game.currentTrackSection.trackObjects[0].gameObject.transform, game.levelContext);
+		Pick<TokenPickup>();
+		DrownAndWaitForPopup();
+		Run("click UI/Life/Cancel", "frames 1");
+		Assert.True(Menus.instance.challengeProgressMenu.gameObject.activeSelf);
+		Assert.Equal(0, main.localPlayer.exp);
+		Run("click UI/Progress/Ok", "frames 1");
+		Assert.True(game.gameHighScoreShowPanel.activeSelf);
+		Assert.Equal(1, main.localPlayer.exp);
+	}
 }
