@@ -31,6 +31,15 @@ namespace UnityEngine
                 {
                     return;
                 }
+                // The hierarchy stays a tree: a parent that is this transform or one of its descendants is refused.
+                for (Transform above = value; above != null; above = above.parentTransform)
+                {
+                    if (ReferenceEquals(above, this))
+                    {
+                        Debug.LogError("Cannot make " + name + " a child of itself or of one of its children.");
+                        return;
+                    }
+                }
                 Vector3 worldPosition = position;
                 Quaternion worldRotation = rotation;
                 Vector3 worldScale = lossyScale;
