@@ -14,6 +14,7 @@ public class SupportCharacterTests : GameTest
 		Prefs.Reset();
 		AlvaraHelper.packgaeType = "MM";
 		typeof(SupportCharacterDatabase).GetField("_supportCharacterDescriptions", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		GameObjectDatabase.instance.UnloadAll();
 		main = StartGame();
 		Run("new Events GameEventManager", "new UI UIController Menus", "new UI/Fade UISprite", "set UI Menus.bgfade @UI/Fade",
 			"new UI/Achievements MenuBase", "call UI/Achievements MenuBase.Deactivate", "set UI Menus.AchievementMenu @UI/Achievements",
