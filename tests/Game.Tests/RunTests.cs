@@ -145,7 +145,7 @@ public class RunTests : RunTest
 		Assert.Equal(160150, game.activeTrackSections[0].trackSectionDescription.id);
 		Assert.Equal(20f, game.activeTrackSections[0].startPoint.position.y);
 		Assert.NotNull(game.GetFlightMode());
-		Assert.True(player.plane.activeSelf && game.flightSkyBox.activeSelf && !game.defaultSkyBox.activeSelf);
+		Assert.True(player.plane.activeSelf && game.flightSkyBox.activeInHierarchy && !game.defaultSkyBox.activeSelf);
 		Run("frames 301");
 		Assert.Null(game.GetFlightMode());
 		Assert.Equal(160501, game.activeTrackSections[0].trackSectionDescription.id);
