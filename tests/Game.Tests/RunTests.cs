@@ -109,22 +109,6 @@ public class RunTests : RunTest
 		Assert.False(player.HasActivePowerup<FishMagnetPowerup>());
 	}
 
-	/* The helper's model goes under the animation child MainGame makes; the help button brings it back. */
-	[Fact]
-	public void ARunWithTheRobotHasItsModelAndItsHelpButton() {
-		SupportCharacterDescription robot = DescriptionDatabase.FindDescription<SupportCharacterDescription>(180002);
-		main.localPlayer.AddItem(robot.CreateItem());
-		main.localPlayer.selectedSupportCharacter = robot;
-		main.localPlayer.iHelpSpriteCount = 1;
-		PlayAgain();
-		Assert.Equal("Model", game.supportCharacter_shoot.transform.GetChild(0).name);
-		Assert.Same(game.supportCharacter.transform, game.supportCharacter_shoot.transform.parent);
-		game.supportCharacter.SetActive(false);
-		Run("click MainGame(Clone)/HUD/Helper");
-		Assert.True(game.supportCharacter.activeSelf);
-		Assert.Equal(0, main.localPlayer.iHelpSpriteCount);
-	}
-
 	[Fact]
 	public void FreezeModeEndsAfterFiveTapsOnTheIceBlock() {
 		PlayAgain();
@@ -151,5 +135,21 @@ public class RunTests : RunTest
 		Assert.Equal(160501, game.activeTrackSections[0].trackSectionDescription.id);
 		Assert.False(player.plane.activeSelf);
 		Assert.Equal(0f, game.flightMeter);
+	}
+
+	/* The helper's model goes under the animation child MainGame makes; the help button brings it back. */
+	[Fact]
+	public void ARunWithTheRobotHasItsModelAndItsHelpButton() {
+		SupportCharacterDescription robot = DescriptionDatabase.FindDescription<SupportCharacterDescription>(180002);
+		main.localPlayer.AddItem(robot.CreateItem());
+		main.localPlayer.selectedSupportCharacter = robot;
+		main.localPlayer.iHelpSpriteCount = 1;
+		PlayAgain();
+		Assert.Equal("Model", game.supportCharacter_shoot.transform.GetChild(0).name);
+		Assert.Same(game.supportCharacter.transform, game.supportCharacter_shoot.transform.parent);
+		game.supportCharacter.SetActive(false);
+		Run("click MainGame(Clone)/HUD/Helper");
+		Assert.True(game.supportCharacter.activeSelf);
+		Assert.Equal(0, main.localPlayer.iHelpSpriteCount);
 	}
 }
