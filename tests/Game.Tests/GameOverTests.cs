@@ -39,10 +39,28 @@ public class GameOverTests : RunTest
 	}
 
 	[Fact]
-	public void BackGoesToTheCharacterSelection() {
+	public void BackGoesToTheCharacterSelectionAndTheTrackGoesWithTheRun() {
 		RunToGameOver();
+		UnityEngine.GameObject piece = game.activeTrackSections[0].trackObjects[0].gameObject;
 		Run("click MainGame(Clone)/GameOver/Back", "frames 2");
 		Assert.Null(game);
 		Assert.NotNull(PlayerSelectionScene.instance);
+		Assert.True(piece == null);
+		Assert.DoesNotContain(log, line => line.Contains("Exception"));
+	}
+
+	[Fact]
+	public void AfterATokenTheChallengeProgressShowsBeforeTheScoreIsAdded() {
+		Prefs.SetValue("tutorial", false);
+		Play();
+		game.fishPickupGenerator.CreatePickup(DescriptionDatabase.FindDescription<PickupDescription>(220004), game.currentTrackSection.trackObjects[0].gameObject.transform, game.levelContext);
+		Pick<TokenPickup>();
+		DrownAndWaitForPopup();
+		Run("click UI/Life/Cancel", "frames 1");
+		Assert.True(Menus.instance.challengeProgressMenu.gameObject.activeSelf);
+		Assert.Equal(0, main.localPlayer.exp);
+		Run("click UI/Progress/Ok", "frames 1");
+		Assert.True(game.gameHighScoreShowPanel.activeSelf);
+		Assert.Equal(1, main.localPlayer.exp);
 	}
 }

@@ -33,8 +33,10 @@ public abstract class RunTest : GameTest
 			"click UI/Boosters/PlayButton", "frames 2");
 	}
 
-	protected static void Pick<T>() where T : Pickup {
-		Pickup.allActivePickups.OfType<T>().First().OnTriggerEnter(player.controller);
+	protected static T Pick<T>() where T : Pickup {
+		T pickup = Pickup.allActivePickups.OfType<T>().First();
+		pickup.OnTriggerEnter(player.controller);
+		return pickup;
 	}
 
 	/* Runs frames until the player has fallen into the water (the stand-in has no ground) and the popup shows. */
@@ -58,15 +60,15 @@ public class RunTests : RunTest
 		Assert.False(game.IsInTutorial());
 		Assert.Equal(160500, game.activeTrackSections[0].trackSectionDescription.id);
 		Assert.True(game.activeTrackSections.Count > 2);
-		Pick<CoinPickup>();
+		int coins = ((CoinPickupDescription)Pick<CoinPickup>().pickupDescription).coins;
 		Run("frames 5");
 		Assert.True(game.distance > 2);
-		Assert.Equal("1", Label("MainGame(Clone)/HUD/Coins"));
+		Assert.Equal(coins.ToString(), Label("MainGame(Clone)/HUD/Coins"));
 		DrownAndWaitForPopup();
 		Run("click UI/Life/Cancel", "frames 1");
 		Assert.True(game.gameHighScoreShowPanel.activeSelf);
 		LocalPlayer localPlayer = main.localPlayer;
-		Assert.Equal(1, localPlayer.coins);
+		Assert.Equal(coins, localPlayer.coins);
 		Assert.Equal(1, localPlayer.exp);
 		Assert.Equal(game.score, localPlayer.highScore);
 		Assert.Equal(game.score, main.socialPlatformManager.localGameUser.GetHighScore(main.socialPlatformManager.leaderboards[0]));
@@ -139,11 +141,27 @@ public class RunTests : RunTest
 		Assert.Equal(160150, game.activeTrackSections[0].trackSectionDescription.id);
 		Assert.Equal(20f, game.activeTrackSections[0].startPoint.position.y);
 		Assert.NotNull(game.GetFlightMode());
-		Assert.True(player.plane.activeSelf && game.flightSkyBox.activeSelf && !game.defaultSkyBox.activeSelf);
+		Assert.True(player.plane.activeSelf && game.flightSkyBox.activeInHierarchy && !game.defaultSkyBox.activeSelf);
 		Run("frames 301");
 		Assert.Null(game.GetFlightMode());
 		Assert.Equal(160501, game.activeTrackSections[0].trackSectionDescription.id);
 		Assert.False(player.plane.activeSelf);
 		Assert.Equal(0f, game.flightMeter);
+	}
+
+	/* The helper's model goes under the animation child MainGame makes; the help button brings it back. */
+	[Fact]
+	public void ARunWithTheRobotHasItsModelAndItsHelpButton() {
+		SupportCharacterDescription robot = DescriptionDatabase.FindDescription<SupportCharacterDescription>(180002);
+		main.localPlayer.AddItem(robot.CreateItem());
+		main.localPlayer.selectedSupportCharacter = robot;
+		main.localPlayer.iHelpSpriteCount = 1;
+		PlayAgain();
+		Assert.Equal("Model", game.supportCharacter_shoot.transform.GetChild(0).name);
+		Assert.Same(game.supportCharacter.transform, game.supportCharacter_shoot.transform.parent);
+		game.supportCharacter.SetActive(false);
+		Run("click MainGame(Clone)/HUD/Helper");
+		Assert.True(game.supportCharacter.activeSelf);
+		Assert.Equal(0, main.localPlayer.iHelpSpriteCount);
 	}
 }
