@@ -238,10 +238,9 @@ namespace UnityEngine
                 behaviour.live = true;
                 Send(behaviour, "OnEnable", false, null);
             }
-            else if (!shouldLive && behaviour.live)
+            else if (!shouldLive)
             {
-                behaviour.live = false;
-                Send(behaviour, "OnDisable", false, null);
+                Disable(behaviour);
             }
             if (!active && behaviour.awoken)
             {
@@ -339,15 +338,23 @@ namespace UnityEngine
             foreach (Component component in gameObject.components.ToArray())
             {
                 MonoBehaviour behaviour = component as MonoBehaviour;
-                if (behaviour != null && behaviour.live)
+                if (behaviour != null)
                 {
-                    behaviour.live = false;
-                    Send(behaviour, "OnDisable", false, null);
+                    Disable(behaviour);
                 }
             }
             foreach (Transform child in gameObject.transform.children.ToArray())
             {
                 DisableTree(child.owner);
+            }
+        }
+
+        private static void Disable(MonoBehaviour behaviour)
+        {
+            if (behaviour.live)
+            {
+                behaviour.live = false;
+                Send(behaviour, "OnDisable", false, null);
             }
         }
 
@@ -360,11 +367,7 @@ namespace UnityEngine
             MonoBehaviour behaviour = component as MonoBehaviour;
             if (behaviour != null)
             {
-                if (behaviour.live)
-                {
-                    behaviour.live = false;
-                    Send(behaviour, "OnDisable", false, null);
-                }
+                Disable(behaviour);
                 if (behaviour.awoken)
                 {
                     Send(behaviour, "OnDestroy", false, null);
