@@ -1,7 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -20,8 +20,26 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
 		// The first scene's NetWork asks the files server at each start: no network, a port where nothing listens.
 		Environment.SetEnvironmentVariable("WWW_HOSTS", "static.example:4001=127.0.0.1:1");
+		Reset();
+	}
+
+	/* A clean engine, and the game's statics that outlive a start (descriptions and the caches made from them,
+	 * prefs, the package the SDK names, prefabs) as a new process has them. */
+	protected static void Reset() {
 		Engine.Reset();
-		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		DescriptionDatabase.Clear();
+		foreach (Type type in new[] { typeof(PenguinDatabase), typeof(SupportCharacterDatabase), typeof(LevelDatabase), typeof(ClothingItemDatabase) })
+			foreach (FieldInfo cache in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.Name.StartsWith("_")))
+				cache.SetValue(null, null);
+		Prefs.Reset();
+		AlvaraHelper.packgaeType = "MM";
+		GameObjectDatabase.instance.UnloadAll();
+	}
+
+	/* A next start in the same data folder, as after the app was closed. */
+	protected static MainController Restart() {
+		Reset();
+		return StartGame();
 	}
 
 	/* The start, as the host makes it: MainController with data/descriptions, and AlvaraHelper. */

@@ -145,7 +145,7 @@ public class GiftTests : GameTest
 		Start();
 		Run("click UI/Menus/Main/AskForGifts", "frames 1", "call UI/Menus/Requests/Grid/0 SelectFriendEntry.OnActivate true",
 			"click UI/Menus/Requests/Send", "quit");
-		Engine.Reset();
+		Reset();
 		Start();
 		Run("click UI/Menus/Main/AskForGifts", "frames 1");
 		Assert.Equal(9, Entries("UI/Menus/Requests/Grid"));

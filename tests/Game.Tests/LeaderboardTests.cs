@@ -52,8 +52,7 @@ public class LeaderboardTests : GameTest
 		} finally {
 			Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
 		}
-		Engine.Reset();
-		MainController again = StartGame();
+		MainController again = Restart();
 		Assert.Equal(900, again.socialPlatformManager.localGameUser.GetHighScore(80001));
 	}
 }

@@ -28,16 +28,12 @@ public class BackKeyTests : GameTest
 		StartGame();
 		Run("frames 2");
 		AlvaraHelper.packgaeType = package;
-		try {
-			Run(PenguinSelectionTests.Scene);
-			Run("new UI/Quit MenuBase GeneralConfirmMenu", "new UI/Quit/Label UILabel", "set UI/Quit GeneralConfirmMenu.label @UI/Quit/Label:UILabel",
-				"set UI Menus.generalConfirmMenu @UI/Quit:GeneralConfirmMenu", "call UI/Quit MenuBase.Deactivate", "frames 1", "key Escape", "frames 1");
-			Assert.Equal(!logsOut, GameObject.Find("UI/Quit") != null);
-			if (!logsOut) Run("call UI/Quit GeneralConfirmMenu.Confirm");
-			Run("frames 2");
-			Assert.True(Engine.quitRequested);
-		} finally {
-			AlvaraHelper.packgaeType = "MM";
-		}
+		Run(PenguinSelectionTests.Scene);
+		Run("new UI/Quit MenuBase GeneralConfirmMenu", "new UI/Quit/Label UILabel", "set UI/Quit GeneralConfirmMenu.label @UI/Quit/Label:UILabel",
+			"set UI Menus.generalConfirmMenu @UI/Quit:GeneralConfirmMenu", "call UI/Quit MenuBase.Deactivate", "frames 1", "key Escape", "frames 1");
+		Assert.Equal(!logsOut, GameObject.Find("UI/Quit") != null);
+		if (!logsOut) Run("call UI/Quit GeneralConfirmMenu.Confirm");
+		Run("frames 2");
+		Assert.True(Engine.quitRequested);
 	}
 }

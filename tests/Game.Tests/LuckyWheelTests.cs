@@ -11,7 +11,6 @@ public class LuckyWheelTests : GameTest
 	LocalPlayer player => main.localPlayer;
 
 	public LuckyWheelTests() {
-		Prefs.Reset();
 		main = StartGame();
 		Run("new UI UIController Menus", "new UI/Fade UISprite", "set UI Menus.bgfade @UI/Fade",
 			"new UI/Main MenuBase", "new UI/Main/WheelButton GotoJinQiHuoDong",

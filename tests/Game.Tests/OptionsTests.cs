@@ -13,8 +13,7 @@ public class OptionsTests : GameTest
 		StartGame();
 		Prefs.SetValue("music", musicOn);
 		Run("quit");
-		Engine.Reset();
-		StartGame();
+		Restart();
 		Run("new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
 			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme", "frames 2");
 		AudioSource music = GameObject.Find("Game").GetComponent<AudioSource>();
@@ -78,18 +77,14 @@ public class OptionsTests : GameTest
 		StartGame();
 		Run("frames 2");
 		AlvaraHelper.packgaeType = package;
-		try {
-			Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/About/Title", "new UI/Hidden/About/Ct",
-				"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
-				"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",
-				"set UI/Hidden/About packageCancelButton.common @UI/Hidden/About/Common", "call UI/Hidden MenuBase.Activate", "frames 1");
-			Assert.Equal(company, GameObject.Find("UI/Hidden/About/Company").GetComponent<UILabel>().text);
-			Assert.Equal(mmTitle, GameObject.Find("UI/Hidden/About/Title") != null);
-			Assert.Equal(package == "CT", GameObject.Find("UI/Hidden/About/Ct") != null);
-			Assert.Equal(package != "CT", GameObject.Find("UI/Hidden/About/Common") != null);
-		} finally {
-			AlvaraHelper.packgaeType = "MM";
-		}
+		Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/About/Title", "new UI/Hidden/About/Ct",
+			"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
+			"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",
+			"set UI/Hidden/About packageCancelButton.common @UI/Hidden/About/Common", "call UI/Hidden MenuBase.Activate", "frames 1");
+		Assert.Equal(company, GameObject.Find("UI/Hidden/About/Company").GetComponent<UILabel>().text);
+		Assert.Equal(mmTitle, GameObject.Find("UI/Hidden/About/Title") != null);
+		Assert.Equal(package == "CT", GameObject.Find("UI/Hidden/About/Ct") != null);
+		Assert.Equal(package != "CT", GameObject.Find("UI/Hidden/About/Common") != null);
 	}
 }
 

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -96,10 +95,6 @@ public class PenguinSelectionTests : GameTest
 	readonly LocalPlayer player;
 
 	public PenguinSelectionTests() {
-		// The game's caches of descriptions and prefabs would outlive the test.
-		typeof(PenguinDatabase).GetField("_penguinDescriptions", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		ClothingItemDatabase._clothingItemDescriptions = null;
-		GameObjectDatabase.instance.UnloadAll();
 		player = StartGame().localPlayer;
 	}
 

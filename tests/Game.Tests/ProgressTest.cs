@@ -1,6 +1,4 @@
-using System.Collections;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 
 /* Base of the challenge, achievement, stamp card and level-up tests: the game started as the host
@@ -9,9 +7,7 @@ public abstract class ProgressTest : GameTest
 {
 	static readonly string[] Scene = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(Program.FindDataFolder()), "tests", "Game.Tests", "ProgressScene.txt"));
 
-	/* The prefab cache (a static of the game) would keep the last session's destroyed prefabs. */
 	protected static LocalPlayer Launch() {
-		typeof(GameObjectDatabase).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		StartGame();
 		Run(Scene);
 		return MainController.instance.localPlayer;
@@ -20,8 +16,7 @@ public abstract class ProgressTest : GameTest
 	/* Quits (the game saves) and starts again on the same saved data. */
 	protected static LocalPlayer Relaunch() {
 		Run("quit");
-		Engine.Reset();
-		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		Reset();
 		return Launch();
 	}
 

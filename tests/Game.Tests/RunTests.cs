@@ -1,21 +1,14 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/* A run's scene (data/scenes/run.txt) after the start; the game's statics that outlive a test (prefs, caches of
- * descriptions and prefabs, run state) are reset. */
+/* A run's scene (data/scenes/run.txt) after the start; the run's statics that outlive a test are reset. */
 public abstract class RunTest : GameTest
 {
 	protected readonly MainController main;
 
 	protected RunTest() {
-		Prefs.Reset();
-		foreach (System.Type type in new[] { typeof(PenguinDatabase), typeof(SupportCharacterDatabase), typeof(LevelDatabase), typeof(ClothingItemDatabase) })
-			foreach (FieldInfo cache in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.Name.StartsWith("_")))
-				cache.SetValue(null, null);
-		GameObjectDatabase.instance.UnloadAll();
 		MainGame.preselectedPowerups.Clear();
 		MainGame.gamesStartedCount = 0;
 		Pickup.allActivePickups.Clear();

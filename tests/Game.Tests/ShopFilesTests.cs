@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -30,9 +29,7 @@ public class ShopFilesTests : StoreTest, IDisposable
 		foreach (FieldInfo f in typeof(NetWork).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 			if (f.FieldType == typeof(bool)) f.SetValue(null, false);
 		typeof(NetWork).GetField("version", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "0");
-		Engine.Reset();
-		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		StartGame();
+		Restart();
 		Run("frames 4");
 	}
 

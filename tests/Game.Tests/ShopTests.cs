@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -89,8 +88,6 @@ new UI/Home MenuBase
 new UI/Home/Plus GetCoinsButton";
 
 	protected StoreTest() {
-		Prefs.Reset();
-		typeof(GameObjectDatabase).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		NativeSdk.U3dPlugin.paymentSucceeds = false;
 		AlvaraHelper.payPosition = "";
 	}

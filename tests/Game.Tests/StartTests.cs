@@ -12,18 +12,8 @@ using Xunit;
 public class StartTests : GameTest
 {
 	public StartTests() {
-		// Statics of the game that outlive a start: a new process would begin without them.
-		Prefs.Reset();
-		AlvaraHelper.packgaeType = "MM";
+		// The language (a static of the game) outlives a start: a new process would begin without it.
 		typeof(LocalizationUtils).GetField("currentLanguage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
-
-	/* A second start of the game in the same data folder, as after the app was closed. */
-	static MainController Restart() {
-		Engine.Reset();
-		DescriptionDatabase.Clear();
-		Prefs.Reset();
-		return StartGame();
 	}
 
 	string SavePath { get { return Path.Combine(dataPath, "save"); } }

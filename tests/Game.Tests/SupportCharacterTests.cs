@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,10 +10,6 @@ public class SupportCharacterTests : GameTest
 	LocalPlayer player => main.localPlayer;
 
 	public SupportCharacterTests() {
-		Prefs.Reset();
-		AlvaraHelper.packgaeType = "MM";
-		typeof(SupportCharacterDatabase).GetField("_supportCharacterDescriptions", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		GameObjectDatabase.instance.UnloadAll();
 		main = StartGame();
 		Run("new Events GameEventManager", "new UI UIController Menus", "new UI/Fade UISprite", "set UI Menus.bgfade @UI/Fade",
 			"new UI/Achievements MenuBase", "call UI/Achievements MenuBase.Deactivate", "set UI Menus.AchievementMenu @UI/Achievements",
