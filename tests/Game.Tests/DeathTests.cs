@@ -18,7 +18,7 @@ public class DeathTests : RunTest
 		main.localPlayer.cash = 12;
 		PlayAgain();
 		DrownAndWaitForPopup();
-		Assert.Equal("5", Label("UI/Life/Buy/Price"));
+		Assert.Equal("5", Text("UI/Life/Buy/Price"));
 		Run("click UI/Life/Buy");
 		Assert.Equal(7, main.localPlayer.cash);
 		Assert.False(Menus.instance.extraLifePopupMenu.gameObject.activeSelf);
@@ -26,7 +26,7 @@ public class DeathTests : RunTest
 		Assert.Equal(1, game.extraLifeUsed);
 		Assert.Null(main.localPlayer.FindItem(60014));
 		DrownAndWaitForPopup();
-		Assert.Equal("10", Label("UI/Life/Buy/Price"));
+		Assert.Equal("10", Text("UI/Life/Buy/Price"));
 		Run("click UI/Life/Buy");
 		Assert.Equal(7, main.localPlayer.cash);
 		Assert.True(Menus.instance.notEnoughCashPopup.gameObject.activeSelf);

@@ -20,7 +20,7 @@ public class GameOverTests : RunTest
 		Assert.Equal(5, main.localPlayer.coins);
 		Assert.Equal(1, main.localPlayer.exp);
 		Assert.True(game.gameOverPanel.GetComponent<GameOverMenu>().normalScoreContainer.activeSelf);
-		Assert.Equal(((int)game.score).ToString(), Label("MainGame(Clone)/GameOver/Total"));
+		Assert.Equal(((int)game.score).ToString(), Text("MainGame(Clone)/GameOver/Total"));
 	}
 
 	[Fact]

@@ -47,6 +47,11 @@ public abstract class GameTest : IDisposable
 		return Program.Start(Program.FindDataFolder()).GetComponent<MainController>();
 	}
 
+	/* The text of the label at PATH (an active object). */
+	protected static string Text(string path) {
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
 	/* Carries out host commands, as a user types them. */
 	protected static void Run(params string[] commands) {
 		foreach (string command in commands) Program.Run(command);

@@ -69,10 +69,6 @@ public class GiftTests : GameTest
 		return amounts;
 	}
 
-	static string Text(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void FriendsAreAskedOnceADayAndGiftsClaimed() {
 		Start();

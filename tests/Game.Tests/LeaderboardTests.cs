@@ -5,10 +5,6 @@ using Xunit;
 
 public class LeaderboardTests : GameTest
 {
-	static string Text(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	/* A run's score comes from MainGame (kept from updating: the run itself is not part of this job); the marker
 	 * is on the HUD. */
 	[Fact]

@@ -43,7 +43,7 @@ public class LuckyWheelTests : GameTest
 		Assert.Equal(1, Prefs.GetInt("freeLuckyLunpan", 0));
 		Run("click UI/Main/WheelButton", "frames 1");
 		Assert.True(Find("Wheel").activeSelf);
-		Assert.Equal("Free", Find("Wheel/Once/labFree").GetComponent<UILabel>().text);
+		Assert.Equal("Free", Text("UI/Wheel/Once/labFree"));
 
 		Run("click UI/Wheel/Once", "frames 60");
 		Assert.Equal(0, Prefs.GetInt("freeLuckyLunpan", 0));
@@ -53,7 +53,7 @@ public class LuckyWheelTests : GameTest
 		Transform icons = Find("Alert/Icons").transform;
 		Assert.Equal(1, icons.childCount);
 		AssertRewarded(icons.GetChild(0).name.Replace("(Clone)", ""));
-		Assert.Equal("1000", Find("Wheel/Once/labFree").GetComponent<UILabel>().text);
+		Assert.Equal("1000", Text("UI/Wheel/Once/labFree"));
 	}
 
 	[Theory]
@@ -90,6 +90,6 @@ public class LuckyWheelTests : GameTest
 		Prefs.SetValue("LastCreateLuckyTime", DateTime.Now.AddHours(-hoursAgo));
 		Run("click UI/Main/WheelButton", "frames 1");
 		Assert.Equal(free, Prefs.GetInt("freeLuckyLunpan", 0));
-		Assert.Equal(free == 0, Find("Wheel/nextTime").GetComponent<UILabel>().text.StartsWith("0:"));
+		Assert.Equal(free == 0, Text("UI/Wheel/nextTime").StartsWith("0:"));
 	}
 }

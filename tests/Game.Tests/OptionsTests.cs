@@ -26,7 +26,7 @@ public class OptionsTests : GameTest
 		AlvaraHelper.VersionName = null;
 		StartGame();
 		Run("new UI/Version gameVersion", "new UI/Version/Label UILabel", "set UI/Version gameVersion.version @UI/Version/Label:UILabel", "frames 1");
-		Assert.Equal("版本 1.0.0", GameObject.Find("UI/Version/Label").GetComponent<UILabel>().text);
+		Assert.Equal("版本 1.0.0", Text("UI/Version/Label"));
 	}
 
 	[Fact]
@@ -81,7 +81,7 @@ public class OptionsTests : GameTest
 			"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
 			"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",
 			"set UI/Hidden/About packageCancelButton.common @UI/Hidden/About/Common", "call UI/Hidden MenuBase.Activate", "frames 1");
-		Assert.Equal(company, GameObject.Find("UI/Hidden/About/Company").GetComponent<UILabel>().text);
+		Assert.Equal(company, Text("UI/Hidden/About/Company"));
 		Assert.Equal(mmTitle, GameObject.Find("UI/Hidden/About/Title") != null);
 		Assert.Equal(package == "CT", GameObject.Find("UI/Hidden/About/Ct") != null);
 		Assert.Equal(package != "CT", GameObject.Find("UI/Hidden/About/Common") != null);

@@ -110,10 +110,6 @@ public class PenguinSelectionTests : GameTest
 		return GameObject.Find(path) != null;
 	}
 
-	static string Text(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	/* Opens the screen; the Bradevio model gets these parts (the art's clothing). */
 	void OpenSelection(params string[] parts) {
 		Run(Scene);

@@ -1,5 +1,4 @@
 using System.IO;
-using UnityEngine;
 
 /* Base of the challenge, achievement, stamp card and level-up tests: the game started as the host
  * starts it, with the menus scene of ProgressScene.txt (the commands the closing note runs too). */
@@ -18,9 +17,5 @@ public abstract class ProgressTest : GameTest
 		Run("quit");
 		Reset();
 		return Launch();
-	}
-
-	protected static string Text(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 }

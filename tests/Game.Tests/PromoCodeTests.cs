@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using UnityEngine;
 using Utils;
 using Xunit;
 
@@ -51,10 +50,6 @@ public class PromoCodeTests : GameTest, IDisposable
 
 	static LocalPlayer player { get { return MainController.instance.localPlayer; } }
 
-	static string Label(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	static void Claim(string code) {
 		Run("set UI/Code/Input UIInput.text " + code, "click UI/Code/Claim", "frames 1");
 	}
@@ -63,12 +58,12 @@ public class PromoCodeTests : GameTest, IDisposable
 	public void ACodeGivesItsCoinsOnce() {
 		Claim("GOLD000500");
 		Assert.Equal(500, player.coins);
-		Assert.Equal("500" + LocalizationUtils.Get("Gold"), Label("UI/Menus/Done/Text"));
+		Assert.Equal("500" + LocalizationUtils.Get("Gold"), Text("UI/Menus/Done/Text"));
 		Assert.Contains("GOLD000500 j|500 used", File.ReadAllLines(codes));
 
 		server.Dispose();
 		Claim("GOLD000500");
-		Assert.Equal(LocalizationUtils.Get("CodeAlreadyClaimedOrExpired"), Label("UI/Menus/Alert/Text"));
+		Assert.Equal(LocalizationUtils.Get("CodeAlreadyClaimedOrExpired"), Text("UI/Menus/Alert/Text"));
 		Assert.Equal(500, player.coins);
 	}
 
@@ -81,7 +76,7 @@ public class PromoCodeTests : GameTest, IDisposable
 		Assert.Equal(helpers + 3, player.iHelpSpriteCount);
 		Assert.True(player.OwnsItem(60015));
 		SupportCharacter helper = (SupportCharacter)player.FindItemWithDescriptionType<SupportCharacterDescription>();
-		Assert.Equal(LocalizationUtils.Get(helper.supportCharacterDescription.name), Label("UI/Menus/HelperPopup/Name"));
+		Assert.Equal(LocalizationUtils.Get(helper.supportCharacterDescription.name), Text("UI/Menus/HelperPopup/Name"));
 	}
 
 	[Theory]
@@ -92,7 +87,7 @@ public class PromoCodeTests : GameTest, IDisposable
 	public void AWrongCodeGivesNothing(string code, string alert, bool serverUp) {
 		if (!serverUp) server.Dispose();
 		Claim(code);
-		Assert.Equal(LocalizationUtils.Get(alert), Label("UI/Menus/Alert/Text"));
+		Assert.Equal(LocalizationUtils.Get(alert), Text("UI/Menus/Alert/Text"));
 		Assert.Equal(0, player.coins);
 	}
 }

@@ -37,10 +37,6 @@ public abstract class RunTest : GameTest
 		for (int i = 0; i < 120 && !Menus.instance.extraLifePopupMenu.gameObject.activeSelf; i++) Engine.Frame();
 		Assert.True(player.IsDead());
 	}
-
-	protected static string Label(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
 }
 
 public class RunTests : RunTest
@@ -56,7 +52,7 @@ public class RunTests : RunTest
 		int coins = ((CoinPickupDescription)Pick<CoinPickup>().pickupDescription).coins;
 		Run("frames 5");
 		Assert.True(game.distance > 2);
-		Assert.Equal(coins.ToString(), Label("MainGame(Clone)/HUD/Coins"));
+		Assert.Equal(coins.ToString(), Text("MainGame(Clone)/HUD/Coins"));
 		DrownAndWaitForPopup();
 		Run("click UI/Life/Cancel", "frames 1");
 		Assert.True(game.gameHighScoreShowPanel.activeSelf);
@@ -67,7 +63,7 @@ public class RunTests : RunTest
 		Assert.Equal(game.score, main.socialPlatformManager.localGameUser.GetHighScore(main.socialPlatformManager.leaderboards[0]));
 		Assert.True(File.Exists(Path.Combine(dataPath, "save")));
 		Run("click MainGame(Clone)/HighScore/Continue", "frames 1");
-		Assert.Equal(Mathf.FloorToInt(game.distance).ToString(), Label("MainGame(Clone)/GameOver/Distance"));
+		Assert.Equal(Mathf.FloorToInt(game.distance).ToString(), Text("MainGame(Clone)/GameOver/Distance"));
 	}
 
 	/* A run past the tutorial. */
@@ -120,7 +116,7 @@ public class RunTests : RunTest
 		game.EnterFreezeMode();
 		Assert.True(player.frozen && player.jumpDisabled);
 		for (int i = 0; i < 4; i++) Run("call MainGame(Clone)/HUD/Ice IceBlockTapPanel.OnPress true");
-		Assert.Equal("1", Label("MainGame(Clone)/HUD/Ice"));
+		Assert.Equal("1", Text("MainGame(Clone)/HUD/Ice"));
 		Run("call MainGame(Clone)/HUD/Ice IceBlockTapPanel.OnPress true", "frames 1");
 		Assert.False(player.frozen);
 		Assert.False(game.iceBlockTapPanel.gameObject.activeSelf);

@@ -112,10 +112,6 @@ new UI/Home/Plus GetCoinsButton";
 		return names.Skip(1).Aggregate(found, (t, name) => t.Find(name)).gameObject;
 	}
 
-	protected static string Text(string path) {
-		return Find(path).GetComponent<UILabel>().text;
-	}
-
 	/* Tap, then the frames the SDK's answer takes. */
 	protected static void Tap(string path) {
 		Run("click " + path, "frames 2");

@@ -86,8 +86,8 @@ public class SupportCharacterTests : GameTest
 		Assert.Single(owned);
 		Assert.Equal(1, owned[0].level);
 		Assert.True(Find("Unlocked").activeSelf);
-		Assert.Equal("Level 1/5", Find("Unlocked/Level").GetComponent<UILabel>().text);
-		Assert.Equal("30", Find("Helpers/Box/CostLabel").GetComponent<UILabel>().text);
+		Assert.Equal("Level 1/5", Text("UI/Unlocked/Level"));
+		Assert.Equal("30", Text("UI/Helpers/Box/CostLabel"));
 
 		Run("click UI/Helpers/Box", "frames 1");
 		Assert.True(Find("NoCash").activeSelf);
@@ -128,7 +128,7 @@ public class SupportCharacterTests : GameTest
 		OpenHelperMenu();
 		Run("new Game MainGame", "click UI/Helpers/Box");
 		Assert.Empty(player.FindAllItemsWithType<SupportCharacter>());
-		Assert.StartsWith("游戏中无法购买小帮手", Find("Helpers/Title").GetComponent<UILabel>().text);
+		Assert.StartsWith("游戏中无法购买小帮手", Text("UI/Helpers/Title"));
 	}
 
 	[Theory]
@@ -142,7 +142,7 @@ public class SupportCharacterTests : GameTest
 		OpenHelperMenu();
 		Run("click UI/Helpers/Grid/01", "frames 1");
 		Assert.True(Find("Chosen").activeSelf);
-		Assert.Equal("Level 2/5", Find("Chosen/Level").GetComponent<UILabel>().text);
+		Assert.Equal("Level 2/5", Text("UI/Chosen/Level"));
 		Run("click UI/Chosen/SelectButton", "frames 1");
 		Assert.Same(Helper(180002), player.selectedSupportCharacter);
 		Assert.True(Find("Helpers/Grid/01/bgSelected").activeSelf);
