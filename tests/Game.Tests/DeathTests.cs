@@ -2,11 +2,6 @@ using Xunit;
 
 public class DeathTests : RunTest
 {
-	void PlayAgain() {
-		Prefs.SetValue("tutorial", false);
-		Play();
-	}
-
 	void WaitUntilAlive() {
 		for (int i = 0; i < 150 && player.IsDead(); i++) Run("frames 1");
 		Assert.False(player.IsDead());

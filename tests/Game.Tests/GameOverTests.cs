@@ -3,8 +3,7 @@ using Xunit;
 public class GameOverTests : RunTest
 {
 	void RunToGameOver() {
-		Prefs.SetValue("tutorial", false);
-		Play();
+		PlayAgain();
 		DrownAndWaitForPopup();
 		Run("click UI/Life/Cancel", "frames 1", "click MainGame(Clone)/HighScore/Continue");
 	}
@@ -51,8 +50,7 @@ public class GameOverTests : RunTest
 
 	[Fact]
 	public void AfterATokenTheChallengeProgressShowsBeforeTheScoreIsAdded() {
-		Prefs.SetValue("tutorial", false);
-		Play();
+		PlayAgain();
 		game.fishPickupGenerator.CreatePickup(DescriptionDatabase.FindDescription<PickupDescription>(220004), game.currentTrackSection.trackObjects[0].gameObject.transform, game.levelContext);
 		Pick<TokenPickup>();
 		DrownAndWaitForPopup();

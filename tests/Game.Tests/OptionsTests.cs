@@ -95,9 +95,8 @@ public class ControlModeTests : RunTest
 	[InlineData(true, "control_button")]
 	[InlineData(false, "control_phone")]
 	public void RunShowsTheKeptControlMode(bool buttons, string front) {
-		Prefs.SetValue("tutorial", false);
 		Prefs.SetValue("CONTROLBUTTONSHOW", buttons);
-		Play();
+		PlayAgain();
 		Run("new Controls MenuBase", "call Controls MenuBase.Deactivate", "new Controls/Panel/Up BoxCollider", "new Controls/Panel/Left", "new Controls/Panel/Right",
 			"new Controls/Panel/Front UISprite", "new Controls/Panel/Back UISprite", "new Controls/Panel ControlButtonDown",
 			"set Controls/Panel ControlButtonDown.UpButton @Controls/Panel/Up", "set Controls/Panel ControlButtonDown.LeftButton @Controls/Panel/Left",

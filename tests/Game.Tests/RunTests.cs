@@ -26,6 +26,12 @@ public abstract class RunTest : GameTest
 			"click UI/Boosters/PlayButton", "frames 2");
 	}
 
+	/* A run past the tutorial. */
+	protected static void PlayAgain() {
+		Prefs.SetValue("tutorial", false);
+		Play();
+	}
+
 	protected static T Pick<T>() where T : Pickup {
 		T pickup = Pickup.allActivePickups.OfType<T>().First();
 		pickup.OnTriggerEnter(player.controller);
@@ -64,12 +70,6 @@ public class RunTests : RunTest
 		Assert.True(File.Exists(Path.Combine(dataPath, "save")));
 		Run("click MainGame(Clone)/HighScore/Continue", "frames 1");
 		Assert.Equal(Mathf.FloorToInt(game.distance).ToString(), Text("MainGame(Clone)/GameOver/Distance"));
-	}
-
-	/* A run past the tutorial. */
-	void PlayAgain() {
-		Prefs.SetValue("tutorial", false);
-		Play();
 	}
 
 	[Fact]
