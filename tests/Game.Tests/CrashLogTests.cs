@@ -1,28 +1,19 @@
-using System;
 using System.IO;
 using System.Text;
 using UnityEngine;
 using Xunit;
 
 /* Crash-log upload: CrashLogUploader.Upload posts a report to the first receiver, else to the second. */
-public class CrashLogTests : GameTest, IDisposable
+public class CrashLogTests : GameTest
 {
 	readonly string first, second;
-	readonly Server firstServer, secondServer;
+	readonly Server firstServer;
 
 	public CrashLogTests() {
 		first = Path.Combine(dataPath, "first");
 		second = Path.Combine(dataPath, "second");
-		firstServer = new Server("crashlogs", first, 0);
-		secondServer = new Server("crashlogs", second, 0);
-		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS")
-			+ ",crashlog.example=127.0.0.1:" + firstServer.port + ",crashlog-proxy.example=127.0.0.1:" + secondServer.port);
-	}
-
-	public new void Dispose() {
-		firstServer.Dispose();
-		secondServer.Dispose();
-		base.Dispose();
+		firstServer = StartServer("crashlogs", first, "crashlog.example");
+		StartServer("crashlogs", second, "crashlog-proxy.example");
 	}
 
 	[Theory]

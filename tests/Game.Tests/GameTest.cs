@@ -14,6 +14,7 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	protected readonly List<string> log = new List<string>();
+	readonly List<Server> servers = new List<Server>();
 
 	protected GameTest() {
 		Debug.logged += OnLogged;
@@ -57,12 +58,21 @@ public abstract class GameTest : IDisposable
 		foreach (string command in commands) Program.Run(command);
 	}
 
+	/* A stubs/Servers server (MODE on PATH, at a free port) with the game's HOST pointed at it; it stops with the test. */
+	protected Server StartServer(string mode, string path, string host) {
+		Server server = new Server(mode, path, 0);
+		servers.Add(server);
+		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS") + "," + host + "=127.0.0.1:" + server.port);
+		return server;
+	}
+
 	void OnLogged(string message, string kind) {
 		log.Add(message);
 	}
 
 	public void Dispose() {
 		Debug.logged -= OnLogged;
+		foreach (Server server in servers) server.Dispose();
 		Engine.Reset();
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 	}

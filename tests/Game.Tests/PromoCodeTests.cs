@@ -1,10 +1,9 @@
-using System;
 using System.IO;
 using Utils;
 using Xunit;
 
 /* Promo codes: a code claimed through ClaimPromocodeButton against the codes server. */
-public class PromoCodeTests : GameTest, IDisposable
+public class PromoCodeTests : GameTest
 {
 	readonly string codes;
 	readonly Server server;
@@ -14,8 +13,7 @@ public class PromoCodeTests : GameTest, IDisposable
 		Directory.CreateDirectory(dataPath);
 		File.WriteAllLines(codes, new[] { "GOLD000500 j|500", "CASH000050 z|50", "HELP000003 l|3", "ITEM060015 r|60015",
 			"HELPERBOX1 h|90005" });
-		server = new Server("codes", codes, 0);
-		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS") + ",codes.example=127.0.0.1:" + server.port);
+		server = StartServer("codes", codes, "codes.example");
 		StartGame();
 		Run("new Events GameEventManager", "new UI/Menus Menus",
 			"new UI/Menus/Alert MenuBase InfoAlert", "new UI/Menus/Alert/Text UILabel", "new UI/Menus/Alert/Button UILabel",
@@ -41,11 +39,6 @@ public class PromoCodeTests : GameTest, IDisposable
 			"call UI/Menus/Alert MenuBase.Deactivate", "call UI/Menus/Loading MenuBase.Deactivate", "call UI/Menus/Done MenuBase.Deactivate",
 			"new UI/Code/Input UIInput", "new UI/Code/Claim ClaimPromocodeButton",
 			"set UI/Code/Claim ClaimPromocodeButton.promocodeInput @UI/Code/Input:UIInput", "frames 1");
-	}
-
-	public new void Dispose() {
-		server.Dispose();
-		base.Dispose();
 	}
 
 	static LocalPlayer player { get { return MainController.instance.localPlayer; } }

@@ -1,21 +1,18 @@
-using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /* Remote shop files: NetWork downloads the shop files from the files server when their version changed. */
-public class ShopFilesTests : StoreTest, IDisposable
+public class ShopFilesTests : StoreTest
 {
 	readonly string shop, downloads;
-	readonly Server server;
 
 	public ShopFilesTests() {
 		shop = Path.Combine(dataPath, "shop");
 		downloads = Path.Combine(dataPath, "Resources", "downloads");
 		Directory.CreateDirectory(shop);
-		server = new Server("files", shop, 0);
-		Environment.SetEnvironmentVariable("WWW_HOSTS", "static.example:4001=127.0.0.1:" + server.port);
+		StartServer("files", shop, "static.example:4001");
 	}
 
 	void Serve(string version, int appScoreId) {
@@ -31,11 +28,6 @@ public class ShopFilesTests : StoreTest, IDisposable
 		typeof(NetWork).GetField("version", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "0");
 		Restart();
 		Run("frames 4");
-	}
-
-	public new void Dispose() {
-		server.Dispose();
-		base.Dispose();
 	}
 
 	[Fact]
