@@ -58,6 +58,14 @@ public abstract class GameTest : IDisposable
 		foreach (string command in commands) Program.Run(command);
 	}
 
+	/* A helper's popup (SupportCharacterPopup) at PATH, closed, with its labels, icon and "down" mark. */
+	protected static void HelperPopup(string path) {
+		Run("new " + path + " MenuBase", "call " + path + " MenuBase.Deactivate", "new " + path + " SupportCharacterPopup",
+			"new " + path + "/Name UILabel", "new " + path + "/Level UILabel", "new " + path + "/Stats UILabel", "new " + path + "/Down", "new " + path + "/Icon");
+		foreach (string field in new[] { "nameLabel Name", "levelLabel Level", "statsLabel Stats", "downlabel Down", "iconContainer Icon" })
+			Run("set " + path + " SupportCharacterPopup." + field.Replace(" ", " @" + path + "/"));
+	}
+
 	/* A stubs/Servers server (MODE on PATH, at a free port) with the game's HOST pointed at it; it stops with the test. */
 	protected Server StartServer(string mode, string path, string host) {
 		Server server = new Server(mode, path, 0);

@@ -46,13 +46,9 @@ public class ShareTests : GameTest
 			"set UI/Card PhotoLayoutSharePanel.helperContainer @UI/Card/Helper", "set UI/Card PhotoLayoutSharePanel.titleLabel @UI/Card/Title",
 			"set UI/Card PhotoLayoutSharePanel.titleLabe2 @UI/Card/Level", "set UI/Card PhotoLayoutSharePanel.titleLabe3 @UI/Card/Stats",
 			"set UI/Menus Menus.PhotoLayoutSahrePanel @UI/Card",
-			"new UI/Menus/Unlock MenuBase FeedPostMenu", "set UI/Menus Menus.characterUnlockMenu @UI/Menus/Unlock", "call UI/Menus/Unlock MenuBase.Deactivate",
-			"new UI/Menus/Helper MenuBase", "call UI/Menus/Helper MenuBase.Deactivate", "new UI/Menus/Helper/Name UILabel", "new UI/Menus/Helper/Level UILabel",
-			"new UI/Menus/Helper/Stats UILabel", "new UI/Menus/Helper/Down", "new UI/Menus/Helper/Icon", "new UI/Menus/Helper SupportCharacterPopup",
-			"set UI/Menus/Helper SupportCharacterPopup.nameLabel @UI/Menus/Helper/Name", "set UI/Menus/Helper SupportCharacterPopup.levelLabel @UI/Menus/Helper/Level",
-			"set UI/Menus/Helper SupportCharacterPopup.statsLabel @UI/Menus/Helper/Stats", "set UI/Menus/Helper SupportCharacterPopup.downlabel @UI/Menus/Helper/Down",
-			"set UI/Menus/Helper SupportCharacterPopup.iconContainer @UI/Menus/Helper/Icon",
-			"set UI/Menus Menus.supportCharacterUnlockedPopup @UI/Menus/Helper", "set UI/Menus Menus.supportCharacterLevelUpPopup @UI/Menus/Helper",
+			"new UI/Menus/Unlock MenuBase FeedPostMenu", "set UI/Menus Menus.characterUnlockMenu @UI/Menus/Unlock", "call UI/Menus/Unlock MenuBase.Deactivate");
+		HelperPopup("UI/Menus/Helper");
+		Run("set UI/Menus Menus.supportCharacterUnlockedPopup @UI/Menus/Helper", "set UI/Menus Menus.supportCharacterLevelUpPopup @UI/Menus/Helper",
 			"new UI/Menus/Helper/Share weixinShare", "set UI/Menus/Helper/Share weixinShare.buyHelper true");
 		SupportCharacter helper = (SupportCharacter)DescriptionDatabase.FindDescription<SupportCharacterDescription>(180001).CreateItem();
 		main.localPlayer.AddItem(helper);

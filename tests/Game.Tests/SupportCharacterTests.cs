@@ -40,12 +40,10 @@ public class SupportCharacterTests : GameTest
 		Run("set UI/Helpers/Entry SupportCharacterMenuEntry.iconContainer @UI/Helpers/Entry/Icon");
 		foreach (string popup in new[] { "Unlocked", "LevelUp", "Chosen" }) {
 			string p = "UI/" + popup;
-			Run("new " + p + " MenuBase", "call " + p + " MenuBase.Deactivate", "new " + p + "/Name UILabel", "new " + p + "/Level UILabel",
-				"new " + p + "/Stats UILabel", "new " + p + "/Down", "new " + p + "/Icon", "new " + p + "/SelectButton SupportCharacterUnlockedPopupSelectButton",
-				"new " + p + "/DeselectButton SupportCharacterUnlockedPopupDeselectButton", "new " + p + "/Close MenuBackButton",
-				"new " + p + " SupportCharacterPopup");
-			Fields(p + " SupportCharacterPopup", "nameLabel Name", "levelLabel Level", "statsLabel Stats", "downlabel Down", "iconContainer Icon",
-				"selectButton SelectButton", "deselectButton DeselectButton");
+			HelperPopup(p);
+			Run("new " + p + "/SelectButton SupportCharacterUnlockedPopupSelectButton", "new " + p + "/DeselectButton SupportCharacterUnlockedPopupDeselectButton",
+				"new " + p + "/Close MenuBackButton");
+			Fields(p + " SupportCharacterPopup", "selectButton SelectButton", "deselectButton DeselectButton");
 		}
 		Run("set UI Menus.supportCharacterMenu @UI/Helpers", "set UI Menus.supportCharacterUnlockedPopup @UI/Unlocked",
 			"set UI Menus.supportCharacterLevelUpPopup @UI/LevelUp", "set UI Menus.supportCharacterSelectPopup @UI/Chosen",
