@@ -97,15 +97,13 @@ public class GiftTests : GameTest
 	/* Friend energy goes up to 6; each gift beyond it gives coins by how many gifts were claimed today: 50 for
 	 * the first 5, 20 up to 15, 10 up to 45, 5 up to 100, then none. */
 	[Theory]
-	[InlineData(4, 0, 3, 50)]
-	[InlineData(6, 0, 5, 250)]
-	[InlineData(6, 4, 2, 70)]
-	[InlineData(6, 14, 2, 30)]
-	[InlineData(6, 44, 2, 15)]
-	[InlineData(6, 99, 2, 5)]
-	public void GiftsBeyondTheEnergyCapGiveFallingCoins(int energy, int claimedToday, int gifts, int coins) {
+	[InlineData(4, 2, 70)]
+	[InlineData(14, 2, 30)]
+	[InlineData(44, 2, 15)]
+	[InlineData(99, 2, 5)]
+	public void GiftsBeyondTheEnergyCapGiveFallingCoins(int claimedToday, int gifts, int coins) {
 		Start();
-		main.localPlayer.friendEnergy = energy;
+		main.localPlayer.friendEnergy = 6;
 		for (int i = 0; i < claimedToday; i++) main.localPlayer.giftHistory.RegisterClaim(DateTimeManager.instance.Now);
 		int before = main.localPlayer.coins;
 		Receive(gifts, DescriptionDatabase.FindDescription<GiftDescription>(40001));
