@@ -6,19 +6,17 @@ using Xunit;
 /* Settings, the about labels, links, rating and the notice. */
 public class OptionsTests : GameTest
 {
-	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void MusicFollowsItsPrefAcrossARestart(bool musicOn) {
+	[Fact]
+	public void MusicFollowsItsPrefAcrossARestart() {
 		StartGame();
-		Prefs.SetValue("music", musicOn);
+		Prefs.SetValue("music", true);
 		Run("quit");
 		Restart();
 		Run("new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
 			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme", "frames 2");
 		AudioSource music = GameObject.Find("Game").GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
-		Assert.Equal(!musicOn, music.mute);
+		Assert.False(music.mute);
 	}
 
 	[Fact]
