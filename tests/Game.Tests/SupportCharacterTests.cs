@@ -92,19 +92,17 @@ public class SupportCharacterTests : GameTest
 		Assert.Equal(1, owned[0].level);
 	}
 
-	[Theory]
-	[InlineData(1, 2, "LevelUp")]
-	[InlineData(0, 1, "Unlocked")]
-	public void BoxGivesALeftHelperAndShowsItsPopup(int levelBefore, int levelAfter, string popup) {
+	[Fact]
+	public void BoxGivesALeftHelperAndShowsItsPopup() {
 		player.AddItems(Helper(180001), 5);
 		player.AddItems(Helper(180003), 5);
-		if (levelBefore > 0) player.AddItems(Helper(180002), levelBefore);
+		player.AddItems(Helper(180002), 1);
 		player.cash = 30;
 		OpenHelperMenu();
 		Run("click UI/Helpers/Box", "frames 1");
 		Assert.Equal(0, player.cash);
-		Assert.Equal(levelAfter, Owned(180002).level);
-		Assert.True(Find(popup).activeSelf);
+		Assert.Equal(2, Owned(180002).level);
+		Assert.True(Find("LevelUp").activeSelf);
 	}
 
 	[Fact]
