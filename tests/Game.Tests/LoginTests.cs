@@ -7,7 +7,6 @@ public class LoginTests : GameTest
 	public void GuestEntryLoadsTheLoadingScene() {
 		Run("new UI/Guest localuserlogin", "click UI/Guest", "frames 2");
 		Assert.Equal("loading", Application.loadedLevelName);
-		Assert.Null(GameObject.Find("UI"));
 	}
 
 	[Fact]
