@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /* Each test starts with a clean engine, no loaded descriptions and its own persistent data folder; what the game
- * logs is kept in log. */
+ * logs is kept in log (an error after "Error: "). */
 public abstract class GameTest : IDisposable
 {
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -75,7 +75,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	void OnLogged(string message, string kind) {
-		log.Add(message);
+		log.Add(kind == "Error" ? "Error: " + message : message);
 	}
 
 	public void Dispose() {

@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Achievements;
-using UnityEngine;
 using Utils;
 using Xunit;
 
@@ -20,37 +18,30 @@ public class StartTests : GameTest
 
 	[Fact]
 	public void StartSetsUpEveryPartAndANewPlayer() {
-		var log = new List<string>();
-		Action<string, string> listener = (message, kind) => log.Add(kind + ": " + message);
-		UnityEngine.Debug.logged += listener;
-		try {
-			MainController main = StartGame();
-			Run("frames 148");
-			Assert.DoesNotContain(log, l => l.Contains("U3dLoadGamePush"));
-			Run("frames 2");
-			Assert.Contains(log, l => l.Contains("U3dPlugin.U3dLoadGamePush()"));
-			Assert.DoesNotContain(log, l => l.StartsWith("Error"));
-			Assert.Contains(log, l => l.Contains("readandwrite error")); // the first scene's NetWork asked; no files server is up
+		MainController main = StartGame();
+		Run("frames 148");
+		Assert.DoesNotContain(log, l => l.Contains("U3dLoadGamePush"));
+		Run("frames 2");
+		Assert.Contains(log, l => l.Contains("U3dPlugin.U3dLoadGamePush()"));
+		Assert.DoesNotContain(log, l => l.StartsWith("Error"));
+		Assert.Contains(log, l => l.Contains("readandwrite error")); // the first scene's NetWork asked; no files server is up
 
-			Assert.IsType<TrackSections.StraightSectionDescription>(DescriptionDatabase.FindDescription(160500));
-			Assert.IsType<LocalDataStorage>(main.gameDataStorage);
-			Assert.Equal(1, Prefs.GetInt("GameLaunchCount", 0));
-			Assert.Equal(1, Prefs.GetInt("freeLuckyLunpan", 0));
-			Assert.Equal("en", LocalizationUtils.GetCurrentLanguage());
-			LocalizationUtils.SetTempReplacementText("amount", "5");
-			Assert.Equal("5 m", LocalizationUtils.Get("DistanceAmount"));
-			Assert.IsType<AndroidIABPurchaseManager>(IAPManager.purchaseManager);
-			Assert.Contains(main.socialPlatformManager.leaderboards, l => l.id == 80001);
-			Assert.True(main.socialPlatformManager.ready);
-			Assert.NotNull(main.GetComponent<DateTimeManager>());
-			Assert.NotNull(main.GetComponent<SettingManager>());
-			Assert.NotNull(main.newUserPromotionManager);
-			Assert.Equal(0, main.localPlayer.coins);
-			Assert.Equal(70001, main.localPlayer.lastSelectedPenguin.id);
-			Assert.False(File.Exists(SavePath));
-		} finally {
-			UnityEngine.Debug.logged -= listener;
-		}
+		Assert.IsType<TrackSections.StraightSectionDescription>(DescriptionDatabase.FindDescription(160500));
+		Assert.IsType<LocalDataStorage>(main.gameDataStorage);
+		Assert.Equal(1, Prefs.GetInt("GameLaunchCount", 0));
+		Assert.Equal(1, Prefs.GetInt("freeLuckyLunpan", 0));
+		Assert.Equal("en", LocalizationUtils.GetCurrentLanguage());
+		LocalizationUtils.SetTempReplacementText("amount", "5");
+		Assert.Equal("5 m", LocalizationUtils.Get("DistanceAmount"));
+		Assert.IsType<AndroidIABPurchaseManager>(IAPManager.purchaseManager);
+		Assert.Contains(main.socialPlatformManager.leaderboards, l => l.id == 80001);
+		Assert.True(main.socialPlatformManager.ready);
+		Assert.NotNull(main.GetComponent<DateTimeManager>());
+		Assert.NotNull(main.GetComponent<SettingManager>());
+		Assert.NotNull(main.newUserPromotionManager);
+		Assert.Equal(0, main.localPlayer.coins);
+		Assert.Equal(70001, main.localPlayer.lastSelectedPenguin.id);
+		Assert.False(File.Exists(SavePath));
 	}
 
 	[Fact]
