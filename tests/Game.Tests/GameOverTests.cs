@@ -3,8 +3,7 @@ using Xunit;
 public class GameOverTests : RunTest
 {
 	void RunToGameOver() {
-		Prefs.SetValue("tutorial", false);
-		Play();
+		PlayAgain();
 		DrownAndWaitForPopup();
 		Run("click UI/Life/Cancel", "frames 1", "click MainGame(Clone)/HighScore/Continue");
 	}
@@ -20,7 +19,7 @@ public class GameOverTests : RunTest
 		Assert.Equal(5, main.localPlayer.coins);
 		Assert.Equal(1, main.localPlayer.exp);
 		Assert.True(game.gameOverPanel.GetComponent<GameOverMenu>().normalScoreContainer.activeSelf);
-		Assert.Equal(((int)game.score).ToString(), Label("MainGame(Clone)/GameOver/Total"));
+		Assert.Equal(((int)game.score).ToString(), Text("MainGame(Clone)/GameOver/Total"));
 	}
 
 	[Fact]
@@ -51,8 +50,7 @@ public class GameOverTests : RunTest
 
 	[Fact]
 	public void AfterATokenTheChallengeProgressShowsBeforeTheScoreIsAdded() {
-		Prefs.SetValue("tutorial", false);
-		Play();
+		PlayAgain();
 		game.fishPickupGenerator.CreatePickup(DescriptionDatabase.FindDescription<PickupDescription>(220004), game.currentTrackSection.trackObjects[0].gameObject.transform, game.levelContext);
 		Pick<TokenPickup>();
 		DrownAndWaitForPopup();

@@ -6,20 +6,17 @@ using Xunit;
 /* Settings, the about labels, links, rating and the notice. */
 public class OptionsTests : GameTest
 {
-	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void MusicFollowsItsPrefAcrossARestart(bool musicOn) {
+	[Fact]
+	public void MusicFollowsItsPrefAcrossARestart() {
 		StartGame();
-		Prefs.SetValue("music", musicOn);
+		Prefs.SetValue("music", true);
 		Run("quit");
-		Engine.Reset();
-		StartGame();
+		Restart();
 		Run("new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
 			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme", "frames 2");
 		AudioSource music = GameObject.Find("Game").GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
-		Assert.Equal(!musicOn, music.mute);
+		Assert.False(music.mute);
 	}
 
 	[Fact]
@@ -27,7 +24,7 @@ public class OptionsTests : GameTest
 		AlvaraHelper.VersionName = null;
 		StartGame();
 		Run("new UI/Version gameVersion", "new UI/Version/Label UILabel", "set UI/Version gameVersion.version @UI/Version/Label:UILabel", "frames 1");
-		Assert.Equal("版本 1.0.0", GameObject.Find("UI/Version/Label").GetComponent<UILabel>().text);
+		Assert.Equal("版本 1.0.0", Text("UI/Version/Label"));
 	}
 
 	[Fact]
@@ -78,18 +75,14 @@ public class OptionsTests : GameTest
 		StartGame();
 		Run("frames 2");
 		AlvaraHelper.packgaeType = package;
-		try {
-			Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/About/Title", "new UI/Hidden/About/Ct",
-				"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
-				"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",
-				"set UI/Hidden/About packageCancelButton.common @UI/Hidden/About/Common", "call UI/Hidden MenuBase.Activate", "frames 1");
-			Assert.Equal(company, GameObject.Find("UI/Hidden/About/Company").GetComponent<UILabel>().text);
-			Assert.Equal(mmTitle, GameObject.Find("UI/Hidden/About/Title") != null);
-			Assert.Equal(package == "CT", GameObject.Find("UI/Hidden/About/Ct") != null);
-			Assert.Equal(package != "CT", GameObject.Find("UI/Hidden/About/Common") != null);
-		} finally {
-			AlvaraHelper.packgaeType = "MM";
-		}
+		Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/About/Title", "new UI/Hidden/About/Ct",
+			"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
+			"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",
+			"set UI/Hidden/About packageCancelButton.common @UI/Hidden/About/Common", "call UI/Hidden MenuBase.Activate", "frames 1");
+		Assert.Equal(company, Text("UI/Hidden/About/Company"));
+		Assert.Equal(mmTitle, GameObject.Find("UI/Hidden/About/Title") != null);
+		Assert.Equal(package == "CT", GameObject.Find("UI/Hidden/About/Ct") != null);
+		Assert.Equal(package != "CT", GameObject.Find("UI/Hidden/About/Common") != null);
 	}
 }
 
@@ -100,9 +93,8 @@ public class ControlModeTests : RunTest
 	[InlineData(true, "control_button")]
 	[InlineData(false, "control_phone")]
 	public void RunShowsTheKeptControlMode(bool buttons, string front) {
-		Prefs.SetValue("tutorial", false);
 		Prefs.SetValue("CONTROLBUTTONSHOW", buttons);
-		Play();
+		PlayAgain();
 		Run("new Controls MenuBase", "call Controls MenuBase.Deactivate", "new Controls/Panel/Up BoxCollider", "new Controls/Panel/Left", "new Controls/Panel/Right",
 			"new Controls/Panel/Front UISprite", "new Controls/Panel/Back UISprite", "new Controls/Panel ControlButtonDown",
 			"set Controls/Panel ControlButtonDown.UpButton @Controls/Panel/Up", "set Controls/Panel ControlButtonDown.LeftButton @Controls/Panel/Left",

@@ -1,11 +1,9 @@
-using System;
 using System.IO;
-using UnityEngine;
 using Utils;
 using Xunit;
 
 /* Promo codes: a code claimed through ClaimPromocodeButton against the codes server. */
-public class PromoCodeTests : GameTest, IDisposable
+public class PromoCodeTests : GameTest
 {
 	readonly string codes;
 	readonly Server server;
@@ -15,26 +13,16 @@ public class PromoCodeTests : GameTest, IDisposable
 		Directory.CreateDirectory(dataPath);
 		File.WriteAllLines(codes, new[] { "GOLD000500 j|500", "CASH000050 z|50", "HELP000003 l|3", "ITEM060015 r|60015",
 			"HELPERBOX1 h|90005" });
-		server = new Server("codes", codes, 0);
-		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS") + ",codes.example=127.0.0.1:" + server.port);
+		server = StartServer("codes", codes, "codes.example");
 		StartGame();
 		Run("new Events GameEventManager", "new UI/Menus Menus",
 			"new UI/Menus/Alert MenuBase InfoAlert", "new UI/Menus/Alert/Text UILabel", "new UI/Menus/Alert/Button UILabel",
 			"set UI/Menus/Alert InfoAlert.label @UI/Menus/Alert/Text:UILabel",
 			"set UI/Menus/Alert InfoAlert.buttonLabel @UI/Menus/Alert/Button:UILabel",
 			"new UI/Menus/Loading MenuBase", "new UI/Menus/Done MenuBase PurchaseFinishedMenu", "new UI/Menus/Done/Text UILabel",
-			"set UI/Menus/Done PurchaseFinishedMenu.label @UI/Menus/Done/Text:UILabel",
-			"new UI/Menus/HelperPopup MenuBase", "call UI/Menus/HelperPopup MenuBase.Deactivate",
-			"new UI/Menus/HelperPopup SupportCharacterPopup", "new UI/Menus/HelperPopup/Name UILabel",
-			"new UI/Menus/HelperPopup/Level UILabel", "new UI/Menus/HelperPopup/Stats UILabel",
-			"new UI/Menus/HelperPopup/Down", "new UI/Menus/HelperPopup/Select", "new UI/Menus/HelperPopup/Icon",
-			"set UI/Menus/HelperPopup SupportCharacterPopup.nameLabel @UI/Menus/HelperPopup/Name:UILabel",
-			"set UI/Menus/HelperPopup SupportCharacterPopup.levelLabel @UI/Menus/HelperPopup/Level:UILabel",
-			"set UI/Menus/HelperPopup SupportCharacterPopup.statsLabel @UI/Menus/HelperPopup/Stats:UILabel",
-			"set UI/Menus/HelperPopup SupportCharacterPopup.downlabel @UI/Menus/HelperPopup/Down",
-			"set UI/Menus/HelperPopup SupportCharacterPopup.selectButton @UI/Menus/HelperPopup/Select",
-			"set UI/Menus/HelperPopup SupportCharacterPopup.iconContainer @UI/Menus/HelperPopup/Icon",
-			"new UI/Menus/Helpers MenuBase", "call UI/Menus/Helpers MenuBase.Deactivate", "new UI/Menus/Helpers SupportCharacterMenu",
+			"set UI/Menus/Done PurchaseFinishedMenu.label @UI/Menus/Done/Text:UILabel");
+		HelperPopup("UI/Menus/HelperPopup");
+		Run("new UI/Menus/Helpers MenuBase", "call UI/Menus/Helpers MenuBase.Deactivate", "new UI/Menus/Helpers SupportCharacterMenu",
 			"set UI/Menus Menus.infoAlert @UI/Menus/Alert:InfoAlert", "set UI/Menus Menus.LoadPanel @UI/Menus/Loading:MenuBase",
 			"set UI/Menus Menus.purchaseFinishedMenu @UI/Menus/Done:PurchaseFinishedMenu",
 			"set UI/Menus Menus.supportCharacterMenu @UI/Menus/Helpers:SupportCharacterMenu",
@@ -44,16 +32,7 @@ public class PromoCodeTests : GameTest, IDisposable
 			"set UI/Code/Claim ClaimPromocodeButton.promocodeInput @UI/Code/Input:UIInput", "frames 1");
 	}
 
-	public new void Dispose() {
-		server.Dispose();
-		base.Dispose();
-	}
-
 	static LocalPlayer player { get { return MainController.instance.localPlayer; } }
-
-	static string Label(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
 
 	static void Claim(string code) {
 		Run("set UI/Code/Input UIInput.text " + code, "click UI/Code/Claim", "frames 1");
@@ -63,12 +42,12 @@ public class PromoCodeTests : GameTest, IDisposable
 	public void ACodeGivesItsCoinsOnce() {
 		Claim("GOLD000500");
 		Assert.Equal(500, player.coins);
-		Assert.Equal("500" + LocalizationUtils.Get("Gold"), Label("UI/Menus/Done/Text"));
+		Assert.Equal("500" + LocalizationUtils.Get("Gold"), Text("UI/Menus/Done/Text"));
 		Assert.Contains("GOLD000500 j|500 used", File.ReadAllLines(codes));
 
 		server.Dispose();
 		Claim("GOLD000500");
-		Assert.Equal(LocalizationUtils.Get("CodeAlreadyClaimedOrExpired"), Label("UI/Menus/Alert/Text"));
+		Assert.Equal(LocalizationUtils.Get("CodeAlreadyClaimedOrExpired"), Text("UI/Menus/Alert/Text"));
 		Assert.Equal(500, player.coins);
 	}
 
@@ -81,7 +60,7 @@ public class PromoCodeTests : GameTest, IDisposable
 		Assert.Equal(helpers + 3, player.iHelpSpriteCount);
 		Assert.True(player.OwnsItem(60015));
 		SupportCharacter helper = (SupportCharacter)player.FindItemWithDescriptionType<SupportCharacterDescription>();
-		Assert.Equal(LocalizationUtils.Get(helper.supportCharacterDescription.name), Label("UI/Menus/HelperPopup/Name"));
+		Assert.Equal(LocalizationUtils.Get(helper.supportCharacterDescription.name), Text("UI/Menus/HelperPopup/Name"));
 	}
 
 	[Theory]
@@ -92,7 +71,7 @@ public class PromoCodeTests : GameTest, IDisposable
 	public void AWrongCodeGivesNothing(string code, string alert, bool serverUp) {
 		if (!serverUp) server.Dispose();
 		Claim(code);
-		Assert.Equal(LocalizationUtils.Get(alert), Label("UI/Menus/Alert/Text"));
+		Assert.Equal(LocalizationUtils.Get(alert), Text("UI/Menus/Alert/Text"));
 		Assert.Equal(0, player.coins);
 	}
 }

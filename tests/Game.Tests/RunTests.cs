@@ -1,21 +1,14 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/* A run's scene (data/scenes/run.txt) after the start; the game's statics that outlive a test (prefs, caches of
- * descriptions and prefabs, run state) are reset. */
+/* A run's scene (data/scenes/run.txt) after the start; the run's statics that outlive a test are reset. */
 public abstract class RunTest : GameTest
 {
 	protected readonly MainController main;
 
 	protected RunTest() {
-		Prefs.Reset();
-		foreach (System.Type type in new[] { typeof(PenguinDatabase), typeof(SupportCharacterDatabase), typeof(LevelDatabase), typeof(ClothingItemDatabase) })
-			foreach (FieldInfo cache in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.Name.StartsWith("_")))
-				cache.SetValue(null, null);
-		GameObjectDatabase.instance.UnloadAll();
 		MainGame.preselectedPowerups.Clear();
 		MainGame.gamesStartedCount = 0;
 		Pickup.allActivePickups.Clear();
@@ -33,6 +26,12 @@ public abstract class RunTest : GameTest
 			"click UI/Boosters/PlayButton", "frames 2");
 	}
 
+	/* A run past the tutorial. */
+	protected static void PlayAgain() {
+		Prefs.SetValue("tutorial", false);
+		Play();
+	}
+
 	protected static T Pick<T>() where T : Pickup {
 		T pickup = Pickup.allActivePickups.OfType<T>().First();
 		pickup.OnTriggerEnter(player.controller);
@@ -43,10 +42,6 @@ public abstract class RunTest : GameTest
 	protected static void DrownAndWaitForPopup() {
 		for (int i = 0; i < 120 && !Menus.instance.extraLifePopupMenu.gameObject.activeSelf; i++) Engine.Frame();
 		Assert.True(player.IsDead());
-	}
-
-	protected static string Label(string path) {
-		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 }
 
@@ -63,7 +58,7 @@ public class RunTests : RunTest
 		int coins = ((CoinPickupDescription)Pick<CoinPickup>().pickupDescription).coins;
 		Run("frames 5");
 		Assert.True(game.distance > 2);
-		Assert.Equal(coins.ToString(), Label("MainGame(Clone)/HUD/Coins"));
+		Assert.Equal(coins.ToString(), Text("MainGame(Clone)/HUD/Coins"));
 		DrownAndWaitForPopup();
 		Run("click UI/Life/Cancel", "frames 1");
 		Assert.True(game.gameHighScoreShowPanel.activeSelf);
@@ -74,13 +69,7 @@ public class RunTests : RunTest
 		Assert.Equal(game.score, main.socialPlatformManager.localGameUser.GetHighScore(main.socialPlatformManager.leaderboards[0]));
 		Assert.True(File.Exists(Path.Combine(dataPath, "save")));
 		Run("click MainGame(Clone)/HighScore/Continue", "frames 1");
-		Assert.Equal(Mathf.FloorToInt(game.distance).ToString(), Label("MainGame(Clone)/GameOver/Distance"));
-	}
-
-	/* A run past the tutorial. */
-	void PlayAgain() {
-		Prefs.SetValue("tutorial", false);
-		Play();
+		Assert.Equal(Mathf.FloorToInt(game.distance).ToString(), Text("MainGame(Clone)/GameOver/Distance"));
 	}
 
 	[Fact]
@@ -127,7 +116,7 @@ public class RunTests : RunTest
 		game.EnterFreezeMode();
 		Assert.True(player.frozen && player.jumpDisabled);
 		for (int i = 0; i < 4; i++) Run("call MainGame(Clone)/HUD/Ice IceBlockTapPanel.OnPress true");
-		Assert.Equal("1", Label("MainGame(Clone)/HUD/Ice"));
+		Assert.Equal("1", Text("MainGame(Clone)/HUD/Ice"));
 		Run("call MainGame(Clone)/HUD/Ice IceBlockTapPanel.OnPress true", "frames 1");
 		Assert.False(player.frozen);
 		Assert.False(game.iceBlockTapPanel.gameObject.activeSelf);

@@ -1,22 +1,18 @@
-using System;
-using System.Collections;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /* Remote shop files: NetWork downloads the shop files from the files server when their version changed. */
-public class ShopFilesTests : StoreTest, IDisposable
+public class ShopFilesTests : StoreTest
 {
 	readonly string shop, downloads;
-	readonly Server server;
 
 	public ShopFilesTests() {
 		shop = Path.Combine(dataPath, "shop");
 		downloads = Path.Combine(dataPath, "Resources", "downloads");
 		Directory.CreateDirectory(shop);
-		server = new Server("files", shop, 0);
-		Environment.SetEnvironmentVariable("WWW_HOSTS", "static.example:4001=127.0.0.1:" + server.port);
+		StartServer("files", shop, "static.example:4001");
 	}
 
 	void Serve(string version, int appScoreId) {
@@ -30,15 +26,8 @@ public class ShopFilesTests : StoreTest, IDisposable
 		foreach (FieldInfo f in typeof(NetWork).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 			if (f.FieldType == typeof(bool)) f.SetValue(null, false);
 		typeof(NetWork).GetField("version", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "0");
-		Engine.Reset();
-		((IDictionary)typeof(DescriptionDatabase).GetField("descriptions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		StartGame();
+		Restart();
 		Run("frames 4");
-	}
-
-	public new void Dispose() {
-		server.Dispose();
-		base.Dispose();
 	}
 
 	[Fact]

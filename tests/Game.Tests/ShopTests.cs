@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -89,8 +88,6 @@ new UI/Home MenuBase
 new UI/Home/Plus GetCoinsButton";
 
 	protected StoreTest() {
-		Prefs.Reset();
-		typeof(GameObjectDatabase).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		NativeSdk.U3dPlugin.paymentSucceeds = false;
 		AlvaraHelper.payPosition = "";
 	}
@@ -113,10 +110,6 @@ new UI/Home/Plus GetCoinsButton";
 		string[] names = path.Split('/');
 		Transform found = Engine.Roots().Select(r => r.transform).First(t => t.name == names[0]);
 		return names.Skip(1).Aggregate(found, (t, name) => t.Find(name)).gameObject;
-	}
-
-	protected static string Text(string path) {
-		return Find(path).GetComponent<UILabel>().text;
 	}
 
 	/* Tap, then the frames the SDK's answer takes. */

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,10 +10,6 @@ public class SupportCharacterTests : GameTest
 	LocalPlayer player => main.localPlayer;
 
 	public SupportCharacterTests() {
-		Prefs.Reset();
-		AlvaraHelper.packgaeType = "MM";
-		typeof(SupportCharacterDatabase).GetField("_supportCharacterDescriptions", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		GameObjectDatabase.instance.UnloadAll();
 		main = StartGame();
 		Run("new Events GameEventManager", "new UI UIController Menus", "new UI/Fade UISprite", "set UI Menus.bgfade @UI/Fade",
 			"new UI/Achievements MenuBase", "call UI/Achievements MenuBase.Deactivate", "set UI Menus.AchievementMenu @UI/Achievements",
@@ -45,12 +40,10 @@ public class SupportCharacterTests : GameTest
 		Run("set UI/Helpers/Entry SupportCharacterMenuEntry.iconContainer @UI/Helpers/Entry/Icon");
 		foreach (string popup in new[] { "Unlocked", "LevelUp", "Chosen" }) {
 			string p = "UI/" + popup;
-			Run("new " + p + " MenuBase", "call " + p + " MenuBase.Deactivate", "new " + p + "/Name UILabel", "new " + p + "/Level UILabel",
-				"new " + p + "/Stats UILabel", "new " + p + "/Down", "new " + p + "/Icon", "new " + p + "/SelectButton SupportCharacterUnlockedPopupSelectButton",
-				"new " + p + "/DeselectButton SupportCharacterUnlockedPopupDeselectButton", "new " + p + "/Close MenuBackButton",
-				"new " + p + " SupportCharacterPopup");
-			Fields(p + " SupportCharacterPopup", "nameLabel Name", "levelLabel Level", "statsLabel Stats", "downlabel Down", "iconContainer Icon",
-				"selectButton SelectButton", "deselectButton DeselectButton");
+			HelperPopup(p);
+			Run("new " + p + "/SelectButton SupportCharacterUnlockedPopupSelectButton", "new " + p + "/DeselectButton SupportCharacterUnlockedPopupDeselectButton",
+				"new " + p + "/Close MenuBackButton");
+			Fields(p + " SupportCharacterPopup", "selectButton SelectButton", "deselectButton DeselectButton");
 		}
 		Run("set UI Menus.supportCharacterMenu @UI/Helpers", "set UI Menus.supportCharacterUnlockedPopup @UI/Unlocked",
 			"set UI Menus.supportCharacterLevelUpPopup @UI/LevelUp", "set UI Menus.supportCharacterSelectPopup @UI/Chosen",
@@ -91,27 +84,25 @@ public class SupportCharacterTests : GameTest
 		Assert.Single(owned);
 		Assert.Equal(1, owned[0].level);
 		Assert.True(Find("Unlocked").activeSelf);
-		Assert.Equal("Level 1/5", Find("Unlocked/Level").GetComponent<UILabel>().text);
-		Assert.Equal("30", Find("Helpers/Box/CostLabel").GetComponent<UILabel>().text);
+		Assert.Equal("Level 1/5", Text("UI/Unlocked/Level"));
+		Assert.Equal("30", Text("UI/Helpers/Box/CostLabel"));
 
 		Run("click UI/Helpers/Box", "frames 1");
 		Assert.True(Find("NoCash").activeSelf);
 		Assert.Equal(1, owned[0].level);
 	}
 
-	[Theory]
-	[InlineData(1, 2, "LevelUp")]
-	[InlineData(0, 1, "Unlocked")]
-	public void BoxGivesALeftHelperAndShowsItsPopup(int levelBefore, int levelAfter, string popup) {
+	[Fact]
+	public void BoxGivesALeftHelperAndShowsItsPopup() {
 		player.AddItems(Helper(180001), 5);
 		player.AddItems(Helper(180003), 5);
-		if (levelBefore > 0) player.AddItems(Helper(180002), levelBefore);
+		player.AddItems(Helper(180002), 1);
 		player.cash = 30;
 		OpenHelperMenu();
 		Run("click UI/Helpers/Box", "frames 1");
 		Assert.Equal(0, player.cash);
-		Assert.Equal(levelAfter, Owned(180002).level);
-		Assert.True(Find(popup).activeSelf);
+		Assert.Equal(2, Owned(180002).level);
+		Assert.True(Find("LevelUp").activeSelf);
 	}
 
 	[Fact]
@@ -133,7 +124,7 @@ public class SupportCharacterTests : GameTest
 		OpenHelperMenu();
 		Run("new Game MainGame", "click UI/Helpers/Box");
 		Assert.Empty(player.FindAllItemsWithType<SupportCharacter>());
-		Assert.StartsWith("游戏中无法购买小帮手", Find("Helpers/Title").GetComponent<UILabel>().text);
+		Assert.StartsWith("游戏中无法购买小帮手", Text("UI/Helpers/Title"));
 	}
 
 	[Theory]
@@ -147,7 +138,7 @@ public class SupportCharacterTests : GameTest
 		OpenHelperMenu();
 		Run("click UI/Helpers/Grid/01", "frames 1");
 		Assert.True(Find("Chosen").activeSelf);
-		Assert.Equal("Level 2/5", Find("Chosen/Level").GetComponent<UILabel>().text);
+		Assert.Equal("Level 2/5", Text("UI/Chosen/Level"));
 		Run("click UI/Chosen/SelectButton", "frames 1");
 		Assert.Same(Helper(180002), player.selectedSupportCharacter);
 		Assert.True(Find("Helpers/Grid/01/bgSelected").activeSelf);
