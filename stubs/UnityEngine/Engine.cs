@@ -251,17 +251,23 @@ namespace UnityEngine
         /// <summary>Refresh for every behaviour on the object and below it, parents first.</summary>
         internal static void RefreshTree(GameObject gameObject)
         {
+            EachBehaviour(gameObject, Refresh);
+        }
+
+        /// <summary>The step for every behaviour on the object and below it, parents first.</summary>
+        private static void EachBehaviour(GameObject gameObject, Action<MonoBehaviour> step)
+        {
             foreach (Component component in gameObject.components.ToArray())
             {
                 MonoBehaviour behaviour = component as MonoBehaviour;
                 if (behaviour != null)
                 {
-                    Refresh(behaviour);
+                    step(behaviour);
                 }
             }
             foreach (Transform child in gameObject.transform.children.ToArray())
             {
-                RefreshTree(child.owner);
+                EachBehaviour(child.owner, step);
             }
         }
 
@@ -314,7 +320,8 @@ namespace UnityEngine
                 return;
             }
             gameObject.destroying = true;
-            DisableTree(gameObject);
+            // As in Unity, the whole hierarchy gets OnDisable before any of it gets OnDestroy.
+            EachBehaviour(gameObject, Disable);
             foreach (Component component in gameObject.components.ToArray())
             {
                 if (!(component is Transform))
@@ -330,23 +337,6 @@ namespace UnityEngine
             gameObject.transform.destroyed = true;
             sceneObjects.RemoveAll(g => ReferenceEquals(g, gameObject));
             gameObject.destroyed = true;
-        }
-
-        // As in Unity, the whole hierarchy gets OnDisable before any of it gets OnDestroy.
-        private static void DisableTree(GameObject gameObject)
-        {
-            foreach (Component component in gameObject.components.ToArray())
-            {
-                MonoBehaviour behaviour = component as MonoBehaviour;
-                if (behaviour != null)
-                {
-                    Disable(behaviour);
-                }
-            }
-            foreach (Transform child in gameObject.transform.children.ToArray())
-            {
-                DisableTree(child.owner);
-            }
         }
 
         private static void Disable(MonoBehaviour behaviour)
