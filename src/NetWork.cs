@@ -5,7 +5,7 @@ using System.IO;
 
 public class NetWork : MonoBehaviour
 {
-	private string URL = "http://static.example:4001/public/static/";
+	private string URL = "https://static.example:4001/public/static/";
 	public float maxloadtime=3f;
 	private static NetWork network;
     
@@ -74,9 +74,9 @@ public class NetWork : MonoBehaviour
 			}
 			if (www.error != null)
 			{
-				if(www.error.Contains("404")&&downloadversion)
+				if(www.error.Contains("404")&&!downloadversion)
 				{
-					if (strName == "iapsVersion.txt"||strName == "iapsVersion_IOS.txt") 
+					if (strName == "iapsVersion.txt"||strName == "iapsVersion_IOS.txt"||strName == "COMMONiapsVersion.txt") 
 					{
 						downloadversion=true;
 						LoadIapsFiles ();

@@ -53,11 +53,12 @@ public class ShopFilesTests : StoreTest
 		Assert.Contains("id=\"" + expectedId + "\"", File.ReadAllText(Path.Combine(downloads, "appScore.xml")));
 	}
 
+	/* With no version file on the server (404), the shop files are downloaded all the same. */
 	[Fact]
-	public void NoVersionFileDownloadsNothing() {
+	public void NoVersionFileStillDownloadsTheFiles() {
 		File.WriteAllText(Path.Combine(shop, "iaps.xml"), "<descriptions/>");
 		StartWithNetWork();
-		Assert.False(File.Exists(Path.Combine(downloads, "iaps.xml")));
+		Assert.True(File.Exists(Path.Combine(downloads, "iaps.xml")));
 	}
 
 	/* The files server's own shop files, downloaded, give the next start's coin shop every row. */
