@@ -404,10 +404,10 @@ public class AlvaraHelper : MonoBehaviour
     }
     public void U3dEndVideoADCallBack(string hasSee)
     {
+        SettingManager.instance.SetMusic(Prefs.GetBool("music", false));
+        SettingManager.instance.SetSound(Prefs.GetBool("sound", false));
         if (hasSee == "1")
         {
-            SettingManager.instance.SetMusic(Prefs.GetBool("music", false));
-            SettingManager.instance.SetSound(Prefs.GetBool("sound", false));
             Debug.Log("AlvaraHelper.U3dEndVideoADCallBack!");
             if (GetLife == true)
             {

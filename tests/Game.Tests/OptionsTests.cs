@@ -19,6 +19,21 @@ public class OptionsTests : GameTest
 		Assert.False(music.mute);
 	}
 
+	/* A video ad mutes music and sound while it plays; one not watched to its end (the SDK answers "0") gives them back. */
+	[Fact]
+	public void MusicComesBackAfterAVideoThatWasNotWatched() {
+		StartGame();
+		Run("new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
+			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme",
+			"new UI/Menus Menus", "new UI/Menus/Alert MenuBase InfoAlert", "new UI/Menus/Alert/Text UILabel", "new UI/Menus/Alert/Button UILabel",
+			"set UI/Menus/Alert InfoAlert.label @UI/Menus/Alert/Text:UILabel", "set UI/Menus/Alert InfoAlert.buttonLabel @UI/Menus/Alert/Button:UILabel",
+			"set UI/Menus Menus.infoAlert @UI/Menus/Alert:InfoAlert", "call UI/Menus/Alert MenuBase.Deactivate", "frames 2");
+		AlvaraHelper.U3dPlayVideoAD();
+		Run("frames 2");
+		Assert.NotNull(GameObject.Find("UI/Menus/Alert"));
+		Assert.False(GameObject.Find("Game").GetComponent<AudioSource>().mute);
+	}
+
 	[Fact]
 	public void VersionLabelShowsTheVersionTheSdkGives() {
 		AlvaraHelper.VersionName = null;
