@@ -669,7 +669,7 @@ public class AlvaraHelper : MonoBehaviour
 		float angle = 0.0f;
 		int y = 0;
 		Debug.Log("y"+y);
-        int x = UnityEngine.Random.Range (0, 999);
+        int x = UnityEngine.Random.Range (1, 1000);
 		Debug.Log ("x"+x);
         if (x == 1)
         {
