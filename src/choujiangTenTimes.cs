@@ -49,7 +49,7 @@ public class choujiangTenTimes : MenuElement {
             tr.onFinished = OnFinished;
             tr.Play(true);
             mNowTween = tr;
-            if (Menus.instance.xingyunLunPanpopup.lunpanRun != null)
+            if (Menus.instance.xingyunLunPanpopup.superlunpanSound != null)
                 Utils.AudioUtils.PlayOneShot(Menus.instance.xingyunLunPanpopup.superlunpanSound, AudioChannelType.Building);
         }
         else
@@ -146,7 +146,7 @@ public class choujiangTenTimes : MenuElement {
                 }
                 Menus.instance.xingyunLunPanpopup.loopRotation.Play(true);
 
-                if (Menus.instance.alert.luckySound != null)
+                if (Menus.instance.alert.luckySound2 != null)
                     Utils.AudioUtils.PlayOneShot(Menus.instance.alert.luckySound2, AudioChannelType.Music);
             }
         }
