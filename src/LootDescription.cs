@@ -104,7 +104,11 @@ public class LootDescription : Description
     public List<LootSubEntryItemDescription> GetPossibleItemEntries()
     {
         List<LootSubEntryItemDescription> actualEntries = new List<LootSubEntryItemDescription>();
-        // Requires entries to be non-null; these lookups throw on a description with no entries.
+        // A description with no entries has no items, and the lookups below find nothing in it.
+        if (entries == null)
+        {
+            return actualEntries;
+        }
         foreach (LootEntryDescription entry in entries)
         {
             List<LootSubEntryItemDescription> subEntriesOfTypeItem = entry.subEntryGroup.GetEntries<LootSubEntryItemDescription>();
@@ -130,6 +134,10 @@ public class LootDescription : Description
     public T GetFirstSubEntryDescription<T>() where T : LootSubEntryDescription
     {
         // Reports the first matching sub-entry in document order, ignoring chance and weight.
+        if (entries == null)
+        {
+            return null;
+        }
         foreach (LootEntryDescription entry in entries)
         {
             T subEntry = entry.subEntryGroup.GetEntry<T>();

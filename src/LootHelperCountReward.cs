@@ -43,7 +43,7 @@ class LootHelperCountReward : LootValueReward
 	
 	public override LootReward CreateLootReward(int amount)
 	{
-		return new LootCoinReward(amount);
+		return new LootHelperCountReward(amount);
 	}
 	
 	/// <summary>
@@ -68,8 +68,11 @@ class LootHelperCountReward : LootValueReward
 		return CreateIcon(container);
 	}
 	
+	/// <summary>
+	/// Helpers are no coins; the player's LittleHelperAddedEvent reports them when AddToPlayer
+	/// raises the count.
+	/// </summary>
 	public override void NotifyEarnEvent(EarnEventSource eventSource)
 	{
-		GameEventManager.instance.NotifyCoinEarned(amount, eventSource);
 	}
 }

@@ -32,7 +32,7 @@ public class LootTokenReward : LootValueReward
 
 	public override LootReward CreateLootReward(int amount)
 	{
-		return new LootScoreReward(amount);
+		return new LootTokenReward(amount);
 	}
 	/// <summary>
 	/// Displayed under the token text key with the amount filled in.

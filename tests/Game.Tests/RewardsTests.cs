@@ -61,4 +61,39 @@ set UI/Home/FreeShop OpenCoinShopButton.tab Free";
 		Assert.StartsWith("5 diamonds", Text("UI/Finished/Label"));
 		Assert.False(Find("UI/Top/RedPoint").activeSelf);
 	}
+
+	/* A pack whose loot has no entries gives nothing: its amount is 0 and it has no item. */
+	[Fact]
+	public void ALootWithoutEntriesGivesNothing() {
+		StartWith(Root);
+		DescriptionDatabase.LoadXml("<descriptions><cashPack id=\"990001\" name=\"EmptyPack\" purchasable=\"false\"><loot/></cashPack></descriptions>");
+		CashPackDescription pack = DescriptionDatabase.FindDescription<CashPackDescription>(990001);
+		Assert.Equal(0, pack.GetAmount());
+		Assert.Null(pack.lootable.lootDescription.GetPossibleItem());
+		Assert.Empty(pack.lootable.lootDescription.GetPossibleItems());
+	}
+
+	/* The helper pack's reward gives helpers when paid in rewardlets, as the challenge screen pays a reward, and its purchase reports no coins earned. */
+	[Fact]
+	public void AHelperRewardGivesHelpersAndNoCoins() {
+		StartWith(Root);
+		int coinsReported = 0;
+		GameEventManager.instance.CoinEarnedEvent += (amount, source) => coinsReported += amount;
+		ResourcePackDescription helpers = DescriptionDatabase.FindDescription<ResourcePackDescription>(100201);
+		System.Collections.Generic.List<LootReward> rewardlets = helpers.lootable.lootDescription.CreateLootRewards()[0].CreateRewardletLootRewards();
+		player.lootRewards.UnionWith(rewardlets);
+		foreach (LootReward rewardlet in rewardlets) player.ApplyLootReward(rewardlet);
+		Assert.Equal(10, player.iHelpSpriteCount);
+		Assert.Equal(0, player.coins);
+		player.AddItems(helpers, 1);
+		Assert.Equal(20, player.iHelpSpriteCount);
+		Assert.Equal(0, coinsReported);
+	}
+
+	/* A token reward's rewardlets are tokens. */
+	[Fact]
+	public void TokenRewardletsAreTokens() {
+		StartWith(Root);
+		Assert.Equal("1 tokens", new LootTokenReward(2).CreateRewardletLootRewards()[0].GetName());
+	}
 }
