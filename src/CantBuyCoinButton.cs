@@ -17,6 +17,11 @@ public class CantBuyCoinButton : IAPShopEntry
 
     private void OnClick()
     {
+        // With no package found the button has nothing to sell.
+        if (coinIAPDescription == null)
+        {
+            return;
+        }
         // The pay position is set before the base click handles the purchase.
         AlvaraHelper.payPosition="余额不足弹窗";    
         base.OnClick();
@@ -27,7 +32,7 @@ public class CantBuyCoinButton : IAPShopEntry
         IAPManager.instance.Reload();
         List<IAPDescription> IAPList = IAPManager.instance.iapDescriptions;
         // The first purchasable, visible item with either SKU wins, so list order decides between
-        // them. If none matches, the previous value is kept.
+        // them. If none matches, the previous value is kept; with none ever found the button is left unset.
         foreach (IAPDescription item in IAPList)
         {
              if (item.IsAvailableToPurchase() && !item.hideInShop)
@@ -45,6 +50,10 @@ public class CantBuyCoinButton : IAPShopEntry
                  }
 
              }
+        }
+        if (coinIAPDescription == null)
+        {
+            return;
         }
 
         if (coinIAPDescription.skuId == "PAY_OVERFLOW_PACKAGE")

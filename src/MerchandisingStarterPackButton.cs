@@ -38,7 +38,9 @@ public class MerchandisingStarterPackButton : MenuElement {
 					headLabel.text = "还剩" + leftTime.Hours +"小时";
 				} else if (leftTime.Days == 0 && leftTime.Hours == 0 && leftTime.Minutes > 0){
 					headLabel.text = "还剩" + leftTime.Minutes +"分";
-				}  
+				} else {
+					headLabel.text = "还剩" + leftTime.Seconds +"秒";
+				}
 			}
         } else {
 			if(headLabel != null) {
@@ -54,17 +56,17 @@ public class MerchandisingStarterPackButton : MenuElement {
 
     public void OnClick() {
 		GameEventManager.instance.NotifyPayNewPlayerPackage();//3.2，43。点击新手礼包添加埋点
-		// Routes by skuId. The helper package opens HelpSpritePopup, and the listed gem and unlock
-		// packages open the game-over package popup with this description. Anything else, or no
-		// description, opens the starter pack popup.
+		// Routes by the part of skuId before '|'. The helper package opens HelpSpritePopup, and the
+		// listed gem and unlock packages open the game-over package popup with this description.
+		// Anything else, or no description, opens the starter pack popup.
 		if(Menus.instance.starterPackPopup.starterPackDescription != null) {
-			if(Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_REBIRTH_HELPER_PACKAGE_10") {
+			if(Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_REBIRTH_HELPER_PACKAGE_10") {
 				StartCoroutine(ShowHelper());
-            }else if(Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_BOXFUL_DIAMOND" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_LARGE_BAG_DIAMOND" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_SMALL_BAG_DIAMOND" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_UNLOCK_SUPER_BRADEVIO" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO")
+            }else if(Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_BOXFUL_DIAMOND" ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_LARGE_BAG_DIAMOND" ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_SMALL_BAG_DIAMOND" ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_UNLOCK_SUPER_BRADEVIO" ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO")
             {
                 Menus.instance.GameOverPackagePopup.GameoverPackageButton.CoinIAPDescription = Menus.instance.starterPackPopup.starterPackDescription;
                 Menus.instance.GameOverPackagePopup.menuBase.Activate();

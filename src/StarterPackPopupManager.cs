@@ -262,9 +262,8 @@ public class StarterPackPopupManager : SingletonBehaviour
 		if (Menus.instance.starterPackPopup.starterPackDescription != null)
 		{
 			AlvaraHelper.payPosition = "游戏结束弹窗";
-			// These checks compare the whole skuId, unlike the ownership checks, which use only
-			// the part before '|'.
-			if (Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_REBIRTH_HELPER_PACKAGE_10")
+			// These checks, like the ownership checks, use only the part of skuId before '|'.
+			if (Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_REBIRTH_HELPER_PACKAGE_10")
 			{
 				// The helper popup opens after a short delay and skips the starter popup and the
 				// start event.
@@ -272,7 +271,7 @@ public class StarterPackPopupManager : SingletonBehaviour
 				return;
 			}
 			// These SKUs go to the game-over package popup instead, with no pop analytics event.
-			if (Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_BOXFUL_DIAMOND" || Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_LARGE_BAG_DIAMOND" || Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_SMALL_BAG_DIAMOND" || Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_UNLOCK_SUPER_BRADEVIO" || Menus.instance.starterPackPopup.starterPackDescription.skuId == "PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO")
+			if (Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_BOXFUL_DIAMOND" || Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_LARGE_BAG_DIAMOND" || Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_SMALL_BAG_DIAMOND" || Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_UNLOCK_SUPER_BRADEVIO" || Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO")
 			{
 				Menus.instance.GameOverPackagePopup.GameoverPackageButton.CoinIAPDescription = Menus.instance.starterPackPopup.starterPackDescription;
 				Menus.instance.GameOverPackagePopup.menuBase.Activate();

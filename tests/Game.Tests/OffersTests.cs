@@ -124,4 +124,15 @@ new UI/Home/Slot MerchandisingSlot");
 		Assert.False(Find("UI/LevelUp").activeSelf);
 		Assert.True(Find("UI/Phone").activeSelf);
 	}
+
+	/* A pack's SKU may carry a suffix after '|', as the ownership checks read it: the helper pack still opens its own popup. */
+	[Fact]
+	public void AHelperPackWithASkuSuffixOpensTheHelperPopup() {
+		StartWith(Root, Shop, Offers);
+		DescriptionDatabase.FindDescription<IAPStarterPackDescription>(150011).skuId = "PAY_REBIRTH_HELPER_PACKAGE_10|2";
+		player.AddItems(DescriptionDatabase.FindDescription<ItemDescription>(70013), 1);
+		Run("call UI/Managers StarterPackPopupManager.ShowStartPackPopup SPPP_GAMESETTLEMENT", "frames 4");
+		Assert.False(Find("UI/StarterPack").activeSelf);
+		Assert.True(Find("UI/Helper").activeSelf);
+	}
 }

@@ -289,4 +289,20 @@ new UI/Run/Double InGameDoubleCoinsButton IAPItemEntry";
 			Assert.False(Find("UI/Loading").activeSelf);
 		}
 	}
+
+	/* With neither pack of the not-enough popup offered (the large diamond bag hidden from the shop), the popup opens without an error, and its button starts no purchase. */
+	[Fact]
+	public void NotEnoughPopupWithoutItsPackStartsNoPurchase() {
+		StartWith(Root, Shop, @"
+new UI/NotEnoughCash/Offer CantBuyCoinButton
+new UI/NotEnoughCash/Offer/Sprite UISlicedSprite
+set UI/NotEnoughCash/Offer CantBuyCoinButton.packageSprite @UI/NotEnoughCash/Offer/Sprite:UISlicedSprite
+set UI/NotEnoughCash/Offer CantBuyCoinButton.DoubleSprite @UI/NotEnoughCash/Offer/Sprite");
+		DescriptionDatabase.FindDescription<IAPDescription>(150003).hideInShop = true;
+		Run("click UI/Home/Plus", "click " + Row + "10");
+		Assert.True(Find("UI/NotEnoughCash").activeSelf);
+		Tap("UI/NotEnoughCash/Offer");
+		Assert.False(Find("UI/Loading").activeSelf);
+		Assert.DoesNotContain(log, line => line.StartsWith("Error: "));
+	}
 }
