@@ -29,6 +29,10 @@ public class CashShopEntry : IAPShopEntry
 
     private void OnDestroy()
     {
+        if (Menus.instance != null)
+        {
+            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
+        }
     }
 
 	public override void RefreshItemSpecificUI()
@@ -97,8 +101,9 @@ public class CashShopEntry : IAPShopEntry
                 // The SKU+"2" pref turns true once the double bonus for that pack has been used.
                 if (!Prefs.GetBool(iapDescription.skuId + "2",false))
                 {
-                    // The handler is added on every refresh while the bonus is pending. It removes
-                    // itself in DisableCashDoule when its own SKU is reported.
+                    // The handler is added once while the bonus is pending. It removes itself in
+                    // DisableCashDoule when its own SKU is reported.
+                    Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
                     Menus.instance.coinShopMenu.CashRefreshUI += DisableCashDoule;
                     CashDouble.SetActive(true);
                     

@@ -9,10 +9,18 @@ public class DoubleCashButton : GetCoinsButton
         RefreshUI(string.Empty);
     }
 
+    void OnDisable()
+    {
+        if (Menus.instance != null)
+        {
+            Menus.instance.coinShopMenu.CashRefreshUI -= RefreshUI;
+        }
+    }
+
     public void RefreshUI(string skid)
     {
         // The button stays until all four diamond packs have been bought, and then it
-        // unsubscribes.
+        // unsubscribes (as it does whenever it is disabled).
         if (!Prefs.GetBool("PAY_BOXFUL_DIAMOND", false) || !Prefs.GetBool("PAY_LARGE_BAG_DIAMOND", false) || !Prefs.GetBool("PAY_SMALL_BAG_DIAMOND", false) || !Prefs.GetBool("PAY_LITTLE_DIAMOND", false))
         {
             gameObject.SetActive(true);

@@ -36,6 +36,13 @@ public class IAPPromoPopup : MenuElement
 			entry2.SetIAP(iapDescription);
 		}
 
+		// The previous description's dispatcher goes first.
+		if (requirementUnsatisfyEventDispatcher != null)
+		{
+			requirementUnsatisfyEventDispatcher.Destroy();
+			requirementUnsatisfyEventDispatcher = null;
+		}
+
 		// A dispatcher is created only when the requirements can stop being met. Its event closes
 		// the popup.
 		if (iapDescription.requirements != null &&

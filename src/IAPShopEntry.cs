@@ -45,6 +45,11 @@ public abstract class IAPShopEntry : MenuElement {
 
 		Refresh ();
 
+		// The previous description's dispatcher goes first.
+		if (requirementUnsatisfyEventDispatcher != null) {
+			requirementUnsatisfyEventDispatcher.Destroy();
+			requirementUnsatisfyEventDispatcher = null;
+		}
 		if (iapDescription.requirements != null) {
 			// The row removes itself when a requirement stops being satisfied, and RemoveListeners
 			// destroys the dispatcher.
