@@ -131,10 +131,10 @@ public class ClothingItemEntry : MenuElement {
       this.costLabel.text = this.clothingItemDescription.cost.GetCoinCost().ToString();
   
       // Setup ClothingItemIcon Game object
+      this.iconContainer.DestroyAllChildren();
       GameObject iconGameObject = GameObjectDatabase.instance.InstantiateGameObject(clothingItemDescription.iconName);
-      // A missing icon leaves the container as it is.
+      // A missing icon leaves the container empty.
       if (iconGameObject != null) {
-        // Each refresh instantiates a new icon into the container without removing earlier ones.
         iconGameObject.transform.AttachGameObjectToParent(this.iconContainer, true);
       }
       
