@@ -14,7 +14,7 @@ namespace Requirements {
 		}
 
 		public override void InitializeFromXml(XElement element) {
-			// Skips base.InitializeFromXml, so only the tag is read from the element.
+			base.InitializeFromXml(element);
 			tag = ParseStringXmlAttribute(element, "tag", null);
 		}
 

@@ -27,11 +27,13 @@ namespace Requirements
     }
 
     /// <summary>
-    /// Layout: header, then a count, then each child state in order. Reading depends on this order.
+    /// Layout: header, the group's own skipped flag, then a count, then each child state in order.
+    /// Reading depends on this order.
     /// </summary>
     public override void WriteSaveData(UtilBinaryWriter writer)
     {
       SerializerUtils.WriteDummySerializerHeader(writer);
+      writer.Write(skipped);
       writer.Write(requirementStates.Count);
       foreach (RequirementState state in requirementStates)
       {
@@ -42,6 +44,7 @@ namespace Requirements
     public override void ReadSaveData(UtilBinaryReader reader)
     {
       SerializerUtils.ReadDummySerializerHeader(reader);
+      skipped = reader.ReadBoolean();
       // Assumes the saved count is no larger than the current number of children. Each entry is
       // read into the child at the same index.
       int size = reader.ReadInt32();
@@ -65,7 +68,8 @@ namespace Requirements
     public override bool IsRequirementSatisfied(RequirementContext context)
     {
       // This uses each child's state, so skipped children count as satisfied even if their
-      // requirement is not met.
+      // requirement is not met; so does the group once it is skipped itself.
+      if (skipped) return true;
       if (requirementGroup.type == RequirementGroupType.Or)
       {
         for (int i = 0; i < requirementStates.Count; i++)

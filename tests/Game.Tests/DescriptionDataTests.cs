@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Xml.Linq;
+using Requirements;
 using Xunit;
 
-/* Every file of data/descriptions loads, and each id that the code names is there as the type its callers cast it to. */
+/* Every file of data/descriptions loads, and each id that the code names is there as the type its callers cast it to;
+ * a requirement read from XML keeps its id and skip cost, and a paid skip of a group holds. */
 public class DescriptionDataTests : GameTest
 {
 	[Fact]
@@ -23,5 +26,24 @@ public class DescriptionDataTests : GameTest
 			(160150, typeof(TrackSections.TrackSectionDescription)), (120014, typeof(ChallengeDescription)),
 			(120015, typeof(ChallengeDescription)) })
 			Assert.IsAssignableFrom(type, DescriptionDatabase.FindDescription(id));
+	}
+
+	[Fact]
+	public void ARequirementKeepsItsIdAndSkipCostAndAPaidGroupSkipHoldsAcrossASave() {
+		StartGame().localPlayer.coins = 10;
+		Run("new Managers GameEventManager");
+		Requirement requirement = Description.ParseRequirementXmlElement(XElement.Parse("<notLastSectionWithTag id=\"5\" tag=\"ice\"><skipCost><coin amount=\"10\"/></skipCost></notLastSectionWithTag>"));
+		Assert.Equal(5, requirement.id);
+		Assert.True(requirement.CreateRequirementState().CanSkip());
+		RequirementGroup group = (RequirementGroup)Description.ParseRequirementXmlElement(XElement.Parse("<group><false/><skipCost><coin amount=\"10\"/></skipCost></group>"));
+		RequirementGroupState state = group.CreateRequirementGroupState();
+		Assert.True(state.Skip(new SpendEventSource(SpendEventSourceType.Others)));
+		Assert.True(state.IsRequirementSatisfied(null));
+		GlobalSerializerVersionMapper.currentVersion = GameConstants.GLOBAL_SERIALIZER_VERSION; // as the game's save sets it
+		MemoryStream saved = new MemoryStream();
+		state.WriteSaveData(new UtilBinaryWriter(saved));
+		RequirementGroupState loaded = group.CreateRequirementGroupState();
+		loaded.ReadSaveData(new UtilBinaryReader(new MemoryStream(saved.ToArray())));
+		Assert.True(loaded.IsRequirementSatisfied(null));
 	}
 }
