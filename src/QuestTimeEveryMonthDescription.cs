@@ -28,30 +28,33 @@ public class QuestTimeEveryMonthDescription : QuestTimeDescription
 	}
 
 	public override DateTime GetStartDateTime(DateTime nowDateTime) {
-		// new DateTime throws if day does not exist in the current month, for example day 31 in a
-		// 30-day month.
-		DateTime startDateTime = new DateTime(nowDateTime.Year, nowDateTime.Month, day, hour, minute, 0);
+		DateTime startDateTime = GetStartInMonth(nowDateTime);
 		if (startDateTime > nowDateTime) {
-			startDateTime = startDateTime.AddMonths(-1);
+			startDateTime = GetStartInMonth(startDateTime.AddMonths(-1));
 		}
 
-		// This window check uses durationMinutes, not GetEndDateTimeFromStartTime, so the
-		// configured end fields do not affect which start is returned here.
-		DateTime endDateTime = startDateTime.AddMinutes(durationMinutes);
+		DateTime endDateTime = GetEndDateTimeFromStartTime(startDateTime);
 		if (nowDateTime >= startDateTime && nowDateTime < endDateTime) {
 			return startDateTime;
 		}
 		else {
-			return startDateTime.AddMonths(1);
+			return GetStartInMonth(startDateTime.AddMonths(1));
 		}
 	}
 
 	public override DateTime? GetUpcomingStartDateTime(DateTime nowDateTime) {
 		DateTime startDateTime = GetStartDateTime(nowDateTime);
 		if (startDateTime < nowDateTime) {
-			return startDateTime.AddMonths(1);
+			return GetStartInMonth(startDateTime.AddMonths(1));
 		}
 		return startDateTime;
+	}
+
+	/// <summary>
+	/// The start in the month of the given date; a day the month lacks (29 to 31) falls on its last day.
+	/// </summary>
+	DateTime GetStartInMonth(DateTime monthDateTime) {
+		return new DateTime(monthDateTime.Year, monthDateTime.Month, Math.Min(day, DateTime.DaysInMonth(monthDateTime.Year, monthDateTime.Month)), hour, minute, 0);
 	}
 
 	public override DateTime GetEndDateTimeFromStartTime(DateTime startTime) {
@@ -60,9 +63,10 @@ public class QuestTimeEveryMonthDescription : QuestTimeDescription
 		if (IsEndTimeInNextMonth()) {
 			startTime = startTime.AddMonths(1);
 		}
-		// Example: day 28 at 22:00 to endDay 2 at 06:00. The start is moved one month on, then -26
-		// days and -16 hours are added, so the end lands on day 2 of that month at 06:00.
-		return startTime.AddMinutes((endDay - day)*24*60 + (endHour - hour)*60 + (endMinute - minute));
+		// Example: day 28 at 22:00 to endDay 2 at 06:00. The start is moved one month on, then put on
+		// day 2 (the month's last day if it lacks endDay) and -16 hours are added, so the end lands
+		// on day 2 of that month at 06:00.
+		return startTime.AddDays(Math.Min(endDay, DateTime.DaysInMonth(startTime.Year, startTime.Month)) - startTime.Day).AddMinutes((endHour - hour)*60 + (endMinute - minute));
 	}
 
 	/// <summary>

@@ -32,10 +32,9 @@ public class QuestTimeEveryYearDescription : QuestTimeDescription
 	}
 
 	public override DateTime GetStartDateTime(DateTime nowDateTime) {
-		// Throws for a date the current year lacks, such as February 29 in a non-leap year.
-		DateTime startDateTime = new DateTime(nowDateTime.Year, month, day, hour, minute, 0);
+		DateTime startDateTime = GetStartInYear(nowDateTime);
 		if (startDateTime > nowDateTime) {
-			startDateTime = startDateTime.AddYears(-1);
+			startDateTime = GetStartInYear(startDateTime.AddYears(-1));
 		}
 
 		// The end is computed from the candidate start; an end that wraps to next year is handled
@@ -45,25 +44,33 @@ public class QuestTimeEveryYearDescription : QuestTimeDescription
 			return startDateTime;
 		}
 		else {
-			return startDateTime.AddYears(1);
+			return GetStartInYear(startDateTime.AddYears(1));
 		}
 	}
 
 	public override DateTime? GetUpcomingStartDateTime(DateTime nowDateTime) {
 		DateTime startDateTime = GetStartDateTime(nowDateTime);
 		if (startDateTime < nowDateTime) {
-			return startDateTime.AddYears(1);
+			return GetStartInYear(startDateTime.AddYears(1));
 		}
 		return startDateTime;
+	}
+
+	/// <summary>
+	/// The start in the year of the given date; February 29 falls on February 28 in a non-leap year.
+	/// </summary>
+	DateTime GetStartInYear(DateTime yearDateTime) {
+		return new DateTime(yearDateTime.Year, month, Math.Min(day, DateTime.DaysInMonth(yearDateTime.Year, month)), hour, minute, 0);
 	}
 
 	public override DateTime GetEndDateTimeFromStartTime(DateTime startTime) {
 		if (IsEndTimeInNextYear()) {
 			startTime = startTime.AddYears(1);
 		}
-		// The month difference is applied first, then the day, hour and minute differences in
-		// minutes, so a negative day offset counts back from the same day number in the end month.
-		return startTime.AddMonths(endMonth - month).AddMinutes((endDay - day)*24*60 + (endHour - hour)*60 + (endMinute - minute));
+		// The month difference is applied first, then the end is put on endDay of that month (its
+		// last day if it lacks endDay), then the hour and minute differences are added.
+		DateTime endMonthTime = startTime.AddMonths(endMonth - month);
+		return endMonthTime.AddDays(Math.Min(endDay, DateTime.DaysInMonth(endMonthTime.Year, endMonthTime.Month)) - endMonthTime.Day).AddMinutes((endHour - hour)*60 + (endMinute - minute));
 	}
 	
 	/// <summary>

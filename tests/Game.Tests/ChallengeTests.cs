@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Xunit;
 
@@ -46,5 +47,20 @@ public class ChallengeTests : ProgressTest
 		Assert.Equal("7/10", Text("UI/ChallengeProgress/Grid/TaskEntry(Clone)/Progress"));
 		Run("click UI/ChallengeProgress/Ok", "frames 1");
 		Assert.False(Menus.instance.challengeProgressMenu.TryToShow());
+	}
+
+	[Fact]
+	public void MonthlyAndYearlyWindowsOpenOnTheirDaysInEveryMonthAndYear() {
+		DescriptionDatabase.LoadXml("<descriptions><fixedChallenge id=\"1\" name=\"Monthly\"><times><everyMonth day=\"1\" endDay=\"10\"/></times></fixedChallenge>"
+			+ "<fixedChallenge id=\"2\" name=\"MonthEnd\"><times><everyMonth day=\"31\" endDay=\"2\" durationDays=\"2\"/></times></fixedChallenge>"
+			+ "<fixedChallenge id=\"3\" name=\"Winter\"><times><everyYear month=\"1\" day=\"31\" endMonth=\"2\" endDay=\"2\" durationDays=\"2\"/></times></fixedChallenge>"
+			+ "<fixedChallenge id=\"4\" name=\"LeapDay\"><times><everyYear month=\"2\" day=\"29\" endMonth=\"3\" endDay=\"1\" durationDays=\"1\"/></times></fixedChallenge></descriptions>");
+		QuestTimeGroupDescription Times(int id) => DescriptionDatabase.FindDescription<ChallengeDescription>(id).timeGroup;
+		Assert.Equal(new DateTime(2025, 3, 1), Times(1).GetActiveStartDateTime(new DateTime(2025, 3, 5)));
+		Assert.Equal(new DateTime(2025, 2, 28), Times(2).GetUpcomingStartDateTime(new DateTime(2025, 2, 10)));
+		Assert.Equal(new DateTime(2025, 1, 31), Times(2).GetActiveStartDateTime(new DateTime(2025, 2, 1)));
+		Assert.Equal(new DateTime(2025, 3, 31), Times(2).GetUpcomingStartDateTime(new DateTime(2025, 3, 10)));
+		Assert.Equal(new DateTime(2025, 1, 31), Times(3).GetActiveStartDateTime(new DateTime(2025, 2, 1)));
+		Assert.Equal(new DateTime(2025, 2, 28), Times(4).GetActiveStartDateTime(new DateTime(2025, 2, 28, 12, 0, 0)));
 	}
 }
