@@ -31,7 +31,7 @@ namespace Assets.Scripts.menu.AchievementAlvara
             // 123456 shows as "12" plus that suffix.
             if (MainController.instance.currentDistance >= 100000)
             {
-                labTitle.text = (MainController.instance.currentDistance.ToString().Substring(0, MainController.instance.currentDistance.ToString().Length - 4) + LocalizationUtils.Get("achieve_wm"));
+                labTitle.text = (((int)MainController.instance.currentDistance / 10000).ToString() + LocalizationUtils.Get("achieve_wm"));
             }
             else
             {
