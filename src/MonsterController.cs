@@ -298,7 +298,7 @@ public class MonsterController : MonoBehaviour {
             } else if (!cachedAnimation.IsPlaying("getup")) {    
                 PlayAnimation("PenguinRun");
             }
-        } else if (controller.velocity.y <= 0) {
+        } else if (controller.velocity.y > 0) {
             PlayAnimation("jump");
         } else {
             PlayAnimation("falling");
