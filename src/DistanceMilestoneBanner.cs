@@ -28,9 +28,9 @@ public class DistanceMilestoneBanner : MonoBehaviour {
 		for (int i = 0, imax = presetDistances.Length; i < imax; i++) {
 			CheckAndShowMilestone(presetDistances[i], currentDistance);
 		}
-		// Only the recurring interval advances; a large jump past several intervals shows one per
-		// frame.
-		if (CheckAndShowMilestone(nextIntervalDistance, currentDistance)) {
+		// Only the recurring interval advances; a large jump past several intervals shows each of
+		// them this frame, so the next one stays ahead of the distance.
+		while (CheckAndShowMilestone(nextIntervalDistance, currentDistance)) {
 			nextIntervalDistance += distanceInterval;
 		}
 		prevDistance = currentDistance;
