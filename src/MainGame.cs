@@ -260,6 +260,9 @@ public class MainGame : SingletonBehaviour
 
         if (TrackGenerator.trackSectionDescriptions == null)
         {
+            // Nothing to cache yet: the cache stays unset, so MainGame.Start caches the prefabs
+            // once its Awake has loaded the descriptions.
+            cachedTrackPrefabs = null;
             float nowTime = Time.realtimeSinceStartup;
 
             // The work is split over frames so that it yields once about 0.03 seconds of real time
