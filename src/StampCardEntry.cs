@@ -117,6 +117,11 @@ public class StampCardEntry : MenuElement
 				foreach (LootReward individualReward in lootRewards)
 				{
 					GameObject loot = individualReward.CreateIcon(base.transform);
+					// A rewardlet without an icon is skipped, so the remaining icons still fly.
+					if (loot == null)
+					{
+						continue;
+					}
 					// The depth boost needs a UISprite; an icon without one still flies at its
 					// default depth.
 					UISprite sprite = loot.GetComponentInChildren<UISprite>();
