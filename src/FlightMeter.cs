@@ -11,6 +11,12 @@ public class FlightMeter : MonoBehaviour {
 		Refresh(false);
 	}
 	
+	public void OnDestroy() {
+		if (MainGame.instance != null) {
+			MainGame.instance.FlightMeterUpdatedEvent -= OnFlightMeterUpdated;
+		}
+	}
+	
 	private void OnFlightMeterUpdated() {
 		Refresh(true);
 	}
