@@ -30,8 +30,8 @@ public class HelpButton : MenuElement{
 	{
 		if (MainGame.instance.supportCharacter == null) {
 			Menus.instance.supportCharacterMenu.Show (null);
-			// Adds a handler on each click without removing it, so SelectedSprite can run more
-			// than once per selection.
+			// The handler is removed before it is added, so repeated clicks keep one; OnDestroy removes it.
+			MainController.instance.localPlayer.SelectedSupportCharacterUpdated-=SelectedSprite;
 			MainController.instance.localPlayer.SelectedSupportCharacterUpdated+=SelectedSprite;
 		} else {
 			// Summoning spends one charge and only when the helper is not already out; at zero the
@@ -114,6 +114,13 @@ public class HelpButton : MenuElement{
 		if (Menus.instance.HelpOut.activeSelf)
 			Menus.instance.HelpOut.SetActive(false);
 		Menus.instance.HelpIn.SetActive (true);
+	}
+
+	public void OnDestroy()
+	{
+		if (MainController.instance != null) {
+			MainController.instance.localPlayer.SelectedSupportCharacterUpdated-=SelectedSprite;
+		}
 	}
 
 	private void SelectedSprite()
