@@ -12,8 +12,8 @@ public class DebugMenu : MenuElement
 	
 	void Awake()
 	{
-		// This menu should be fully dynamic, so destroy it in Awake to verify.
-		Destroy (gameObject);
+		// This menu should be fully dynamic, so destroy any entries placed in the scene in Awake to verify.
+		RemoveAllEntries();
 	}
 	
 	/// <summary>

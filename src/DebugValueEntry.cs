@@ -22,7 +22,7 @@ public class DebugValueEntry : DebugEntry
 	
 	public void RefreshValue()
 	{
-		valueInput.text = debugValueDescription.GetValue().ToString(); 
+		valueInput.text = debugValueDescription.GetValue().ToString(CultureInfo.InvariantCulture); 
 	}
 	
 	public void OnSubmit(string text)
