@@ -7,7 +7,7 @@ public class GooglePlayGameServicesAccess
 	/// </summary>
 	private const float AUTHENTICATION_TIMEOUT = 5f;
 	/// <summary>
-	/// True from PreAuthenticate until a success or failure event calls PostAuthenticate.
+	/// True from PreAuthenticate until a success or failure event or the timeout calls PostAuthenticate.
 	/// </summary>
 	public static bool authenticating;
 	private static UnityEngine.MonoBehaviour coroutineContainer;
@@ -34,7 +34,8 @@ public class GooglePlayGameServicesAccess
 	private static void PreAuthenticate()
 	{
 		// A fresh component hosts the coroutine so RemoveCoroutineContainer can stop it by
-		// destroying that component.
+		// destroying that component; a pending attempt's component goes first.
+		RemoveCoroutineContainer();
 		coroutineContainer = MainController.instance.gameObject.AddComponent<UnityEngine.MonoBehaviour>();
 		coroutineContainer.StartCoroutine(WaitForAuthentication());
 		authenticating = true;
@@ -42,8 +43,9 @@ public class GooglePlayGameServicesAccess
 
 	private static System.Collections.IEnumerator WaitForAuthentication()
 	{
-		// The wait ends without clearing the authenticating flag.
+		// With no success or failure event by then, the wait ends the attempt.
 		yield return new UnityEngine.WaitForSeconds(AUTHENTICATION_TIMEOUT);
+		PostAuthenticate();
 	}
 
 	private static void RemoveCoroutineContainer()

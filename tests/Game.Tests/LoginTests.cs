@@ -15,6 +15,16 @@ public class LoginTests : GameTest
 		Run("new UI/Login weibologin", "click UI/Login", "frames 2");
 		Assert.Equal("loading", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void AGooglePlaySignInThatNeverAnswersEndsAtItsTimeout() {
+		MainController main = StartGame();
+		GooglePlayGameServicesAccess.Authenticate();
+		Assert.True(GooglePlayGameServicesAccess.authenticating);
+		Run("frames 160");
+		Assert.False(GooglePlayGameServicesAccess.authenticating);
+		Assert.DoesNotContain(main.GetComponents<MonoBehaviour>(), component => component.GetType() == typeof(MonoBehaviour));
+	}
 }
 
 /* The back key on the penguin selection menu (the screen as PenguinSelectionTests builds it). */
