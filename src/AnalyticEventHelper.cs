@@ -34,7 +34,7 @@ public class AnalyticEventHelper
 		}
 		else
 		{
-			num2 = Mathf.FloorToInt((value - 1) / bucketSize) * bucketSize;
+			num2 = Mathf.FloorToInt((value - 1) / (float)bucketSize) * bucketSize;
 			num3 = num2 + bucketSize;
 			num2++;
 		}

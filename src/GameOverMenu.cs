@@ -274,9 +274,9 @@ public class GameOverMenu : MonoBehaviour {
   }
 
   /// <summary>
-  /// Destroy this instance.
+  /// Releases the rendered screenshot texture when this instance is destroyed.
   /// </summary>
-  private void Destroy() {
+  private void OnDestroy() {
     if (renderedTexture != null) {
       // The texture is released explicitly because Unity does not free it with the component.
       Object.Destroy(renderedTexture);

@@ -19,9 +19,8 @@ public abstract class LeaderboardDescription : Description
     public long ConvertToReportableScore(float score)
     {
         // Stores fractional scores as integers. For example, fixedPoints 2 turns 12.345 into 1234.
-        // FloorToInt returns an int, so large scaled scores can exceed int range before being
-        // widened to long.
-        return Mathf.FloorToInt(score * Mathf.Pow(10, fixedPoints));
+        // The scaled score is floored and converted to long, so one past the int range does not overflow.
+        return (long)System.Math.Floor(score * Mathf.Pow(10, fixedPoints));
     }
 
     public float ConvertFromReportedScore(double reportedScore)

@@ -130,6 +130,7 @@ public class PlayerSelectionScene : SingletonBehaviour
 			// A purchase selects the bought character if it is not already selected.
 			if (penguinDescription != selectedPenguinDescription)
 			{
+				targetPenguin = penguinController.gameObject;
 				selectedPenguinDescription = penguinDescription;
 				penguinSelectEvent.Fire(selectedPenguinDescription);
 				FocusCameraOnPenguin(penguinController.gameObject, false);

@@ -45,8 +45,12 @@ public class ScreenshotButton : MenuElement
         //the gameo over menu has ben destroyed because we navigated to the share menu
         if (gameOverMenu != null)
         {
-            // Re-enabled only while the game over menu still exists.
+            // Re-enabled, with its click sound, only while the game over menu still exists.
             enabled = true;
+            if (buttonSound != null)
+            {
+                buttonSound.enabled = true;
+            }
         }
     }
 
