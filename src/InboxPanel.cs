@@ -117,17 +117,19 @@ public class InboxPanel : MenuElement
     {
         if (rewardCount == 0)
         {
+            leftButton.SetActive(true);
             leftButtonLabel.text = Utils.LocalizationUtils.Get("IgnoreRequests");
             rightButtonLabel.text = Utils.LocalizationUtils.Get("SendRequests");
         }
         else if (requestCount == 0)
         {
-            // The left button is hidden here and no branch shows it again.
+            // The left button is hidden here; the other branches show it again.
             leftButton.SetActive(false);
             rightButtonLabel.text = Utils.LocalizationUtils.Get("AcceptGifts");
         }
         else
         {
+            leftButton.SetActive(true);
             leftButtonLabel.text = Utils.LocalizationUtils.Get("AcceptGifts");
             rightButtonLabel.text = Utils.LocalizationUtils.Get("AcceptSend");
         }

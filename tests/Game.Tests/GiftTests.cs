@@ -146,4 +146,18 @@ public class GiftTests : GameTest
 		Run("click UI/Menus/Requests/Send", "set MainController DateTimeManager.timeOffset 86400", "click UI/Menus/Main/AskForGifts", "frames 1");
 		Assert.Equal(10, Entries("UI/Menus/Requests/Grid"));
 	}
+
+	/* Gifts alone hide the left button (accept only); once requests come too, the inbox shows it again. */
+	[Fact]
+	public void AcceptOnlyIsOfferedAgainWhenRequestsCome() {
+		Start();
+		Receive(1, DescriptionDatabase.FindDescription<GiftDescription>(40001));
+		Run("call Inbox MenuBase.Show");
+		Assert.Null(GameObject.Find("Inbox/Left"));
+		Run("call Inbox MenuBase.Deactivate");
+		Receive(1, new GiftDescription { requestItemId = 40001, icon = "Icon/Gift" });
+		Run("call Inbox MenuBase.Show");
+		Assert.NotNull(GameObject.Find("Inbox/Left"));
+		Assert.Equal("Accept", Text("Inbox/Left/Label"));
+	}
 }
