@@ -8,7 +8,7 @@ public class PhotoLayoutPanel : MonoBehaviour
 	
 	public PhotoLayoutPanel() {}
 	
-	void Start () 
+	void OnEnable () 
 	{
 		// Clears leftovers first so a re-shown panel holds only the current run's characters.
 		EmptyContainers();

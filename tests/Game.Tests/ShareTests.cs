@@ -84,4 +84,18 @@ public class ShareTests : GameTest
 		Run("new UI/Camera Camera", "new UI/Customize/Photo CustomizeScreenshotButton", "click UI/Customize/Photo");
 		Assert.Single(Directory.GetFiles(Path.Combine(dataPath, "PhotoAlbum/Bradevio"), "*.png"));
 	}
+
+	/* The game over's photo layout (PhotoLayoutPanel) shows the run's penguin each time it is shown. */
+	[Fact]
+	public void PhotoLayoutShowsThePenguinAgainWhenShownAgain() {
+		MainController main = StartGame();
+		Run("prefab Penguins/Selection/Bradevio Animation", "new Game MainGame", "set Game MainGame.enabled false",
+			"new Photo", "call Photo GameObject.SetActive false", "new Photo/Penguin", "new Photo/Helper", "new Photo PhotoLayoutPanel",
+			"set Photo PhotoLayoutPanel.penguinContainer @Photo/Penguin", "set Photo PhotoLayoutPanel.helperContainer @Photo/Helper");
+		MainGame.instance.selectedPenguin = (PenguinItem)main.localPlayer.FindItem(DescriptionDatabase.FindDescription<PenguinDescription>(70001));
+		Run("call Photo GameObject.SetActive true", "frames 1");
+		Assert.Equal(1, GameObject.Find("Photo/Penguin").transform.childCount);
+		Run("call Photo GameObject.SetActive false", "frames 1", "call Photo GameObject.SetActive true", "frames 1");
+		Assert.Equal(1, GameObject.Find("Photo/Penguin").transform.childCount);
+	}
 }
