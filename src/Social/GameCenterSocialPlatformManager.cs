@@ -12,6 +12,7 @@ namespace Social
 	{
 		private List<GameCenterLeaderboard> gameCenterLeaderboards;
 		private List<string> friendIdsToLoad;
+		private List<GameCenterLeaderboard> leaderboardsLoaded;
 
 		public override bool ready
 		{
@@ -50,6 +51,7 @@ namespace Social
 		{
 			// The id list is reset on every load so ids from an earlier load are not carried over.
 			friendIdsToLoad = new List<string>();
+			leaderboardsLoaded = new List<GameCenterLeaderboard>();
 			foreach (GameCenterLeaderboard gameCenterLeaderboard in gameCenterLeaderboards)
 			{
 				// Removing before adding keeps one subscription if a load is repeated.
@@ -63,6 +65,7 @@ namespace Social
 		{
 			// The handler unsubscribes itself so each load reports completion once.
 			gameCenterLeaderboard.loadCompleteEvent -= OnLeaderboardLoadComplete;
+			leaderboardsLoaded.Add(gameCenterLeaderboard);
 			OnLeaderboardLoaded(gameCenterLeaderboard.leaderboardDescription, success);
 			if (success)
 			{
@@ -94,7 +97,9 @@ namespace Social
 		{
 			foreach (GameCenterLeaderboard gameCenterLeaderboard in gameCenterLeaderboards)
 			{
-				if (gameCenterLeaderboard.leaderboard.loading)
+				// A board is done once its completion came through here; the platform's loading
+				// flag clears for several boards before their completions arrive.
+				if (!leaderboardsLoaded.Contains(gameCenterLeaderboard))
 				{
 					return false;
 				}
