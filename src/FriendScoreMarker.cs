@@ -121,7 +121,7 @@ public class FriendScoreMarker : MonoBehaviour {
 	public GameUser GetNextValidGameUser(bool includePlayer) {
 		int startIndex = 0;
 		if (gameUser != null) {
-			startIndex = System.Array.IndexOf(sortedFriends, gameUser);
+			startIndex = Mathf.Max(0, System.Array.IndexOf(sortedFriends, gameUser));
 		}
 		float score = 0;
 		if (MainGame.instance != null) {

@@ -58,8 +58,9 @@ public class SendRequestsPanel : MenuElement
         }
         else
 		{
-            // Waits for friends to load; the handler is not removed, so each refresh while
-            // unloaded adds another.
+            // Waits for friends to load; removing before adding keeps one handler however often
+            // it refreshes while unloaded.
+            socialPlatformManager.friendsLoadedEvent -= OnFriendsLoaded;
             socialPlatformManager.friendsLoadedEvent += OnFriendsLoaded;
             sendGiftsButton.SetActive(false);
 			loadingAnimation.SetActive(true);
