@@ -322,6 +322,15 @@ public class PenguinSelectionTests : GameTest
 		Assert.True(player.IsItemUsed(DescriptionDatabase.FindDescription<ItemDescription>(71001)));
 	}
 
+	/* An entry shown again refreshes its icon in place of adding another. */
+	[Fact]
+	public void AClothingEntryShownAgainKeepsOneIcon() {
+		OpenSelection();
+		const string entry = "UI/Selection/Clothes/Grid/ClothingBradevioGoggles";
+		Run("call " + entry + " GameObject.SetActive false", "call " + entry + " GameObject.SetActive true", "frames 1");
+		Assert.Equal(1, GameObject.Find(entry + "/Icon").transform.childCount);
+	}
+
 	[Fact]
 	public void AClothingPreviewEndsWithoutABuyWhenTheCoinsAreShort() {
 		player.coins = 299;
