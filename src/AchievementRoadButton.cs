@@ -45,7 +45,7 @@ public class AchievementRoadButton : MonoBehaviour
         // Same rule as the road title: from 100000 up, the last four digits are dropped.
         if (distance >= 100000)
         {
-            labTitle.text = (distance.ToString().Substring(0, distance.ToString().Length - 4) + Utils.LocalizationUtils.Get("achieve_wm"));
+            labTitle.text = (((int)distance / 10000).ToString() + Utils.LocalizationUtils.Get("achieve_wm"));
         }
         else
         {
