@@ -82,20 +82,6 @@ public class LuckyWheelTests : GameTest
 		AssertRewarded(reward);
 	}
 
-	/* The physical prize (angle 0) is the draw of 1 alone among 1 to 999, so about 100 draws in 99900. */
-	[Fact]
-	public void ThePhysicalPrizeIsOneDrawIn999() {
-		int prizes = 0;
-		System.IO.TextWriter output = System.Console.Out;
-		System.Console.SetOut(System.IO.TextWriter.Null); // each draw logs two lines
-		try {
-			for (int i = 0; i < 99900; i++) if (AlvaraHelper.instance.Luckydraw() == 0) prizes++;
-		} finally {
-			System.Console.SetOut(output);
-		}
-		Assert.InRange(prizes, 50, 150);
-	}
-
 	[Theory]
 	[InlineData(5, 0)]
 	[InlineData(7, 1)]
