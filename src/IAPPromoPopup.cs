@@ -36,12 +36,8 @@ public class IAPPromoPopup : MenuElement
 			entry2.SetIAP(iapDescription);
 		}
 
-		// The previous description's dispatcher goes first.
-		if (requirementUnsatisfyEventDispatcher != null)
-		{
-			requirementUnsatisfyEventDispatcher.Destroy();
-			requirementUnsatisfyEventDispatcher = null;
-		}
+		// The previous description's dispatcher goes first, as on disable.
+		OnDisable();
 
 		// A dispatcher is created only when the requirements can stop being met. Its event closes
 		// the popup.
