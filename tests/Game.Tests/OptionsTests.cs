@@ -6,14 +6,18 @@ using Xunit;
 /* Settings, the about labels, links, rating and the notice. */
 public class OptionsTests : GameTest
 {
+	/* The game object with its music player. */
+	static readonly string[] MusicPlayer = { "new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
+			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme" };
+
 	[Fact]
 	public void MusicFollowsItsPrefAcrossARestart() {
 		StartGame();
 		Prefs.SetValue("music", true);
 		Run("quit");
 		Restart();
-		Run("new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
-			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme", "frames 2");
+		Run(MusicPlayer);
+		Run("frames 2");
 		AudioSource music = GameObject.Find("Game").GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
 		Assert.False(music.mute);
@@ -23,9 +27,8 @@ public class OptionsTests : GameTest
 	[Fact]
 	public void MusicComesBackAfterAVideoThatWasNotWatched() {
 		StartGame();
-		Run("new Game BradevioMainController GameEventManager", "new Game/Music BgMusicPlayer",
-			"set Game/Music BgMusicPlayer.interludeAudioClips interlude", "set Game/Music BgMusicPlayer.bgAudioClips theme",
-			"new UI/Menus Menus", "new UI/Menus/Alert MenuBase InfoAlert", "new UI/Menus/Alert/Text UILabel", "new UI/Menus/Alert/Button UILabel",
+		Run(MusicPlayer);
+		Run("new UI/Menus Menus", "new UI/Menus/Alert MenuBase InfoAlert", "new UI/Menus/Alert/Text UILabel", "new UI/Menus/Alert/Button UILabel",
 			"set UI/Menus/Alert InfoAlert.label @UI/Menus/Alert/Text:UILabel", "set UI/Menus/Alert InfoAlert.buttonLabel @UI/Menus/Alert/Button:UILabel",
 			"set UI/Menus Menus.infoAlert @UI/Menus/Alert:InfoAlert", "call UI/Menus/Alert MenuBase.Deactivate", "frames 2");
 		AlvaraHelper.U3dPlayVideoAD();
