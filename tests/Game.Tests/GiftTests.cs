@@ -3,7 +3,7 @@ using Social;
 using UnityEngine;
 using Xunit;
 
-/* The game picks the Null platform here (no friends) and no platform maps to the Fake one, so where a job needs
+/* The game picks the Null platform here (no friends) and no platform maps to the Fake one, so where a test needs
  * friends the test makes the Fake one as MainController makes the default one. */
 static class FakeSocial
 {

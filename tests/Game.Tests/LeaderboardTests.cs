@@ -5,7 +5,7 @@ using Xunit;
 
 public class LeaderboardTests : GameTest
 {
-	/* A run's score comes from MainGame (kept from updating: the run itself is not part of this job); the marker
+	/* A run's score comes from MainGame (kept from updating: the run itself is not part of this test); the marker
 	 * is on the HUD. */
 	[Fact]
 	public void ScoreGoesToTheLeaderboardAndTheMarkerShowsTheNextFriendToBeat() {

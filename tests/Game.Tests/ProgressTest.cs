@@ -1,7 +1,7 @@
 using System.IO;
 
 /* Base of the challenge, achievement, stamp card and level-up tests: the game started as the host
- * starts it, with the menus scene of ProgressScene.txt (the commands the closing note runs too). */
+ * starts it, with the menus scene of ProgressScene.txt. */
 public abstract class ProgressTest : GameTest
 {
 	static readonly string[] Scene = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(Program.FindDataFolder()), "tests", "Game.Tests", "ProgressScene.txt"));
