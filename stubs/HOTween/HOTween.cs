@@ -85,8 +85,8 @@ namespace Holoville.HOTween
                     tweens.Remove(tween);
                     continue;
                 }
-                float k = Ease(tween.elapsed / tween.duration);
-                SetValue(tween, tween.start + (tween.end - tween.start) * k);
+                float eased = Ease(tween.elapsed / tween.duration);
+                SetValue(tween, tween.start + (tween.end - tween.start) * eased);
             }
         }
 

@@ -204,7 +204,7 @@ namespace UnityEngine
             {
                 deg += 360.0;
             }
-            return deg >= 360.0 ? 0f : (float)(deg + 0.0);
+            return deg >= 360.0 ? 0f : (float)(deg + 0.0); // + 0.0 turns -0 into 0
         }
     }
 }

@@ -25,7 +25,7 @@ namespace UnityEngine
             {
                 if (value == null)
                 {
-                    value = null;
+                    value = null; // a destroyed transform (equal to null) counts as no parent
                 }
                 if (ReferenceEquals(value, parentTransform))
                 {
