@@ -89,7 +89,7 @@ public class MonsterChaseCamera : CameraBehaviour
 		transform.forward = lookatTarget;
 		
 		// apply lean amount
-		currentLeanAmount = Mathf.LerpAngle(currentLeanAmount, 5 * target.GetEularAngleDeltaPerPathLengthUnit().y, 1.5f * deltaTime);
+		currentLeanAmount = Mathf.LerpAngle(currentLeanAmount, 5 * target.GetEulerAngleDeltaPerPathLengthUnit().y, 1.5f * deltaTime);
 		Vector3 euler = transform.localEulerAngles;
 		euler.z = currentLeanAmount;
 		transform.localEulerAngles = euler;

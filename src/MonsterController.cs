@@ -52,7 +52,7 @@ public class MonsterController : MonoBehaviour {
     float defaultCharacterControllerHeight;
     Vector3 defaultCharacterControllerCenter;
     float defaultWalkSpeed;
-    int offGroundFrameCountTreshold = 12;
+    int offGroundFrameCountThreshold = 12;
     bool ragdollEnabled = true;
     int comboPickUpCount = 0;
     float lastComboPickUpTime = 0;
@@ -122,8 +122,8 @@ public class MonsterController : MonoBehaviour {
         disableRagdoll();
         RemoveActivePowerups(false);
 
-        DirectionalPoint3 traceStartPoint = MainGame.instance.currentTrackSection.startPoint;
-        cachedTransform.rotation = traceStartPoint.rotation;
+        DirectionalPoint3 startPoint = MainGame.instance.currentTrackSection.startPoint;
+        cachedTransform.rotation = startPoint.rotation;
         cachedTransform.position = startPosition;
         verticalSpeed = 0;
         moveSpeed = defaultWalkSpeed;
@@ -152,7 +152,7 @@ public class MonsterController : MonoBehaviour {
 		    penguinContent = Utils.GameObjectUtils.InstantiateGameObject(activePenguinDescription.ingamePenguinName, penguinContainer).transform;
 			activePenguinDescription.SetupPenguinParts(penguinContent.gameObject);
 			cachedAnimation = penguinContent.animation;
-			DisableAllRigibodies();
+			DisableAllRigidbodies();
 			blobShadow.targetTransform = penguinContent;
 		}
 	}
@@ -333,7 +333,7 @@ public class MonsterController : MonoBehaviour {
         if (IsSliding()) {
             StopSliding();
         }
-        offGroundFrameCount = offGroundFrameCountTreshold;
+        offGroundFrameCount = offGroundFrameCountThreshold;
         verticalSpeed = CalculateJumpVerticalSpeed(GetJumpHeight());
         if (jumpsLeft < jumpCount) {
             GameObject doubleJumpEffect = MainGame.instance.InstantiateEffectGameObject(doubleJumpEffectPrefab);
@@ -448,7 +448,7 @@ public class MonsterController : MonoBehaviour {
     }
 
     public bool IsOffGroundLongEnough() {
-        return offGroundFrameCount >= offGroundFrameCountTreshold;
+        return offGroundFrameCount >= offGroundFrameCountThreshold;
     }
 
     float CalculateJumpVerticalSpeed(float targetJumpHeight) {
@@ -485,17 +485,17 @@ public class MonsterController : MonoBehaviour {
         return MainGame.instance.currentTrackSection.GetCameraRotationAtPoint(cachedTransform.position);
     }
 
-    public Vector3 GetEularAngleDeltaPerPathLengthUnit() {
-        return MainGame.instance.currentTrackSection.GetEularAngleDeltaPerPathLengthUnit(cachedTransform.position);
+    public Vector3 GetEulerAngleDeltaPerPathLengthUnit() {
+        return MainGame.instance.currentTrackSection.GetEulerAngleDeltaPerPathLengthUnit(cachedTransform.position);
     }
 
-    public void OnStarPickUp(StarPickupDescription startPickupDescription) {
-        MainGame.instance.AddStarScore(startPickupDescription.stars);
+    public void OnStarPickUp(StarPickupDescription starPickupDescription) {
+        MainGame.instance.AddStarScore(starPickupDescription.stars);
 
         if (!MainGame.instance.IsInFlightMode()) {
             MainGame.instance.flightMeter += 0.005f;
         }
-        GameEventManager.instance.NotifyStarPickup(startPickupDescription);
+        GameEventManager.instance.NotifyStarPickup(starPickupDescription);
 
         OnComboPickup();
     }
@@ -575,7 +575,7 @@ public class MonsterController : MonoBehaviour {
         GameObjectUtils.SetLayerRecursively(cachedTransform, layer);
     }
 
-    void DisableAllRigibodies(){
+    void DisableAllRigidbodies(){
         Rigidbody[] allRigidBodies = penguinContent.GetComponentsInChildren<Rigidbody>();
         foreach(Rigidbody rigidbody in allRigidBodies){
             if (!rigidbody.isKinematic) {
@@ -598,7 +598,7 @@ public class MonsterController : MonoBehaviour {
         if (ragdollEnabled) {
             this.SetLayer(MainGame.instance.playerLayer);
             ragdollEnabled = false;
-            DisableAllRigibodies();
+            DisableAllRigidbodies();
             deathCollider.enabled = false;
             rigidbody.constraints = RigidbodyConstraints.None;
             concussionEffect.SetActive(false);
@@ -675,15 +675,15 @@ public class MonsterController : MonoBehaviour {
                 if (MainGame.instance.supportCharacter_shoot != null)
                 {
                     MainGame.instance.supportCharacterBlobShadow.targetTransform = MainGame.instance.supportCharacter_shoot.transform;
-                    shootingstarAnimControll mysupport_anim = MainGame.instance.supportCharacter_shoot.GetComponent<shootingstarAnimControll>();
-                    if(mysupport_anim!=null&&!mysupport_anim.animState )
+                    shootingstarAnimControll supportCharacterAnim = MainGame.instance.supportCharacter_shoot.GetComponent<shootingstarAnimControll>();
+                    if(supportCharacterAnim!=null&&!supportCharacterAnim.animState )
                     {
-                        mysupport_anim.RunAnim();
-                        if(mysupport_anim.animState)
+                        supportCharacterAnim.RunAnim();
+                        if(supportCharacterAnim.animState)
                         {
-                            GameObject collisionSmoke2 = MainGame.instance.InstantiateEffectGameObject("ParticlePrefabs/pickup_deathparticles");
+                            GameObject deathParticles = MainGame.instance.InstantiateEffectGameObject("ParticlePrefabs/pickup_deathparticles");
 
-                            GameObjectUtils.AttachGameObjectToParent(collisionSmoke2.transform, MainGame.instance.playerController.cachedTransform, true);
+                            GameObjectUtils.AttachGameObjectToParent(deathParticles.transform, MainGame.instance.playerController.cachedTransform, true);
 
                             transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
                         }

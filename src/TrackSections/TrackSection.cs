@@ -334,7 +334,7 @@ namespace TrackSections {
 		/// How fast the path turns at the point closest to the given one: the change of the path's
 		/// Euler angles (in degrees, between -180 and 180) over one unit of path length.
 		/// </summary>
-		public Vector3 GetEularAngleDeltaPerPathLengthUnit(Vector3 point)
+		public Vector3 GetEulerAngleDeltaPerPathLengthUnit(Vector3 point)
 		{
 			float pathLength = GetPathLengthAtPoint(point);
 			float halfSample = DIRECTION_SAMPLE_LENGTH / 2f;
