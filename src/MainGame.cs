@@ -299,7 +299,7 @@ public class MainGame : SingletonBehaviour
                 {
                     // A description that fails is logged and skipped, so the remaining prefabs
                     // still get cached.
-                    Debug.Log("u3d++" + e.Message.ToString() + e.Source.ToString());
+                    Debug.Log("u3d++" + e.Message + e.Source.ToString());
                 }
             }
 
@@ -336,23 +336,23 @@ public class MainGame : SingletonBehaviour
             supportCharacter = GameObjectUtils.InstantiateGameObject(
 				MainController.instance.localPlayer.selectedSupportCharacter.ingamePrefab, transform);
 
-            GameObject supportCharacter_animChild = new GameObject();
-            supportCharacter_animChild.transform.parent = supportCharacter.transform;
+            GameObject animChild = new GameObject();
+            animChild.transform.parent = supportCharacter.transform;
             // The model is moved under a new child that carries the Animator and the animation
             // controller.
-            supportCharacter.transform.GetChild(0).transform.parent = supportCharacter_animChild.transform;
-            supportCharacter_animChild.AddComponent<Animator>();
-            Animator anim = supportCharacter_animChild.GetComponent<Animator>();
+            supportCharacter.transform.GetChild(0).transform.parent = animChild.transform;
+            animChild.AddComponent<Animator>();
+            Animator anim = animChild.GetComponent<Animator>();
             anim.runtimeAnimatorController = anmc;
-            supportCharacter_animChild.AddComponent<shootingstarAnimControll>().cachedAnimation = anim;
-            supportCharacter_shoot = supportCharacter_animChild;
+            animChild.AddComponent<shootingstarAnimControll>().cachedAnimation = anim;
+            supportCharacter_shoot = animChild;
 
             //서포트 캐릭터의 컨트롤러.
-            SupportCharacterController sc = supportCharacter.GetComponent<SupportCharacterController>();
-            sc.followingTarget = playerController;
+            SupportCharacterController supportCharacterController = supportCharacter.GetComponent<SupportCharacterController>();
+            supportCharacterController.followingTarget = playerController;
 
             supportCharacterBlobShadow.gameObject.SetActive(true);
-            supportCharacterBlobShadow.targetTransform = sc.cachedTransform;
+            supportCharacterBlobShadow.targetTransform = supportCharacterController.cachedTransform;
             
         }
         else
@@ -481,7 +481,7 @@ public class MainGame : SingletonBehaviour
 
     private void UpdateCoinDoubler()
     {
-        haveCoinDoubler = MainController.instance.localPlayer.FindItem(60015) != null ? true : false;
+        haveCoinDoubler = MainController.instance.localPlayer.FindItem((int)ConsumableItemIDs.COIN_DOUBLER) != null;
     }
 
     public void ApplyPreselectedBoosters()
@@ -498,8 +498,7 @@ public class MainGame : SingletonBehaviour
                 // used up completely. The preselection list is cleared afterwards, so boosters
                 // apply to one round only.
                 MainController.instance.localPlayer.RemoveItem(item);
-                int count = item.stackable.count;
-                if (count > 1)
+                if (item.stackable.count > 1)
                 {
                     item.stackable.count-- ;
                     MainController.instance.localPlayer.AddItem(item);
@@ -992,9 +991,7 @@ public class MainGame : SingletonBehaviour
 
     public void ResetPlayerPositionAtCurrentTrack(Vector3 offset)
     {
-        DirectionalPoint3 startPoint = currentTrackSection.startPoint;
-        Vector3 position = startPoint.position;
-        ResetPlayerPosition(position + offset);
+        ResetPlayerPosition(currentTrackSection.startPoint.position + offset);
     }
 
     public void ResetPlayerPosition(Vector3 position)
