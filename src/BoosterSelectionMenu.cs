@@ -80,8 +80,8 @@ public class BoosterSelectionMenu : MenuElement
 	        {
 	            try
 	            { 
-	                GameObject gameObject = Utils.GameObjectUtils.InstantiateGameObject(powerupShopButton, grid.transform);
-	                PowerupShopButton powerupButton = gameObject.GetComponent<PowerupShopButton>();
+	                GameObject buttonGameObject = Utils.GameObjectUtils.InstantiateGameObject(powerupShopButton, grid.transform);
+	                PowerupShopButton powerupButton = buttonGameObject.GetComponent<PowerupShopButton>();
 	                powerupButton.parentShopPanel = this;
 	                powerupButton.SetPowerupDescription(powerupDescriptions[i]);
 	            }
@@ -103,11 +103,11 @@ public class BoosterSelectionMenu : MenuElement
     public void DeselectAllPowerups()
     {
         PowerupShopButton[] powerupShopButtons = GetComponentsInChildren<PowerupShopButton>();
-        foreach(PowerupShopButton it in powerupShopButtons)
+        foreach(PowerupShopButton button in powerupShopButtons)
         {
-            if ( it.IsSelected() )
+            if ( button.IsSelected() )
             {
-                it.Cancel();
+                button.Cancel();
             }
         }
     }
@@ -116,11 +116,11 @@ public class BoosterSelectionMenu : MenuElement
     {
         MainGame.preselectedPowerups.Clear();
         PowerupShopButton[] powerupShopButtons = GetComponentsInChildren<PowerupShopButton>();
-        foreach(PowerupShopButton it in powerupShopButtons)
+        foreach(PowerupShopButton button in powerupShopButtons)
         {
-            if ( it.IsSelected() )
+            if ( button.IsSelected() )
             {
-                MainGame.preselectedPowerups.Add(it.powerupDescription);
+                MainGame.preselectedPowerups.Add(button.powerupDescription);
             }
         }        
     }

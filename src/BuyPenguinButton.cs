@@ -48,9 +48,9 @@ public class BuyPenguinButton : MenuElement
 			{
 			    MainController.instance.localPlayer.PurchaseItem(penguinDescription, new SpendEventSource(SpendEventSourceType.Others));
 				GameEventManager.instance.NotifyPurchasedPenguin(penguinDescription);
-				PenguinSelectionMenu myPenguinSelectionMenu = Utils.GameObjectUtils.FindComponentInParent<PenguinSelectionMenu>(transform);
+				PenguinSelectionMenu penguinSelectionMenu = Utils.GameObjectUtils.FindComponentInParent<PenguinSelectionMenu>(transform);
 				// Sent as a message, so the clothing menu on the same object (CustomizationMenu) hears it too.
-				myPenguinSelectionMenu.SendMessage("OnPenguinUnlocked", penguinDescription);
+				penguinSelectionMenu.SendMessage("OnPenguinUnlocked", penguinDescription);
 			}
 			else
 			{

@@ -51,24 +51,23 @@ public class BuySupportCharacterMysteryBoxButton : MenuElement {
     }
 
     //刷新notify_pet事件
-    private void RefresNotify(){
+    private void RefreshNotify(){
         // Sums the owned levels of helpers still in the pool. For example, owned at levels 2 and 3
         // plus one unowned gives 5. Zero means no helper from the pool is owned yet.
         LootDescription lootDescription = CreateLootDescription();
-		List<LootSubEntryItemDescription> lootSubEntrys = lootDescription.GetPossibleItemEntries();
-		int cnt = lootSubEntrys.Count;//所有entry数目
-        int originalCnt = 0;//所有entry数目（确认挖到后等级才增加）
-        foreach(var lootSubEntry in lootSubEntrys) {
-            originalCnt += CountLootSubEntryValid(lootSubEntry);
+		List<LootSubEntryItemDescription> lootSubEntries = lootDescription.GetPossibleItemEntries();
+        int ownedLevelTotal = 0;//所有entry数目（确认挖到后等级才增加）
+        foreach(var lootSubEntry in lootSubEntries) {
+            ownedLevelTotal += GetLootSubEntryOwnedLevel(lootSubEntry);
         }
 
-        if (originalCnt == 0)
+        if (ownedLevelTotal == 0)
         {
             GameEventManager.instance.NotifyGetHelperFirst();
         }
         else
         {
-            GameEventManager.instance.NotifyGetHelperCount(originalCnt.ToString());
+            GameEventManager.instance.NotifyGetHelperCount(ownedLevelTotal.ToString());
         }
     }
     /// <summary>
@@ -154,7 +153,7 @@ public class BuySupportCharacterMysteryBoxButton : MenuElement {
             RefreshVisibility();
             RefreshLabel();
 
-            RefresNotify();
+            RefreshNotify();
         } else {
             // On failure, opens the menu for the first cost the player cannot pay.
             supportCharacterMysteryBox.cost.GotoFirstNotEnoughMenu(menuBase);
@@ -205,7 +204,7 @@ public class BuySupportCharacterMysteryBoxButton : MenuElement {
     /// <summary>
     /// Returns the owned level for a helper entry, or 0 for unowned helpers and non-helper entries.
     /// </summary>
-    private int CountLootSubEntryValid(LootSubEntryDescription lootSubEntry) {
+    private int GetLootSubEntryOwnedLevel(LootSubEntryDescription lootSubEntry) {
         LootSubEntryItemDescription lootSubEntryItem = lootSubEntry as LootSubEntryItemDescription;
         if (lootSubEntryItem != null) {
             SupportCharacterDescription supportCharacterDescription = lootSubEntryItem.itemDescription as SupportCharacterDescription;

@@ -111,17 +111,17 @@ public class GameOverMenu : MonoBehaviour {
     string beginDate = "2015-02-14";
     string endDate = "2015-02-26"; 
     System.DateTime submitPhoneDate = Prefs.GetDateTime ("SUBMITPHONEDATE");
-    List<appScoreDescription> appScoredescriptions = DescriptionDatabase.FindDescriptions<appScoreDescription>();
-    for (int i=0; i<appScoredescriptions.Count; i++) {
-      if (appScoredescriptions[i].packageName == "SUBMIT_PHONE_DISTENCE") {
+    List<appScoreDescription> appScoreDescriptions = DescriptionDatabase.FindDescriptions<appScoreDescription>();
+    for (int i=0; i<appScoreDescriptions.Count; i++) {
+      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_DISTENCE") {
         // If parsing fails, TryParse sets distance to 0, so any run distance qualifies.
-        int.TryParse (appScoredescriptions[i].appScoreUrl, out distance);
+        int.TryParse (appScoreDescriptions[i].appScoreUrl, out distance);
       }
-      if (appScoredescriptions[i].packageName == "SUBMIT_PHONE_BEGIN_DATE") {
-        beginDate = appScoredescriptions[i].appScoreUrl;
+      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_BEGIN_DATE") {
+        beginDate = appScoreDescriptions[i].appScoreUrl;
       }
-      if (appScoredescriptions[i].packageName == "SUBMIT_PHONE_END_DATE") {
-        endDate = appScoredescriptions[i].appScoreUrl;
+      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_END_DATE") {
+        endDate = appScoreDescriptions[i].appScoreUrl;
       }
     }
     bool submitNotMark = true;

@@ -289,7 +289,7 @@ public class PenguinSelectionMenu : MenuElement
 		}
 	}
 	
-	void RefreshEnerygy()
+	void RefreshEnergy()
 	{
 		if(selectedPenguinItem == null)
 		{
@@ -335,7 +335,7 @@ public class PenguinSelectionMenu : MenuElement
 		// Stop anything that's going on, like refill animation
 		StopAllCoroutines();
 		// Coroutines cannot start on an inactive object.
-		if (this.gameObject.activeSelf == true) 
+		if (this.gameObject.activeSelf) 
 		{
 			StartCoroutine(AnimateEnergyChange(penguinEnergy));
 		}
