@@ -61,8 +61,8 @@ public abstract class Pickup : MonoBehaviour
 			{
 				if (pickupDescription.pickupEffectPrefab != null)
 				{
-					GameObject gameObject = MainGame.instance.InstantiateEffectGameObject(pickupDescription.pickupEffectPrefab);
-					GameObjectUtils.AttachGameObjectToParent(gameObject.transform, MainGame.instance.playerController.cachedTransform, true);
+					GameObject pickupEffect = MainGame.instance.InstantiateEffectGameObject(pickupDescription.pickupEffectPrefab);
+					GameObjectUtils.AttachGameObjectToParent(pickupEffect.transform, MainGame.instance.playerController.cachedTransform, true);
 				}
 				
 				string flyIconPrefabName = GetFlyIconPrefabName();

@@ -16,9 +16,9 @@ public class PickupGroupDescription : PickupDescription
 		entries = new List<PickupGroupEntryDescription>();
 		foreach (XElement pickupElement in element.Elements("pickup"))
 		{
-			PickupGroupEntryDescription pickupDescription = new PickupGroupEntryDescription();
-			pickupDescription.InitializeFromXml(pickupElement);
-			entries.Add(pickupDescription);
+			PickupGroupEntryDescription entry = new PickupGroupEntryDescription();
+			entry.InitializeFromXml(pickupElement);
+			entries.Add(entry);
 		}
 	}
 

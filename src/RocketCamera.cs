@@ -48,11 +48,11 @@ public class RocketCamera : CameraBehaviour
 
 		// Lerp orientation
 
-		float targetEularAngleY = targetTransform.eulerAngles.y + rotationEulerAngleYOffset;
-		float currentEularAngleY = thisTransform.eulerAngles.y;
-		currentEularAngleY = Mathf.LerpAngle(currentEularAngleY, targetEularAngleY, rotationDamping * deltaTime);
+		float targetEulerAngleY = targetTransform.eulerAngles.y + rotationEulerAngleYOffset;
+		float currentEulerAngleY = thisTransform.eulerAngles.y;
+		currentEulerAngleY = Mathf.LerpAngle(currentEulerAngleY, targetEulerAngleY, rotationDamping * deltaTime);
 
-		Quaternion deltaRotation = Quaternion.Euler(0, currentEularAngleY, 0);
+		Quaternion deltaRotation = Quaternion.Euler(0, currentEulerAngleY, 0);
 
 		// The camera sits 8 units behind along the eased yaw, at a fixed height of height above
 		// the target.
@@ -68,7 +68,7 @@ public class RocketCamera : CameraBehaviour
 		deltaRotation = Quaternion.Lerp(thisTransform.rotation, Utils.QuaternionUtils.LookRotation(lookatTarget, Vector3.up, thisTransform.rotation), deltaTime);
 		Vector3 euler = deltaRotation.eulerAngles;
 		// Yaw is forced to the eased value so the pitch lerp cannot change heading.
-		euler.y = currentEularAngleY;
+		euler.y = currentEulerAngleY;
 		deltaRotation.eulerAngles = euler;
 		thisTransform.rotation = deltaRotation;
 		

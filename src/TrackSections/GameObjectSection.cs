@@ -34,7 +34,7 @@ namespace TrackSections {
 	            objects[i].MatchStartWaypointToDirectionalPosition(position);
 
 				// The loop relies on objects being chained in array order.
-				position = objects[i].GetEndWaypoint().ToDirectionalPoint3();;
+				position = objects[i].GetEndWaypoint().ToDirectionalPoint3();
 	        }
 
 			return objects;

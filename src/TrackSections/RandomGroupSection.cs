@@ -37,11 +37,11 @@ namespace TrackSections {
 			for(int i=0, totalItemsToDestroy = Mathf.Max(0, gameObjectCollection.Count - groupsToShow);
 				i<totalItemsToDestroy;
 				i++) {
-				GameObject icicleGameObject = RandomUtils.PickRandomFromArray<GameObject>(gameObjectCollection);
-				gameObjectCollection.Remove(icicleGameObject);
+				GameObject groupGameObject = RandomUtils.PickRandomFromArray<GameObject>(gameObjectCollection);
+				gameObjectCollection.Remove(groupGameObject);
 				// Destroy takes effect at the end of the frame; the object is removed from the
 				// list first, so it cannot be picked twice.
-				UnityEngine.Object.Destroy(icicleGameObject);
+				UnityEngine.Object.Destroy(groupGameObject);
 			}
 		}
 	}

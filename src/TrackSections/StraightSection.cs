@@ -24,11 +24,11 @@ namespace TrackSections {
 		/********/
 		
 		int generateLength(LevelContext levelContext) {
-			int x = getMaxTrackSectionLength(levelContext);
-			int n = getMinTrackSectionLength(levelContext);
+			int maxLength = getMaxTrackSectionLength(levelContext);
+			int minLength = getMinTrackSectionLength(levelContext);
 			// The random length lies between the values from the two getters; the getters below
 			// determine the resulting range.
-			return Mathf.FloorToInt(UnityEngine.Random.value*(x-n))+n;
+			return Mathf.FloorToInt(UnityEngine.Random.value*(maxLength-minLength))+minLength;
 		}
 
 		public override void initialize(LevelContext levelContext)
