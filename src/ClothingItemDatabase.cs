@@ -31,9 +31,9 @@ public class ClothingItemDatabase
 	{
 		List<ClothingItemDescription> found = new List<ClothingItemDescription>();
 		
-		foreach (ClothingItemDescription clothingItemDescription1 in clothingItemDescriptions) {
-			if (penguinDescriptionId == clothingItemDescription1.penguinId) {
-				found.Add(clothingItemDescription1);
+		foreach (ClothingItemDescription clothingItemDescription in clothingItemDescriptions) {
+			if (penguinDescriptionId == clothingItemDescription.penguinId) {
+				found.Add(clothingItemDescription);
 			}
 		}
 		
@@ -43,9 +43,9 @@ public class ClothingItemDatabase
 	public static List<ClothingItemDescription> GetAllClothingItemsForPenguin(int penguinDescriptionId)
 	{
 		List<ClothingItemDescription> found = new List<ClothingItemDescription>();
-		foreach (ClothingItemDescription clothingItemDescription1 in clothingItemDescriptions) {
-			if (penguinDescriptionId == clothingItemDescription1.penguinId) {
-				found.Add(clothingItemDescription1);
+		foreach (ClothingItemDescription clothingItemDescription in clothingItemDescriptions) {
+			if (penguinDescriptionId == clothingItemDescription.penguinId) {
+				found.Add(clothingItemDescription);
 			}
 		}
 		
@@ -78,9 +78,7 @@ public class ClothingItemDatabase
 	/// </summary>
 	public static void EnsureDefaultItems(LocalPlayer player)
 	{
-		List<ClothingItemDescription> clothingItemDescriptions1 = clothingItemDescriptions;
-
-		foreach (ClothingItemDescription clothingItemDescription in clothingItemDescriptions1)
+		foreach (ClothingItemDescription clothingItemDescription in clothingItemDescriptions)
 		{
 			// Only adds an item when none is owned, so repeated calls do not create duplicates.
 			if (clothingItemDescription.isDefault && player.OwnsItem(clothingItemDescription, 1)==false)

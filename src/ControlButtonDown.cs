@@ -109,11 +109,11 @@ public class ControlButtonDown : MonoBehaviour
         {
             if (cam2d == null)
             {
-                foreach (Camera go in Camera.allCameras)
+                foreach (Camera candidate in Camera.allCameras)
                 {
-                    if (go.tag == "UICamera2d")
+                    if (candidate.tag == "UICamera2d")
                     {
-                        cam2d = go;
+                        cam2d = candidate;
                     }
                 }
             }

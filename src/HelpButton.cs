@@ -137,58 +137,58 @@ public class HelpButton : MenuElement{
 	/// </summary>
 	private void CreateHelpSpriteIcon()
 	{
-		string prefab=string.Empty;
-		SupportCharacterDescription selectedSCD = MainController.instance.localPlayer.selectedSupportCharacter;
-		if (selectedSCD == null) {
-			prefab="helpers_icon";
+		string spriteName=string.Empty;
+		SupportCharacterDescription selectedDescription = MainController.instance.localPlayer.selectedSupportCharacter;
+		if (selectedDescription == null) {
+			spriteName="helpers_icon";
 		} else {
-			if(selectedSCD.iconPrefab == "Icon/HelperPortraitBalloon"){
-				prefab = "helper_balloon";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitBlackbat"){
-				prefab = "helper_blackbat";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitButterfly"){
-				prefab = "helper_butterfly";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitClock"){
-				prefab = "helper_clock";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitCrystalball"){
-				prefab = "helper_crystalball";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitGlider"){
-				prefab = "helper_glider";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitHarry"){
-				prefab = "helper_harry";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitMagicbook"){
-				prefab = "helper_magicbook";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitNyao"){
-				prefab = "helper_nyao";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitPaperplane"){
-				prefab = "helper_paperplane";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitPipi"){
-				prefab = "helper_pipi";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitPlane"){
-				prefab = "helper_plane";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitPopo"){
-				prefab = "helper_popo";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitRedbat"){
-				prefab = "helper_redbat";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitRobot"){
-				prefab = "helper_robot";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitShootingstar"){
-				prefab = "helper_shootingstar";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitSpellbook"){
-				prefab = "helper_spellbook";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitSun"){
-				prefab = "helper_sun";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitUfo"){
-				prefab = "helper_ufo";
-			}else if(selectedSCD.iconPrefab == "Icon/HelperPortraitWand"){
+			if(selectedDescription.iconPrefab == "Icon/HelperPortraitBalloon"){
+				spriteName = "helper_balloon";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitBlackbat"){
+				spriteName = "helper_blackbat";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitButterfly"){
+				spriteName = "helper_butterfly";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitClock"){
+				spriteName = "helper_clock";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitCrystalball"){
+				spriteName = "helper_crystalball";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitGlider"){
+				spriteName = "helper_glider";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitHarry"){
+				spriteName = "helper_harry";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitMagicbook"){
+				spriteName = "helper_magicbook";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitNyao"){
+				spriteName = "helper_nyao";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitPaperplane"){
+				spriteName = "helper_paperplane";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitPipi"){
+				spriteName = "helper_pipi";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitPlane"){
+				spriteName = "helper_plane";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitPopo"){
+				spriteName = "helper_popo";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitRedbat"){
+				spriteName = "helper_redbat";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitRobot"){
+				spriteName = "helper_robot";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitShootingstar"){
+				spriteName = "helper_shootingstar";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitSpellbook"){
+				spriteName = "helper_spellbook";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitSun"){
+				spriteName = "helper_sun";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitUfo"){
+				spriteName = "helper_ufo";
+			}else if(selectedDescription.iconPrefab == "Icon/HelperPortraitWand"){
 				// An unknown portrait path leaves the name empty.
-				prefab = "helper_magicwand";
+				spriteName = "helper_magicwand";
 			}
 
 
 		}
 		if (helpSprite != null) {
-			helpSprite.GetComponent<UISprite>().spriteName = prefab;
+			helpSprite.GetComponent<UISprite>().spriteName = spriteName;
 			// These sizes are read but not used.
 			float iWidth = helpSprite.GetComponent<UISprite>().GetAtlasSprite().outer.width;
 			float iHeight = helpSprite.GetComponent<UISprite>().GetAtlasSprite().outer.height;

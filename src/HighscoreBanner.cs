@@ -12,8 +12,8 @@ public class HighscoreBanner : MonoBehaviour {
 	private void Update() {
 		float highScore = MainController.instance.localPlayer.highScore;
 		if (highScore > 0) {
-			float distance = MainGame.instance.score;
-			if (distance > highScore) {
+			float score = MainGame.instance.score;
+			if (score > highScore) {
 				ShowBanner();
 				enabled = false;
 			}
