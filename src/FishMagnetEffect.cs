@@ -17,9 +17,9 @@ public class FishMagnetEffect : MonoBehaviour
 		parentTransform = transform.parent;
 
 		// Upgrade magnet radius.
-		SphereCollider col = collider as SphereCollider;
+		SphereCollider magnetCollider = collider as SphereCollider;
 		// Upgraded once at start, so the radius grows from the prefab value.
-		col.radius = MainGame.instance.GetUpgradedValue<MagnetRadiusStatUpgradeDescription>(col.radius);
+		magnetCollider.radius = MainGame.instance.GetUpgradedValue<MagnetRadiusStatUpgradeDescription>(magnetCollider.radius);
 	}
 
 	/// <summary>

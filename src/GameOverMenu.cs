@@ -124,15 +124,15 @@ public class GameOverMenu : MonoBehaviour {
         endDate = appScoreDescriptions[i].appScoreUrl;
       }
     }
-    bool submitNotMark = true;
+    bool notSubmittedInWindow = true;
     // Both bounds are exclusive; a stored date outside the window leaves the popup allowed.
     if (submitPhoneDate > System.DateTime.Parse (beginDate) && submitPhoneDate < System.DateTime.Parse (endDate)) {
-      submitNotMark = false;
+      notSubmittedInWindow = false;
     }
     // Shown only inside the window, after a long enough run, and if not already submitted within
     // it.
     if (System.DateTime.Now > System.DateTime.Parse (beginDate) && System.DateTime.Now < System.DateTime.Parse (endDate)
-        && MainGame.instance.distance >= distance && submitNotMark) {
+        && MainGame.instance.distance >= distance && notSubmittedInWindow) {
       Menus.instance.submitPhonePopup.Show ();
     }
   }

@@ -39,8 +39,8 @@ public class SupportCharacterPopup : MenuElement {
         foreach (StatUpgradeDescription statUpgradeDescription in penguinLevelDescription.statUpgrades) {
             string name = Utils.LocalizationUtils.Get(statUpgradeDescription.name);
 
-            string output = statUpgradeDescription.GetUpgradeText();
-            Utils.LocalizationUtils.SetTempReplacementText("upgrade", output);
+            string upgrade = statUpgradeDescription.GetUpgradeText();
+            Utils.LocalizationUtils.SetTempReplacementText("upgrade", upgrade);
             Utils.LocalizationUtils.SetTempReplacementText("name", name);
             upgradeText += Utils.LocalizationUtils.Get("NameUpgrade") + "\n";
         }

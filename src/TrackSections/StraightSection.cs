@@ -33,8 +33,8 @@ namespace TrackSections {
 
 		public override void initialize(LevelContext levelContext)
 		{
-			// The length must be set before base.initialize, which presumably builds the track
-			// objects from it.
+			// The length must be set before base.initialize, which builds the track objects from
+			// it.
 			length = generateLength(levelContext);
 			base.initialize(levelContext);
 		}
