@@ -111,28 +111,28 @@ public class GameOverMenu : MonoBehaviour {
     string beginDate = "2015-02-14";
     string endDate = "2015-02-26"; 
     System.DateTime submitPhoneDate = Prefs.GetDateTime ("SUBMITPHONEDATE");
-    List<appScoreDescription> appScoredescriptions = DescriptionDatabase.FindDescriptions<appScoreDescription>();
-    for (int i=0; i<appScoredescriptions.Count; i++) {
-      if (appScoredescriptions[i].packageName == "SUBMIT_PHONE_DISTENCE") {
+    List<appScoreDescription> appScoreDescriptions = DescriptionDatabase.FindDescriptions<appScoreDescription>();
+    for (int i=0; i<appScoreDescriptions.Count; i++) {
+      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_DISTENCE") {
         // If parsing fails, TryParse sets distance to 0, so any run distance qualifies.
-        int.TryParse (appScoredescriptions[i].appScoreUrl, out distance);
+        int.TryParse (appScoreDescriptions[i].appScoreUrl, out distance);
       }
-      if (appScoredescriptions[i].packageName == "SUBMIT_PHONE_BEGIN_DATE") {
-        beginDate = appScoredescriptions[i].appScoreUrl;
+      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_BEGIN_DATE") {
+        beginDate = appScoreDescriptions[i].appScoreUrl;
       }
-      if (appScoredescriptions[i].packageName == "SUBMIT_PHONE_END_DATE") {
-        endDate = appScoredescriptions[i].appScoreUrl;
+      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_END_DATE") {
+        endDate = appScoreDescriptions[i].appScoreUrl;
       }
     }
-    bool submitNotMark = true;
+    bool notSubmittedInWindow = true;
     // Both bounds are exclusive; a stored date outside the window leaves the popup allowed.
     if (submitPhoneDate > System.DateTime.Parse (beginDate) && submitPhoneDate < System.DateTime.Parse (endDate)) {
-      submitNotMark = false;
+      notSubmittedInWindow = false;
     }
     // Shown only inside the window, after a long enough run, and if not already submitted within
     // it.
     if (System.DateTime.Now > System.DateTime.Parse (beginDate) && System.DateTime.Now < System.DateTime.Parse (endDate)
-        && MainGame.instance.distance >= distance && submitNotMark) {
+        && MainGame.instance.distance >= distance && notSubmittedInWindow) {
       Menus.instance.submitPhonePopup.Show ();
     }
   }
