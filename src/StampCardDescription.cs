@@ -21,21 +21,21 @@ public class StampCardDescription : Description
 		rewards = new List<StampCardRewardDescription>();
 		// Tracks the highest reward day, which stands in for totalDays when that attribute is
 		// missing or 0.
-		int num = 0;
-		foreach (XElement item in element.Elements("reward"))
+		int lastRewardDay = 0;
+		foreach (XElement rewardElement in element.Elements("reward"))
 		{
 			StampCardRewardDescription stampCardRewardDescription = new StampCardRewardDescription();
-			stampCardRewardDescription.InitializeFromXml(item);
+			stampCardRewardDescription.InitializeFromXml(rewardElement);
 			rewards.Add(stampCardRewardDescription);
-			if (stampCardRewardDescription.day > num)
+			if (stampCardRewardDescription.day > lastRewardDay)
 			{
-				num = stampCardRewardDescription.day;
+				lastRewardDay = stampCardRewardDescription.day;
 			}
 		}
 		// For example, rewards on days 1, 5 and 28 with no totalDays give a 28-day card.
 		if (totalDays == 0)
 		{
-			totalDays = num;
+			totalDays = lastRewardDay;
 		}
 	}
 

@@ -62,10 +62,10 @@ public class StampCardEntry : MenuElement
 			// Only the first loot reward is shown and later flown. Any others from the description
 			// are ignored here.
 			lootReward = rewardDescription.lootable.lootDescription.CreateLootRewards()[0];
-			GameObject gameObject = lootReward.CreateIcon(iconContainer);
-			if (gameObject != null)
+			GameObject icon = lootReward.CreateIcon(iconContainer);
+			if (icon != null)
 			{
-				Utils.GameObjectUtils.SetLayerRecursively(gameObject, MainController.instance.GetUILayer());
+				Utils.GameObjectUtils.SetLayerRecursively(icon, MainController.instance.GetUILayer());
 			}
 			Utils.LocalizationUtils.SetTempReplacementText("amount", lootReward.GetCount().ToString());
 			rewardAmount.text = Utils.LocalizationUtils.Get("TimesAmount");
@@ -97,7 +97,7 @@ public class StampCardEntry : MenuElement
 	{
 		stampAnimation.Play();
 		yield return StartCoroutine(AnimationUtils.WaitForAnimationToStop(stampAnimation));
-		yield return StartCoroutine(Flyloot());
+		yield return StartCoroutine(FlyLoot());
 		yield return true;
 	}
 
@@ -105,7 +105,7 @@ public class StampCardEntry : MenuElement
 	/// One icon per rewardlet flies to the matching target, 0.2 s apart. If no target is found,
 	/// nothing flies.
 	/// </summary>
-	private IEnumerator Flyloot()
+	private IEnumerator FlyLoot()
 	{
 		if (lootReward != null)
 		{
@@ -127,7 +127,7 @@ public class StampCardEntry : MenuElement
 					UISprite sprite = loot.GetComponentInChildren<UISprite>();
 					if (sprite != null)
 					{
-						sprite.depth += 5;
+						sprite.depth += DEPTH_INCREASE;
 					}
 					Utils.GameObjectUtils.SetLayerRecursively(loot, MainController.instance.GetUILayer());
 					Flycon.CreateInUI(loot, base.transform, target);

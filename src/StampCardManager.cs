@@ -55,8 +55,8 @@ public class StampCardManager : SingletonBehaviour
 			return false;
 		}
 		// New installs see no card until 12 hours have passed since the first launch.
-		TimeSpan timeSpan = DateTimeManager.instance.Now - Prefs.GetDateTime("firstLaunchTime");
-		if (timeSpan.TotalSeconds < 43200.0)
+		TimeSpan sinceFirstLaunch = DateTimeManager.instance.Now - Prefs.GetDateTime("firstLaunchTime");
+		if (sinceFirstLaunch.TotalSeconds < SECONDS_SINCE_FIRST_LAUNCH_TO_SHOW_DAILY_REWARD)
 		{
 			return false;
 		}

@@ -48,46 +48,46 @@ public class StampCardPanel : MenuElement
 		ClearContent();
 		DateTime now = DateTimeManager.instance.Now;
 		int month = now.Month;
-		string text = Utils.LocalizationUtils.Get("Month" + month);
-		Utils.LocalizationUtils.SetTempReplacementText("month", text);
+		string monthName = Utils.LocalizationUtils.Get("Month" + month);
+		Utils.LocalizationUtils.SetTempReplacementText("month", monthName);
 		titleLabel.text = Utils.LocalizationUtils.Get("MonthStampCard");
 		// Days left include today. On the 30th of a 31-day month this gives 2.
-		int num = DateTime.DaysInMonth(now.Year, now.Month);
-		int num2 = num - now.Day + 1;
-		Utils.LocalizationUtils.SetTempReplacementText("days", num2.ToString());
+		int daysInMonth = DateTime.DaysInMonth(now.Year, now.Month);
+		int daysLeft = daysInMonth - now.Day + 1;
+		Utils.LocalizationUtils.SetTempReplacementText("days", daysLeft.ToString());
 		infoLabel.text = Utils.LocalizationUtils.Get("EndsInDays");
 		int daysClaimed = MainController.instance.localPlayer.dailyRewardProgress.daysClaimed;
-		bool flag = MainController.instance.localPlayer.dailyRewardProgress.IsClaimable(now);
+		bool claimable = MainController.instance.localPlayer.dailyRewardProgress.IsClaimable(now);
 		for (int i = 1; i <= description.totalDays; i++)
 		{
-			GameObject gameObject = Utils.GameObjectUtils.InstantiateGameObject(squarePrefab.gameObject, entryGrid.transform);
-			gameObject.name = i.ToString();
+			GameObject square = Utils.GameObjectUtils.InstantiateGameObject(squarePrefab, entryGrid.transform);
+			square.name = i.ToString();
 			// The row index starts at 0. With 7 per line, day 8 is in row 1.
-			int num3 = (i - 1) / entryGrid.maxPerLine;
-			int num4 = i;
+			int row = (i - 1) / entryGrid.maxPerLine;
+			int colourIndex = i;
 			// With an even line width, adding the row index shifts the colour per row, giving a
 			// checkerboard instead of columns.
 			if ((entryGrid.maxPerLine & 1) == 0)
 			{
-				num4 += num3;
+				colourIndex += row;
 			}
-			bool blue = (num4 & 1) == 0;
-			StampCardEntry component = gameObject.GetComponent<StampCardEntry>();
+			bool blue = (colourIndex & 1) == 0;
+			StampCardEntry entry = square.GetComponent<StampCardEntry>();
 			StampCardRewardDescription rewardForDay = description.GetRewardForDay(i);
 			// Days 1 up to daysClaimed are shown stamped.
 			bool stamped = i < daysClaimed + 1;
 			bool selected = false;
 			// Only the next day is selected, and only while a claim is due; that square becomes
 			// the stamp target.
-			if (flag && i == daysClaimed + 1)
+			if (claimable && i == daysClaimed + 1)
 			{
-				currentStampEntry = component;
+				currentStampEntry = entry;
 				selected = true;
 			}
-			component.Init(blue, i, rewardForDay, stamped, selected);
+			entry.Init(blue, i, rewardForDay, stamped, selected);
 		}
 		// While a claim is due the close button is hidden, so the player has to stamp first.
-		closeButton.SetActive(!flag);
+		closeButton.SetActive(!claimable);
 		entryGrid.Reposition();
 		// The grid is scrolled to center on index daysClaimed.
 		gridScroller.ScrollToEntry(daysClaimed, Anchor.CENTER);
