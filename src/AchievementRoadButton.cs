@@ -145,38 +145,38 @@ public class AchievementRoadButton : MonoBehaviour
 
     private string RandomGift(string msg)
     {
-        // The int overload excludes the upper bound, so num is 1 to 99.
-        int num = UnityEngine.Random.Range(1, 100);
+        // The int overload excludes the upper bound, so roll is 1 to 99.
+        int roll = UnityEngine.Random.Range(1, 100);
 
 
         // Chances: 1-10 cash 10%, 11-30 coins 20%, 31-50 and 51-70 items 20% each, 71-80 helper
         // 10%, 81-99 item 19%.
-        if (num <= 10)
+        if (roll <= 10)
         {
             MainController.instance.localPlayer.AddCash(10);
             msg = 10 + Utils.LocalizationUtils.Get("Diamond");
         }
-        else if (10 < num && num <= 30)
+        else if (10 < roll && roll <= 30)
         {
             MainController.instance.localPlayer.AddCoins(500);
             msg = 500 + Utils.LocalizationUtils.Get("Gold");
         }
-        else if (30 < num && num <= 50)
+        else if (30 < roll && roll <= 50)
         {
             AlvaraHelper.instance.AddItem(60011, 1);
             msg = Utils.LocalizationUtils.Get("Rocket") + "*1";
         }
-        else if (50 < num && num <= 70)
+        else if (50 < roll && roll <= 70)
         {
             AlvaraHelper.instance.AddItem(60006, 1);
             msg = Utils.LocalizationUtils.Get("PowerupExtraLifeName") + "*1";
         }
-        else if (70 < num && num <= 80)
+        else if (70 < roll && roll <= 80)
         {
             MainController.instance.localPlayer.AddHelpSpriteCount(1);
             msg = Utils.LocalizationUtils.Get("achieve_helper") + "*1";
         }
-        else if (80 < num && num <= 100)
+        else if (80 < roll && roll <= 100)
         {
             AlvaraHelper.instance.AddItem(60005, 1);
             msg = Utils.LocalizationUtils.Get("AchievementName55") + "*1";

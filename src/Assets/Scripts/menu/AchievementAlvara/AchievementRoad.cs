@@ -16,7 +16,7 @@ namespace Assets.Scripts.menu.AchievementAlvara
 
         public GameObject AchievementStageButtonSmall;
 
-        private UIDragPanelContents UIDargPanel;
+        private UIDragPanelContents dragPanelContents;
 
         public UILabel labTitle;
 
@@ -25,8 +25,8 @@ namespace Assets.Scripts.menu.AchievementAlvara
         /// </summary>
         private void OnEnable()
         {
-            UIDargPanel = gameObject.GetComponent<UIDragPanelContents>();
-            getCurrentDistance();
+            dragPanelContents = gameObject.GetComponent<UIDragPanelContents>();
+            UpdateCurrentDistance();
             // From 100000 up, the last four digits are dropped before the larger-unit suffix, so
             // 123456 shows as "12" plus that suffix.
             if (MainController.instance.currentDistance >= 100000)
@@ -53,23 +53,23 @@ namespace Assets.Scripts.menu.AchievementAlvara
                         Destroy(RoadPoint[i].GetChild(y).gameObject);
                     }
                 }
-                GameObject AchievementStageButton;
+                GameObject stageButton;
                 if (AchievementAlvara[i].big)
                 {
-                    AchievementStageButton = GameObjectUtils.InstantiateGameObject(AchievementStageButtonBig, RoadPoint[i]);
+                    stageButton = GameObjectUtils.InstantiateGameObject(AchievementStageButtonBig, RoadPoint[i]);
                 }
                 else
                 {
-                    AchievementStageButton = GameObjectUtils.InstantiateGameObject(AchievementStageButtonSmall, RoadPoint[i]);
+                    stageButton = GameObjectUtils.InstantiateGameObject(AchievementStageButtonSmall, RoadPoint[i]);
                 }
-                AchievementRoadButton roadButton = AchievementStageButton.GetComponent<AchievementRoadButton>();
+                AchievementRoadButton roadButton = stageButton.GetComponent<AchievementRoadButton>();
                 roadButton.distance = AchievementAlvara[i].distance;
                 roadButton.coin = AchievementAlvara[i].coin;
                 roadButton.cash = AchievementAlvara[i].cash;
                 roadButton.big = AchievementAlvara[i].big;
                 // Every button gets a drag component of the same type, so dragging over a button
                 // still scrolls the road.
-                roadButton.gameObject.AddComponent(UIDargPanel.GetType());
+                roadButton.gameObject.AddComponent(dragPanelContents.GetType());
                 if (roadButton.CurrentDistance >= roadButton.distance)
                 {
                     if (!showHead)
@@ -90,10 +90,10 @@ namespace Assets.Scripts.menu.AchievementAlvara
         /// <summary>
         /// Adds up, across penguins, the best accumulated distance each one has.
         /// </summary>
-        private void getCurrentDistance()
+        private void UpdateCurrentDistance()
         {
             MainController.instance.currentDistance = 0;
-            int ID = 0;
+            int penguinId = 0;
             foreach (Achievements.Achievement achievement in MainController.instance.localPlayer.achievementManager.achievements)
             {
 
@@ -102,21 +102,21 @@ namespace Assets.Scripts.menu.AchievementAlvara
                 {
                     // Only a change of penguin id is checked, so achievements with the same id
                     // must be grouped together to be counted once.
-                    if (ID != accumulatedAchievement.accumulatedDistanceAchievementDescription.penguinId)
+                    if (penguinId != accumulatedAchievement.accumulatedDistanceAchievementDescription.penguinId)
                     {
-                        ID = accumulatedAchievement.accumulatedDistanceAchievementDescription.penguinId;
+                        penguinId = accumulatedAchievement.accumulatedDistanceAchievementDescription.penguinId;
                         float distance = accumulatedAchievement.achievementValue;
                         // Finds the highest value among this penguin's achievements.
-                        foreach (Achievements.Achievement ach in MainController.instance.localPlayer.achievementManager.achievements)
+                        foreach (Achievements.Achievement other in MainController.instance.localPlayer.achievementManager.achievements)
                         {
-                            Achievements.AccumulatedDistanceAchievement accuAch = ach as Achievements.AccumulatedDistanceAchievement;
-                            if (accuAch != null)
+                            Achievements.AccumulatedDistanceAchievement otherAccumulated = other as Achievements.AccumulatedDistanceAchievement;
+                            if (otherAccumulated != null)
                             {
-                                if (ID == accuAch.accumulatedDistanceAchievementDescription.penguinId)
+                                if (penguinId == otherAccumulated.accumulatedDistanceAchievementDescription.penguinId)
                                 {
-                                    if (accuAch.achievementValue > distance)
+                                    if (otherAccumulated.achievementValue > distance)
                                     {
-                                        distance = accuAch.achievementValue;
+                                        distance = otherAccumulated.achievementValue;
                                     }
                                 }
                             }
