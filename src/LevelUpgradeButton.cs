@@ -22,7 +22,7 @@ public class LevelUpgradeButton : MenuElement
 	{
 		if(selfRefresh)
 		{
-			selfReFresh();	
+			SelfRefresh();	
 		}
 	}
 	
@@ -117,14 +117,14 @@ public class LevelUpgradeButton : MenuElement
 
 		if(selfRefresh)
 		{
-			selfReFresh();	
+			SelfRefresh();	
 		}
 	}
 	
 	/// <summary>
 	/// Falls back to the last selected penguin only when none has been assigned.
 	/// </summary>
-	private void selfReFresh()
+	private void SelfRefresh()
 	{
 		if(penguinItem == null)
 		{

@@ -18,8 +18,8 @@ public class RocketStatUpgradeEntry : FinalValueStatUpgradeEntry
     /// </summary>
     protected override float GetDefaultDuration()
     {
-        Powerups.RocketPowerupDescription d = DescriptionDatabase.FindDescription<Powerups.RocketPowerupDescription>(60009);
-        return d.defaultDistance;
+        Powerups.RocketPowerupDescription rocketDescription = DescriptionDatabase.FindDescription<Powerups.RocketPowerupDescription>(60009);
+        return rocketDescription.defaultDistance;
     }
 
     protected override StatUpgradeDescription GetLatestStatUpgradeDescription(PenguinItem penguinItem)

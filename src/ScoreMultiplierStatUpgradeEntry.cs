@@ -7,14 +7,14 @@ public class ScoreMultiplierStatUpgradeEntry : StatUpgradeEntry
 {
     protected override string GetText(PenguinItem penguinItem)
     {
-        ScoreStatUpgradeDescription text = penguinItem.GetLatestStatUpgradeDescription<ScoreStatUpgradeDescription>();
+        ScoreStatUpgradeDescription scoreUpgrade = penguinItem.GetLatestStatUpgradeDescription<ScoreStatUpgradeDescription>();
 
         // With no score upgrade for this penguin, the label is left blank rather than showing
         // zero.
-        if (text != null)
+        if (scoreUpgrade != null)
         {
             // One decimal place, so a percentage of 12.345 shows as "12.3".
-            LocalizationUtils.SetTempReplacementText("amount", text.percentage.ToString("F1"));
+            LocalizationUtils.SetTempReplacementText("amount", scoreUpgrade.percentage.ToString("F1"));
             return LocalizationUtils.Get("PlusPercentageAmount");
         }
 
