@@ -11,8 +11,7 @@ namespace Requirements {
 		/// Ignores the context and reads the local player's owned items directly.
 		/// </summary>
 		public override bool IsSatisfied(RequirementContext requirementContext) {
-			bool satisfied = MainController.instance.localPlayer.OwnsItemWithDescriptionType<IAPStarterPackDescription>();
-			return satisfied;
+			return MainController.instance.localPlayer.OwnsItemWithDescriptionType<IAPStarterPackDescription>();
 		}
 
 		public override RequirementEventDispatcher CreateEventDispatcher(RequirementContext context) {

@@ -16,9 +16,9 @@ namespace Requirements
     public RequirementContext context;
     public event Action<Requirement> RequirementSatisfyEvent;
 
-    public RequirementEventDispatcher(Requirement requiremnt, RequirementContext context)
+    public RequirementEventDispatcher(Requirement requirement, RequirementContext context)
     {
-      this.requirement = requiremnt;
+      this.requirement = requirement;
       this.context = context;
     }
 

@@ -10,9 +10,9 @@ namespace Requirements
     /// Subscribes only to members that can still become satisfied. Each member event triggers a
     /// full recheck of the group.
     /// </summary>
-    public RequirementGroupEventDispatcher(RequirementGroup requiremntGroup, RequirementContext context) : base(requiremntGroup, context)
+    public RequirementGroupEventDispatcher(RequirementGroup requirementGroup, RequirementContext context) : base(requirementGroup, context)
     {
-      foreach (Requirement subRequirement in requiremntGroup.requirements)
+      foreach (Requirement subRequirement in requirementGroup.requirements)
       {
         if (subRequirement.PossibleToSatisfy(context))
         {

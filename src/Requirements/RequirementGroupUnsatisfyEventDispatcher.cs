@@ -9,9 +9,9 @@ namespace Requirements
     /// <summary>
     /// Mirrors the satisfy dispatcher, but subscribes only to members that can become unsatisfied.
     /// </summary>
-    public RequirementGroupUnsatisfyEventDispatcher(RequirementGroup requiremntGroup, RequirementContext context) : base(requiremntGroup, context)
+    public RequirementGroupUnsatisfyEventDispatcher(RequirementGroup requirementGroup, RequirementContext context) : base(requirementGroup, context)
     {
-      foreach (Requirement subRequirement in requiremntGroup.requirements)
+      foreach (Requirement subRequirement in requirementGroup.requirements)
       {
         if (subRequirement.PossibleToUnsatisfy(context))
         {
