@@ -178,9 +178,9 @@ public class ChallengeItem : BaseItem
 			activeTimeDescription = challengeDescription.timeGroup.GetActiveQuestTime(startTime);
 		}
 
-		int tasksSize = reader.ReadInt32();
+		int taskCount = reader.ReadInt32();
 		
-		for (int i = 0; i < tasksSize; ++i)
+		for (int i = 0; i < taskCount; ++i)
 		{
 			// The saved description must be a ChallengeTaskDescription or the next line throws.
 			ChallengeTaskDescription challengeTaskDescription = BinarySaveUtils.ReadDescription(reader) as ChallengeTaskDescription;

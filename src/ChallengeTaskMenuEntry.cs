@@ -80,7 +80,7 @@ public class ChallengeTaskMenuEntry : MonoBehaviour
 		progressBar.SetProgress(
 			Mathf.Min(
 				1.0f,
-				((float)challengeTask.GetCurrentValue()) / ((float)challengeTask.GetMaxValue())
+				(float)challengeTask.GetCurrentValue() / challengeTask.GetMaxValue()
 				));
 
 		RefreshReward();
@@ -140,7 +140,7 @@ public class ChallengeTaskMenuEntry : MonoBehaviour
 	{
 		// The count is fixed before the loop, so each icon waits 1/count seconds; for example, 4
 		// rewards gives 0.25 s each, about one second in total.
-		int count = lootRewards.ToArray().Length;
+		int count = lootRewards.Count;
 
 		// The loop walks a copy because each applied reward is removed from the list.
 		foreach (LootReward lootReward in lootRewards.ToArray())

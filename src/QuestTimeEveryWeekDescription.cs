@@ -57,19 +57,19 @@ public class QuestTimeEveryWeekDescription : QuestTimeDescription
 	}
 
 	public override DateTime GetEndDateTimeFromStartTime(DateTime startTime) {
-		int timeDiff = 0;
+		int totalMinutes = 0;
 		if (IsEndTimeInNextWeek()) {
 			// Example: start Friday (5), end Monday (1). That gives 1+7-5 = 3 days, plus the hour
 			// and minute offsets.
-			timeDiff = (endWeekDay + 7 - weekDay) * 24 * 60;
+			totalMinutes = (endWeekDay + 7 - weekDay) * 24 * 60;
 		}
 		else {
-			timeDiff = (endWeekDay  - weekDay) * 24 * 60;
+			totalMinutes = (endWeekDay  - weekDay) * 24 * 60;
 		}
 		// Hour and minute differences may be negative and are subtracted from the whole-day span.
-		timeDiff += (endHour - hour)*60 + (endMinute - minute);
+		totalMinutes += (endHour - hour)*60 + (endMinute - minute);
 
-		return startTime.AddMinutes(timeDiff);
+		return startTime.AddMinutes(totalMinutes);
 	}
 
 	/// <summary>

@@ -82,7 +82,7 @@ public class QuestTimeGroupDescription:Description
 					DateTime nextStartDateTime = (DateTime)testStartDateTime;
 					if (nextStartDateTime < startDateTime) {
 						startDateTime = nextStartDateTime;
-						upcomingQuestTimeDescription = (QuestTimeDescription) questTimeDescription;
+						upcomingQuestTimeDescription = questTimeDescription;
 					}
 				}
 			}

@@ -71,7 +71,7 @@ namespace Achievements {
         public float percentCompleted {
             // Gives a percentage, e.g. 3 of 12 is 25; completeValue must be nonzero.
             get {
-                return (float)achievementValue / (float)description.completeValue * 100;
+                return (float)achievementValue / description.completeValue * 100;
             }
             // Rounds back to an int: setting 25 with completeValue 12 gives 3.
             set {
