@@ -66,20 +66,20 @@ public class ChallengeMenu2 : MenuElement
 	{
 		foreach (ChallengeTask task in challengeItem.tasks)
 		{
-			GameObject entryGameObject;
+			GameObject entryPrefab;
 
 			if (task.IsCompleted())
 			{
 				// Show special UI for tasks that have already finished
-				entryGameObject = taskCompletedEntryPrefab;
+				entryPrefab = taskCompletedEntryPrefab;
 			}
 			else
 			{
-				entryGameObject = taskEntryPrefab;
+				entryPrefab = taskEntryPrefab;
 			}
 
 			GameObject clone = GameObjectUtils.InstantiateGameObject(
-				entryGameObject,
+				entryPrefab,
 				grid.transform);
 			ChallengeTaskMenuEntry entry =
 				clone.GetComponent<ChallengeTaskMenuEntry>();

@@ -56,20 +56,20 @@ public class ChallengeProgressMenu : MenuElement
 		ChallengeTask task,
 		ChallengeItem challengeItem)
 	{
-		GameObject entryGameObject;
+		GameObject entryPrefab;
 
 		if (task.IsCompleted())
 		{
 			// Show special UI for tasks that have already finished
-			entryGameObject = taskCompletedEntryPrefab;
+			entryPrefab = taskCompletedEntryPrefab;
 		}
 		else
 		{
-			entryGameObject = taskEntryPrefab;
+			entryPrefab = taskEntryPrefab;
 		}
 
 		GameObject clone = GameObjectUtils.InstantiateGameObject(
-			entryGameObject,
+			entryPrefab,
 			taskGrid.transform);
 		ChallengeTaskMenuEntry entry =
 			clone.GetComponent<ChallengeTaskMenuEntry>();
