@@ -8,8 +8,8 @@ public class AchievementBg : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        UIRoot mRoot = FindObjectOfType<UIRoot>();
-        if (mRoot != null)
+        UIRoot root = FindObjectOfType<UIRoot>();
+        if (root != null)
         {
             // The height uses integer division, so the result is rounded down.
             transform.localScale = new Vector2(640, 640 * Screen.height / Screen.width);

@@ -14,14 +14,14 @@ public abstract class FinalValueStatUpgradeEntry : StatUpgradeEntry
 	
 	protected override string GetText (PenguinItem penguinItem)
 	{
-		float defaultValue = GetDefaultDuration();		
+		float value = GetDefaultDuration();		
 		StatUpgradeDescription statUpgradeDescription = GetLatestStatUpgradeDescription(penguinItem);
 		
 		if(statUpgradeDescription != null)
 		{
-			defaultValue = statUpgradeDescription.ModifyValue(defaultValue);
+			value = statUpgradeDescription.ModifyValue(value);
 		}
 		
-		return GetTextWithValue(defaultValue);
+		return GetTextWithValue(value);
 	}
 }

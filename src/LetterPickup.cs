@@ -8,7 +8,7 @@ using UnityEngine;
 public class LetterPickup : Pickup
 {
 	public char letter;
-	GameObject tokenGameObject;
+	GameObject letterGameObject;
 
 	protected override void OnEnablePickup()
 	{
@@ -20,7 +20,7 @@ public class LetterPickup : Pickup
 			letter = MainGame.instance.lettersLeft[RandomUtils.RangeInt(0, MainGame.instance.lettersLeft.Count)];
 			// Taken out of the pool so two pickups never show the same letter at once.
 			MainGame.instance.lettersLeft.Remove(letter);
-			tokenGameObject = GameObjectUtils.InstantiateGameObject("PickupPrefabs/letters/Letter_" + letter, transform);
+			letterGameObject = GameObjectUtils.InstantiateGameObject("PickupPrefabs/letters/Letter_" + letter, transform);
 		}
 	}
 
@@ -33,10 +33,10 @@ public class LetterPickup : Pickup
 			MainGame.instance.lettersLeft.Add(letter);
 		}
 
-		if (tokenGameObject != null)
+		if (letterGameObject != null)
 		{
-			GameObject.Destroy(tokenGameObject);
-			tokenGameObject = null;
+			GameObject.Destroy(letterGameObject);
+			letterGameObject = null;
 		}
 	}
 

@@ -34,12 +34,12 @@ public class QuestTimeEveryNthDayDescription : QuestTimeDescription
 	}
 
 	DateTime GetNthDayAlignedDateTime(int year, int month, int day) {
-		DateTime startDateTime = new DateTime(1970,1,1);
-		TimeSpan timeDiff = new DateTime(year, month, day) - startDateTime;
+		DateTime epoch = new DateTime(1970,1,1);
+		TimeSpan timeDiff = new DateTime(year, month, day) - epoch;
 		// Floors the day offset to a multiple of dayCount. For example, 100 days with dayCount 7
 		// gives 98. A dayCount of 0 makes this division yield NaN.
 		double totalDays = Math.Floor(timeDiff.TotalDays/dayCount) * dayCount;
-		return startDateTime.AddDays(totalDays);
+		return epoch.AddDays(totalDays);
 	}
 
 	public override DateTime? GetUpcomingStartDateTime(DateTime nowDateTime) {
