@@ -6,11 +6,11 @@ public class CloseBeginnerPanel : MonoBehaviour
     {
         if(Menus.instance!=null && Menus.instance.beginPanel!=null)
         {
-            Transform frameTrans;
+            Transform screenFade;
             // FindChild returns null when no "ScreenFade" child exists, and then the next line
             // throws.
-            frameTrans = Menus.instance.beginPanel.gameObject.transform.FindChild("ScreenFade");
-            frameTrans.gameObject.SetActive(false);
+            screenFade = Menus.instance.beginPanel.gameObject.transform.FindChild("ScreenFade");
+            screenFade.gameObject.SetActive(false);
         }
     }
 }
