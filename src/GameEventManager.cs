@@ -120,7 +120,7 @@ public class GameEventManager : Utils.SingletonBehaviour
     {
         PlayerLevelUpEvent.Fire();
 
-        NotifyLvevlUpUser();
+        NotifyLevelUpUser();
 
         AnalyticsManager.AddEventParam("Level", MainController.instance.localPlayer.level.level.ToString());
         AnalyticsManager.LogEvent("Game Level Up");
@@ -354,7 +354,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         }
         else
         {
-            this.NotifyControlButtonHiden();
+            this.NotifyControlButtonHidden();
         }
 
         this.NotifyControlButtonClickCount(MainGame.instance.controlButtonClickCount.ToString());
@@ -625,7 +625,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics("游戏结束后玩家为重力感应操作模式");
     }
 
-    public void NotifyControlButtonHiden()
+    public void NotifyControlButtonHidden()
     {     
         AlvaraHelper.U3dEventStatistics("游戏结束后玩家为虚拟按键操作模式");
     }
@@ -660,7 +660,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics("兑换码领取成功：" + message);
     }
 
-    public void NotifyPopPayBeforGame()
+    public void NotifyPopPayBeforeGame()
     {
         AlvaraHelper.U3dEventStatistics("开始游戏弹窗购买");
     }
@@ -670,7 +670,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics("结束游戏弹窗购买");
     }
 
-    public void NotifyPopCloseBeforGame()
+    public void NotifyPopCloseBeforeGame()
     {
         AlvaraHelper.U3dEventStatistics("开始游戏弹窗关闭");
     }
@@ -680,7 +680,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics("结束游戏弹窗关闭");
     }
 
-    public void NotifyPopBeforGame()
+    public void NotifyPopBeforeGame()
     {
         AlvaraHelper.U3dEventStatistics("开始游戏弹窗");
     }
@@ -695,7 +695,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics("余额不足弹窗");
     }
 
-    public void NotifyDobuleCoinInShop()
+    public void NotifyDoubleCoinInShop()
     {
         AlvaraHelper.U3dEventStatistics("从商城中购买双倍金币");
     }
@@ -710,12 +710,12 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics("从商城中购买新手包");
     }
 
-    public void NotifyDobuleCoinInGame()
+    public void NotifyDoubleCoinInGame()
     {
         AlvaraHelper.U3dEventStatistics("游戏中购买双倍金币");
     }
 
-    public void NotifyDobuleCoinGameOver()
+    public void NotifyDoubleCoinGameOver()
     {
         AlvaraHelper.U3dEventStatistics("游戏结束购买双倍道具金币:");
     }
@@ -740,7 +740,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics("召唤小帮手成功后分享");
     }
 
-    public void NotifyUnlockRoseShare()
+    public void NotifyUnlockRoleShare()
     {
         AlvaraHelper.U3dEventStatistics("解锁人物分享:");
     }
@@ -791,7 +791,7 @@ public class GameEventManager : Utils.SingletonBehaviour
         AlvaraHelper.U3dEventStatistics(eventname + ":" + level);
     }
 
-    public void NotifyLvevlUpUser()
+    public void NotifyLevelUpUser()
     {
         AlvaraHelper.U3dEventStatistics("EVENT_LVEVL_UP_USER");
     }

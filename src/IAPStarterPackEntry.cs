@@ -13,7 +13,7 @@ public class IAPStarterPackEntry : IAPShopEntry {
 		if (Menus.instance.coinShopMenu.gameObject.activeSelf) {
 			Debug.Log("in shop"+iapDescription.skuId);
 			if(iapDescription.skuId == "PAY_DOUBLE_COIN"){
-				GameEventManager.instance.NotifyDobuleCoinInShop();
+				GameEventManager.instance.NotifyDoubleCoinInShop();
 			}else if(iapDescription.skuId == "PAY_NEW_PLAYER_PACKAGE"){
 				GameEventManager.instance.NotifyNewPlayerPackage();
 			}else if(iapDescription.skuId ==  "PAY_OVERFLOW_PACKAGE"){

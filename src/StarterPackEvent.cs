@@ -23,12 +23,12 @@ public class StarterPackEvent : MonoBehaviour
 		{
 			if (pay)
 			{
-                GameEventManager.instance.NotifyPopPayBeforGame();
+                GameEventManager.instance.NotifyPopPayBeforeGame();
                 AlvaraHelper.payPosition = "游戏开始弹窗";
 			}
 			else
 			{
-				GameEventManager.instance.NotifyPopCloseBeforGame();
+				GameEventManager.instance.NotifyPopCloseBeforeGame();
 			}
 		}
 		else

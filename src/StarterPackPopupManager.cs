@@ -289,7 +289,7 @@ public class StarterPackPopupManager : SingletonBehaviour
             }
             else if (pos == StarterPackPopupPos.SPPP_START)
             {
-                GameEventManager.instance.NotifyPopBeforGame();
+                GameEventManager.instance.NotifyPopBeforeGame();
             }
 		}
 	}

@@ -25,7 +25,7 @@ public class weiboShareMenu : MonoBehaviour
 			
 			if(buyRoles)
 			{
-				GameEventManager.instance.NotifyUnlockRoseShare();
+				GameEventManager.instance.NotifyUnlockRoleShare();
 			}
 			else if(buyHelper)
 			{

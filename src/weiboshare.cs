@@ -17,7 +17,7 @@ public class weiboshare : MonoBehaviour
 		}
 		else if(buyRoles)
 		{
-			GameEventManager.instance.NotifyUnlockRoseShare();
+			GameEventManager.instance.NotifyUnlockRoleShare();
 		}
 		else if(buyHelper)
 		{

@@ -24,7 +24,7 @@ public class weixinShare : MonoBehaviour
 			
 			if(buyRoles)
 			{
-				GameEventManager.instance.NotifyUnlockRoseShare();
+				GameEventManager.instance.NotifyUnlockRoleShare();
 			}
 			else if(buyHelper)
 			{
