@@ -59,7 +59,7 @@ public class DateTimeManager : SingletonBehaviour
 			if(invalidated)
 			{
 				invalidated = false;
-				this._now = this.GetOffsetedDateTimeNow();
+				this._now = this.GetOffsetDateTimeNow();
 			}
 			return _now;
 		}
@@ -67,11 +67,11 @@ public class DateTimeManager : SingletonBehaviour
 	#endregion
 
 	#region METHODS
-	private DateTime GetOffsetedDateTimeNow()
+	private DateTime GetOffsetDateTimeNow()
 	{
 		if(this.timeOffset != 0)
 		{
-			return DateTime.Now.AddSeconds((double)this.timeOffset);
+			return DateTime.Now.AddSeconds(this.timeOffset);
 		}
 		return DateTime.Now;
 	}

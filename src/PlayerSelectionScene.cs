@@ -23,7 +23,7 @@ public class PlayerSelectionScene : SingletonBehaviour
 	/// <summary>
 	/// Set just before a wrap select so the camera tween starts past the target on the far side.
 	/// </summary>
-	bool rightToLeft, LeftToRight;
+	bool rightToLeft, leftToRight;
 
 	void Awake()
 	{
@@ -207,10 +207,10 @@ public class PlayerSelectionScene : SingletonBehaviour
 	
 				HOTween.To(((Component)targetCamera).gameObject.transform, 1f, new TweenParms().Prop("position", targetPosition).Ease(EaseType.EaseOutQuint));
 			}
-			else if (LeftToRight)
+			else if (leftToRight)
 			{
 				Debug.Log("LeftToRight");
-				LeftToRight = false;
+				leftToRight = false;
 				teleportPosition.z = targetPosition.z - 2f;
 				((Component)targetCamera).gameObject.transform.position = teleportPosition;
 				
@@ -276,7 +276,7 @@ public class PlayerSelectionScene : SingletonBehaviour
 			}
 			else
 			{
-				LeftToRight = true;
+				leftToRight = true;
 				SelectPenguin(penguins[0],false);
 			}
 

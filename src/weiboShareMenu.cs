@@ -44,7 +44,7 @@ public class weiboShareMenu : MonoBehaviour
 	public IEnumerator RenderScreenshot()
 	{
 		Menus.instance.PhotoLayoutSahrePanel.SetActive (true);
-		yield return StartCoroutine(Menus.instance.PhotoLayoutSahrePanel.GetComponent<PhotoLayoutSharePanel> ().LoadSence ());
+		yield return StartCoroutine(Menus.instance.PhotoLayoutSahrePanel.GetComponent<PhotoLayoutSharePanel> ().LoadScene ());
 		yield return new WaitForSeconds (0.1f);
 		AlvaraHelper.PhotoLayoutCaptureScreen ();
 		Menus.instance.PhotoLayoutSahrePanel.SetActive (false);

@@ -8,11 +8,11 @@ namespace Social
 		/// Types not in the map, such as Facebook, make CreateSocialPlatformManager throw
 		/// KeyNotFoundException.
 		/// </summary>
-		public static Dictionary<SocialManager.SocialPlatformType, System.Type> socialPlaformManagerMap;
+		public static Dictionary<SocialManager.SocialPlatformType, System.Type> socialPlatformManagerMap;
 
 		static SocialManager()
 		{
-			socialPlaformManagerMap = new Dictionary<SocialManager.SocialPlatformType, System.Type>
+			socialPlatformManagerMap = new Dictionary<SocialManager.SocialPlatformType, System.Type>
 			{
 				{ SocialPlatformType.Null, typeof(NullSocialPlatformManager) },
 				{ SocialPlatformType.GameCenter, typeof(GameCenterSocialPlatformManager) },
@@ -38,7 +38,7 @@ namespace Social
 			{
 				type = GetDefaultSocialPlatformType();
 			}
-			System.Type managerType = socialPlaformManagerMap[type.Value];
+			System.Type managerType = socialPlatformManagerMap[type.Value];
 			// Every mapped type needs a public parameterless constructor.
 			return (SocialPlatformManager)System.Activator.CreateInstance(managerType);
 		}

@@ -22,7 +22,7 @@ namespace Assets.Scripts.menu.gameover
         /// Fills the share picture from whichever unlock popup is active; the character unlock menu
         /// wins over the helper popups, and unlock level-up comes last.
         /// </summary>
-        public IEnumerator LoadSence()
+        public IEnumerator LoadScene()
         {
             // A single space, not empty, is written so labels from a previous share are cleared.
             titleLabel.text = " ";
