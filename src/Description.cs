@@ -133,8 +133,7 @@ public class Description {
 		
 		if (str != null) {
 			try {
-				DateTime date = XmlConvert.ToDateTime(str, XmlDateTimeSerializationMode.Unspecified);
-				return date;
+				return XmlConvert.ToDateTime(str, XmlDateTimeSerializationMode.Unspecified);
 			} catch {
 			}
 		}
@@ -146,12 +145,11 @@ public class Description {
 		
 		if (str != null) {
 			try {
-				var fmtinf = new DateTimeFormatInfo();
-				fmtinf.ShortDatePattern = strFormat;
+				var formatInfo = new DateTimeFormatInfo();
+				formatInfo.ShortDatePattern = strFormat;
 				// The "T" separator and trailing "Z" are stripped so the text parses as a local
 				// date-time with the given short date pattern; any failure returns defaultDate.
-				DateTime date = Convert.ToDateTime(str.Replace("T", " ").Replace("Z", string.Empty), fmtinf);
-				return date;
+				return Convert.ToDateTime(str.Replace("T", " ").Replace("Z", string.Empty), formatInfo);
 			} catch {
 			}
 		}

@@ -69,8 +69,7 @@ public class FeedPostMenu : MenuElement
                 Utils.GameObjectUtils.SetLayerRecursively(iconInstance, MainController.instance.GetUILayer());
             }
         }
-		string message = Utils.LocalizationUtils.Get(unlockDescription.fullUnlockTip);
-		titleLabel.text = message;
+		titleLabel.text = Utils.LocalizationUtils.Get(unlockDescription.fullUnlockTip);
 		
 		menuBase.Activate();
 	}

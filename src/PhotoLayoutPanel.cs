@@ -41,8 +41,7 @@ public class PhotoLayoutPanel : MonoBehaviour
 	{
 	    GameObject penguin = Utils.GameObjectUtils.InstantiateGameObject(helperDescription.selectionPrefab, helperContainer);
 		// Helpers are shrunk to fit the photo; x and y differ, so the model is not scaled evenly.
-		Vector3 temp = new Vector3(0.4f,0.6f,1.0f);
-		penguin.transform.localScale = temp;
+		penguin.transform.localScale = new Vector3(0.4f,0.6f,1.0f);
 		Utils.GameObjectUtils.SetLayerRecursively(penguin.transform, helperContainer.gameObject.layer);
 	}
 	

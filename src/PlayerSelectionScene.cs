@@ -193,8 +193,7 @@ public class PlayerSelectionScene : SingletonBehaviour
 		else
 		{
 			// The camera keeps x and y and only moves along z.
-			Vector3 teleportPosition;
-			teleportPosition = new Vector3();
+			Vector3 teleportPosition = new Vector3();
 			teleportPosition.x = targetPosition.x;
 			teleportPosition.y = targetPosition.y;
 			// Wrapping around: jump the camera past the target, then tween back.
@@ -203,23 +202,23 @@ public class PlayerSelectionScene : SingletonBehaviour
 				Debug.Log("rightToLeft");
 				rightToLeft = false;
 				teleportPosition.z = targetPosition.z + 2f;
-				((Component)targetCamera).gameObject.transform.position = teleportPosition;
+				targetCamera.transform.position = teleportPosition;
 	
-				HOTween.To(((Component)targetCamera).gameObject.transform, 1f, new TweenParms().Prop("position", targetPosition).Ease(EaseType.EaseOutQuint));
+				HOTween.To(targetCamera.transform, 1f, new TweenParms().Prop("position", targetPosition).Ease(EaseType.EaseOutQuint));
 			}
 			else if (leftToRight)
 			{
 				Debug.Log("LeftToRight");
 				leftToRight = false;
 				teleportPosition.z = targetPosition.z - 2f;
-				((Component)targetCamera).gameObject.transform.position = teleportPosition;
+				targetCamera.transform.position = teleportPosition;
 				
-				HOTween.To(((Component)targetCamera).gameObject.transform, 1f, new TweenParms().Prop("position", targetPosition).Ease(EaseType.EaseOutQuint));
+				HOTween.To(targetCamera.transform, 1f, new TweenParms().Prop("position", targetPosition).Ease(EaseType.EaseOutQuint));
 			}
 			else
 			{
 				Debug.Log("======");
-				HOTween.To(((Component)targetCamera).gameObject.transform, 1f, new TweenParms().Prop("position", targetPosition).Ease(EaseType.EaseOutQuint));
+				HOTween.To(targetCamera.transform, 1f, new TweenParms().Prop("position", targetPosition).Ease(EaseType.EaseOutQuint));
 			}
 		}
 	}
@@ -324,7 +323,7 @@ public class PlayerSelectionScene : SingletonBehaviour
 	/// </summary>
 	public void OnDrag()
 	{
-		HOTween.Kill(((Component)targetCamera).gameObject.transform);
+		HOTween.Kill(targetCamera.transform);
 		Vector3 currentMousePosition = Input.mousePosition;
 		if (lastDragMousePosition != currentMousePosition)
 		{

@@ -67,6 +67,6 @@ public class TwitterShareButton : MenuElement
 	{
 		// The "points" replacement must be set before Get; the score is floored.
 		Utils.LocalizationUtils.SetReplacementText("points", Mathf.FloorToInt(MainGame.instance.score).ToString());
-			return Utils.LocalizationUtils.Get("Default Twitter Caption"); ;
+		return Utils.LocalizationUtils.Get("Default Twitter Caption");
 	}
 }

@@ -19,7 +19,7 @@ public class alvaraTimerLabel : MonoBehaviour
         {
             try
             {
-                DateTime endTime = Convert.ToDateTime(value);
+                Convert.ToDateTime(value);
                 alvaraTimerLabel.endTime = value;
             }
             catch (Exception)

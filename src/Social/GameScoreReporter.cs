@@ -47,7 +47,7 @@ namespace Social
 			// The dummy header matches the one ReadDummySerializerHeader skips, so the field order
 			// must stay header, score, leaderboard.
 			SerializerUtils.WriteDummySerializerHeader(writer);
-			((System.IO.BinaryWriter)writer).Write(score);
+			writer.Write(score);
 			BinarySaveUtils.WriteDescription(leaderboard, writer);
 		}
 

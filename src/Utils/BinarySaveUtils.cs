@@ -22,11 +22,11 @@ namespace Utils
 		{
 			if (description == null)
 			{
-				writer.Write((int) -1);
+				writer.Write(-1);
 			}
 			else
 			{
-				writer.Write((int) description.id);
+				writer.Write(description.id);
 			}
 		}
 
@@ -38,8 +38,7 @@ namespace Utils
 			int descriptionId = reader.ReadInt32();
 			if (descriptionId != -1)
 			{
-				Description description = DescriptionDatabase.FindDescription(descriptionId);
-				return description;
+				return DescriptionDatabase.FindDescription(descriptionId);
 			}
 			else
 			{
@@ -257,7 +256,7 @@ namespace Utils
 			// have this dummy value - hence this check.
 			if (reader.PeekChar() != -1)
 			{
-				bool dummy = reader.ReadBoolean();
+				reader.ReadBoolean();
 			}
 		}
 
@@ -323,8 +322,7 @@ namespace Utils
 			{
 				WriteCompressedBytes(bytes, outputStream);
 
-				byte[] returnBytes = outputStream.ToArray();
-				return returnBytes;
+				return outputStream.ToArray();
 			}
 		}
 
