@@ -15,10 +15,10 @@ public class AnalyticEventHelper
 	{
 		if (maxBuckets > 0)
 		{
-			int num = bucketSize * maxBuckets;
-			if (value > num)
+			int maxValue = bucketSize * maxBuckets;
+			if (value > maxValue)
 			{
-				return (num + 1) + "+";
+				return (maxValue + 1) + "+";
 			}
 		}
 		// Size 1 returns the exact value.
@@ -26,18 +26,18 @@ public class AnalyticEventHelper
 		{
 			return value.ToString();
 		}
-		int num2 = 0;
-		int num3;
+		int rangeStart = 0;
+		int rangeEnd;
 		if (value == 0)
 		{
-			num3 = bucketSize;
+			rangeEnd = bucketSize;
 		}
 		else
 		{
-			num2 = Mathf.FloorToInt((value - 1) / (float)bucketSize) * bucketSize;
-			num3 = num2 + bucketSize;
-			num2++;
+			rangeStart = Mathf.FloorToInt((value - 1) / (float)bucketSize) * bucketSize;
+			rangeEnd = rangeStart + bucketSize;
+			rangeStart++;
 		}
-		return num2 + "-" + num3;
+		return rangeStart + "-" + rangeEnd;
 	}
 }

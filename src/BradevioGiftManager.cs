@@ -8,8 +8,8 @@ public class BradevioGiftManager : MonoBehaviour
     {
         // Installs the game's gift rules into a new GiftManager; the component then turns off as
         // it has nothing more to do.
-        GiftManager logic = gameObject.AddComponent<GiftManager>();
-        logic.SetLogic(new BradevioGiftLogic());
+        GiftManager giftManager = gameObject.AddComponent<GiftManager>();
+        giftManager.SetLogic(new BradevioGiftLogic());
         
         enabled = false;
     }

@@ -9,16 +9,16 @@ public class CustomizeScreenshotButton : MenuElement {
   
   public void OnClick() {
     // Capture screenshot
-    Camera mainCamera = NGUITools.FindCameraForLayer(MainController.instance.GetUILayer());
+    Camera uiCamera = NGUITools.FindCameraForLayer(MainController.instance.GetUILayer());
     // The UI camera mask is restored right after capture so normal UI rendering resumes.
-    int originalCameraMask = mainCamera.cullingMask;
-    int cameraMask = LayerMask.NameToLayer("Screenshot");
+    int originalCameraMask = uiCamera.cullingMask;
+    int screenshotLayer = LayerMask.NameToLayer("Screenshot");
     // Converts the layer index to a bit mask; for example layer 8 gives 256.
-    mainCamera.cullingMask = 1 << cameraMask;
-    Camera[] cameras = new Camera[2] { Camera.main, mainCamera};
+    uiCamera.cullingMask = 1 << screenshotLayer;
+    Camera[] cameras = new Camera[2] { Camera.main, uiCamera};
     string screenshotPath = MainController.instance.platform.GetScreenshotPath("temp/screenshot.png");
     Capture.CaptureScreenshotToPath(cameras, screenshotPath);
-    mainCamera.cullingMask = originalCameraMask;
+    uiCamera.cullingMask = originalCameraMask;
     
     // Save to devices
     MainController.instance.platform.CopyImageToPhotoAlbum(screenshotPath, "Bradevio");

@@ -35,10 +35,10 @@ public class Description {
 	/// Missing or non-numeric values fall back to defaultInt rather than throwing.
 	/// </summary>
 	public static int ParseIntXmlAttribute(XElement element, string attributeName, int defaultInt = 0) {
-		string str = (string) element.Attribute(attributeName);
-        int v;
-		if (str != null && int.TryParse(str, out v)) {
-			return v;
+		string value = (string) element.Attribute(attributeName);
+        int parsed;
+		if (value != null && int.TryParse(value, out parsed)) {
+			return parsed;
 		}
 		return defaultInt;
 	}
@@ -49,9 +49,9 @@ public class Description {
 	/// locale uses a comma.
 	/// </summary>
 	public static float ParseFloatXmlAttribute(XElement element, string attributeName, float defaultFloat = 0) {
-		string str = (string) element.Attribute(attributeName);
-		if (str != null) {
-			return float.Parse(str, CultureInfo.InvariantCulture);
+		string value = (string) element.Attribute(attributeName);
+		if (value != null) {
+			return float.Parse(value, CultureInfo.InvariantCulture);
 		}
 		return defaultFloat;
 	}
@@ -65,10 +65,10 @@ public class Description {
 	}
 	
 	public static bool ParseBoolXmlAttribute(XElement element, string attributeName, bool defaultBool = false) {
-		string str = (string) element.Attribute(attributeName);
-        bool v;
-		if (str != null && bool.TryParse(str, out v)) {
-			return v;
+		string value = (string) element.Attribute(attributeName);
+        bool parsed;
+		if (value != null && bool.TryParse(value, out parsed)) {
+			return parsed;
 		}
 		return defaultBool;
 	}
@@ -129,11 +129,11 @@ public class Description {
 	/// value rather than an error.
 	/// </summary>
 	public static DateTime ParseDateXmlAttribute(XElement element, string attributeName, DateTime defaultDate = new DateTime()) {
-		string str = (string) element.Attribute(attributeName);
+		string value = (string) element.Attribute(attributeName);
 		
-		if (str != null) {
+		if (value != null) {
 			try {
-				return XmlConvert.ToDateTime(str, XmlDateTimeSerializationMode.Unspecified);
+				return XmlConvert.ToDateTime(value, XmlDateTimeSerializationMode.Unspecified);
 			} catch {
 			}
 		}
@@ -141,15 +141,15 @@ public class Description {
 	}
 	
 	public DateTime ParseDateXmlAttribute(XElement element, string attributeName, string strFormat, DateTime defaultDate = new DateTime()) {
-		string str = (string) element.Attribute(attributeName);
+		string value = (string) element.Attribute(attributeName);
 		
-		if (str != null) {
+		if (value != null) {
 			try {
 				var formatInfo = new DateTimeFormatInfo();
 				formatInfo.ShortDatePattern = strFormat;
 				// The "T" separator and trailing "Z" are stripped so the text parses as a local
 				// date-time with the given short date pattern; any failure returns defaultDate.
-				return Convert.ToDateTime(str.Replace("T", " ").Replace("Z", string.Empty), formatInfo);
+				return Convert.ToDateTime(value.Replace("T", " ").Replace("Z", string.Empty), formatInfo);
 			} catch {
 			}
 		}

@@ -12,10 +12,10 @@ public class DescriptionGroup : Description {
 
 		foreach (XElement childElement in element.Elements()) {
 			if (childElement != null) {
-				Description descr = XmlToTypeMappings.CreateInstanceFromXmlName(childElement.Name.ToString()) as Description;
-				if (descr != null) {
-					descr.InitializeFromXml(childElement);
-					DescriptionDatabase.RegisterDescription(descr);
+				Description description = XmlToTypeMappings.CreateInstanceFromXmlName(childElement.Name.ToString()) as Description;
+				if (description != null) {
+					description.InitializeFromXml(childElement);
+					DescriptionDatabase.RegisterDescription(description);
 				}
 			}
 		}

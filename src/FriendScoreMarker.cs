@@ -38,12 +38,12 @@ public class FriendScoreMarker : MonoBehaviour {
 	/// </summary>
 	public GameUser[] sortedFriends {
 		get {
-			SocialPlatformManager spm = GetSelectedSocialPlatformManager();
-			if (currentSocialPlatformManager != spm) {
+			SocialPlatformManager socialPlatformManager = GetSelectedSocialPlatformManager();
+			if (currentSocialPlatformManager != socialPlatformManager) {
 				_sortedFriends = null;
 			}
 			if (_sortedFriends == null) {
-				currentSocialPlatformManager = spm;
+				currentSocialPlatformManager = socialPlatformManager;
 				List<GameUser> gameUsers = new List<GameUser>(currentSocialPlatformManager.localGameUser.friends);
 				gameUsers.Add(currentSocialPlatformManager.localGameUser);
 				_sortedFriends = gameUsers.ToArray();
@@ -128,13 +128,13 @@ public class FriendScoreMarker : MonoBehaviour {
 			score = MainGame.instance.score;
 		}
 		for (int i = startIndex; i < sortedFriends.Length; i++) {
-			GameUser gu = sortedFriends[i];
-			float highScore = gu.GetHighScore((int)RunningLeaderboardIDs.DISTANCE);
+			GameUser candidate = sortedFriends[i];
+			float highScore = candidate.GetHighScore((int)RunningLeaderboardIDs.DISTANCE);
 			// Only scores of at least 500 and at least 50 above the current run count; example:
 			// score 480 needs a high score of at least 530.
 			if (highScore >= 500 && highScore >= score + 50) {
-				if (includePlayer || gu != currentSocialPlatformManager.localGameUser) {
-					return gu;
+				if (includePlayer || candidate != currentSocialPlatformManager.localGameUser) {
+					return candidate;
 				}
 			}
 		}

@@ -30,20 +30,20 @@ public class GameObjectDatabase
 
 	public GameObject InstantiateGameObject(string name)
 	{
-		GameObject srcGo = this.GetGameObject(name);
-		if(srcGo != null)
+		GameObject prefab = this.GetGameObject(name);
+		if(prefab != null)
 		{
-			return (GameObject)GameObject.Instantiate(srcGo);
+			return (GameObject)GameObject.Instantiate(prefab);
 		}
 		return null;
 	}
 
 	public GameObject InstantiateGameObject(string name, Transform parent)
 	{
-		GameObject srcGo = this.GetGameObject(name);
-		if(srcGo != null)
+		GameObject prefab = this.GetGameObject(name);
+		if(prefab != null)
 		{
-			return GameObjectUtils.InstantiateGameObject(srcGo, parent);
+			return GameObjectUtils.InstantiateGameObject(prefab, parent);
 		}
 		return null;
 	}
@@ -58,19 +58,19 @@ public class GameObjectDatabase
 	/// </summary>
 	public GameObject GetGameObject(string name)
 	{
-		GameObject go = null;
+		GameObject prefab = null;
 
 		// load the prefab into the cached assets collection
-		if (!this.cachedGameObjects.TryGetValue(name, out go))
+		if (!this.cachedGameObjects.TryGetValue(name, out prefab))
 		{
-			go = Resources.Load(name) as GameObject;
-			if(go != null)
+			prefab = Resources.Load(name) as GameObject;
+			if(prefab != null)
 			{
-				this.cachedGameObjects.Add(name, go);
+				this.cachedGameObjects.Add(name, prefab);
 			}
 		}
 
-		return go;
+		return prefab;
 
 	}
 
@@ -79,10 +79,10 @@ public class GameObjectDatabase
 	/// </summary>
 	public void UnloadGameObject(string name)
 	{
-		GameObject go = null;
+		GameObject prefab = null;
 
 		// remove the prefab from the cached prefabs collection
-		if (this.cachedGameObjects.TryGetValue(name, out go))
+		if (this.cachedGameObjects.TryGetValue(name, out prefab))
 		{
 			this.cachedGameObjects.Remove(name);
 		}

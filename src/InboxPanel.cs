@@ -100,10 +100,10 @@ public class InboxPanel : MenuElement
             AddRequestEntry(request);
         }
         
-        Vector3 newgridPosition = gridOriginalPosition;
+        Vector3 gridPosition = gridOriginalPosition;
         // Centers the reward row. Example: 3 entries with cellWidth 100 shift it left by 100.
-        newgridPosition.x -= ((rewardEntryGrid.transform.childCount - 1) * rewardEntryGrid.cellWidth) / 2;
-        rewardEntryGrid.transform.localPosition = newgridPosition;
+        gridPosition.x -= ((rewardEntryGrid.transform.childCount - 1) * rewardEntryGrid.cellWidth) / 2;
+        rewardEntryGrid.transform.localPosition = gridPosition;
         
         SetButtons(combinedRewards.Count, combinedRequests.Count);
         ResetPosition();

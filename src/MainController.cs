@@ -120,43 +120,42 @@ public class MainController : MonoBehaviour {
                                             || descriptionXml.name == "appScore"
                                        ) ) {
                 string xmlStr = null;
-                string REALPATH = string.Empty ;
                 string iapFileName = "iaps.xml";
-                string adcsFileName = "merchandisingslots.xml";
+                string merchandisingSlotsFileName = "merchandisingslots.xml";
                 string appScoreFileName = "appScore.xml";
                 // The COMMON package type reads files prefixed with "COMMON", e.g.
                 // "COMMONiaps.xml".
                 if (AlvaraHelper.packgaeType == "COMMON")
                 {
                     iapFileName = "COMMON" + iapFileName;
-                    adcsFileName = "COMMON" + adcsFileName;
+                    merchandisingSlotsFileName = "COMMON" + merchandisingSlotsFileName;
                     appScoreFileName = "COMMON" + appScoreFileName;
                 }
 
-                REALPATH = AlvaraHelper.getFilePath("Resources/downloads/" + iapFileName);
+                string iapFilePath = AlvaraHelper.getFilePath("Resources/downloads/" + iapFileName);
 
-                string REALPATH2 = AlvaraHelper.getFilePath("Resources/downloads/" + adcsFileName);
-                string REALPATH3 = AlvaraHelper.getFilePath("Resources/downloads/" + appScoreFileName);
+                string merchandisingSlotsFilePath = AlvaraHelper.getFilePath("Resources/downloads/" + merchandisingSlotsFileName);
+                string appScoreFilePath = AlvaraHelper.getFilePath("Resources/downloads/" + appScoreFileName);
             
                 if (descriptionXml.name == "iaps")
                 {
-                    if (File.Exists(REALPATH))
+                    if (File.Exists(iapFilePath))
                     {
-                        xmlStr = File.ReadAllText(REALPATH);
+                        xmlStr = File.ReadAllText(iapFilePath);
                     }
                 }
                 else if (descriptionXml.name == "merchandisingslots")
                 {
-                    if (File.Exists(REALPATH2))
+                    if (File.Exists(merchandisingSlotsFilePath))
                     {
-                        xmlStr = File.ReadAllText(REALPATH2);
+                        xmlStr = File.ReadAllText(merchandisingSlotsFilePath);
                     }
                 }
                 else if (descriptionXml.name == "appScore")
                 {
-                    if (File.Exists(REALPATH3))
+                    if (File.Exists(appScoreFilePath))
                     {
-                        xmlStr = File.ReadAllText(REALPATH3);
+                        xmlStr = File.ReadAllText(appScoreFilePath);
                     }
                 }
                 if (xmlStr != null)
@@ -228,14 +227,14 @@ public class MainController : MonoBehaviour {
 
         //此判定 是给主场景幸运转盘 添加的 全局数据判定
         //-------------------
-        DateTime LastCreateLuckyTime = Prefs.GetDateTime("LastCreateLuckyTime", new DateTime());
+        DateTime lastCreateLuckyTime = Prefs.GetDateTime("LastCreateLuckyTime", new DateTime());
 
-        if (LastCreateLuckyTime == new DateTime())//用户第一次安装游戏，首次进入
+        if (lastCreateLuckyTime == new DateTime())//用户第一次安装游戏，首次进入
         {
             Prefs.SetValue("LastCreateLuckyTime", DateTime.Now);
             Prefs.SetValue("freeLuckyLunpan", 1);
         }
-        else if (LastCreateLuckyTime.AddHours(6.0f) <= DateTime.Now 
+        else if (lastCreateLuckyTime.AddHours(6) <= DateTime.Now 
                         && Prefs.GetInt("freeLuckyLunpan", 0) == 0) //若在第一次关闭游戏6小时后 进入游戏
         {
             Prefs.SetValue("freeLuckyLunpan", 1);
@@ -458,7 +457,6 @@ public class MainController : MonoBehaviour {
 	}
 
 	private void ClearTempDirectory(bool recreate) {
-        var str = Application.persistentDataPath + "/temp/";
-        platform.DeleteDirectory(str, recreate);
+        platform.DeleteDirectory(Application.persistentDataPath + "/temp/", recreate);
 	}
 }

@@ -31,18 +31,18 @@ public class PhotoLayoutPanel : MonoBehaviour
 		Utils.GameObjectUtils.SetLayerRecursively(penguin.transform, penguinContainer.gameObject.layer);
         penguin.animation.Play("SelectionPenguinRun");
         // Next(1,5) gives 1 to 4, so one of four localized share texts is picked.
-        System.Random rd = new System.Random();
-        int num = rd.Next(1,5);
-        AlvaraHelper.ShareContent = Utils.LocalizationUtils.Get("ShareToFriendsNewScore" + num.ToString());
+        System.Random random = new System.Random();
+        int captionIndex = random.Next(1,5);
+        AlvaraHelper.ShareContent = Utils.LocalizationUtils.Get("ShareToFriendsNewScore" + captionIndex.ToString());
 
 	}
 	
 	void AddHelper(SupportCharacterDescription helperDescription)
 	{
-	    GameObject penguin = Utils.GameObjectUtils.InstantiateGameObject(helperDescription.selectionPrefab, helperContainer);
+	    GameObject helper = Utils.GameObjectUtils.InstantiateGameObject(helperDescription.selectionPrefab, helperContainer);
 		// Helpers are shrunk to fit the photo; x and y differ, so the model is not scaled evenly.
-		penguin.transform.localScale = new Vector3(0.4f,0.6f,1.0f);
-		Utils.GameObjectUtils.SetLayerRecursively(penguin.transform, helperContainer.gameObject.layer);
+		helper.transform.localScale = new Vector3(0.4f,0.6f,1.0f);
+		Utils.GameObjectUtils.SetLayerRecursively(helper.transform, helperContainer.gameObject.layer);
 	}
 	
 	void OnDisable()

@@ -11,9 +11,9 @@ public class WeCharButtonClick : MonoBehaviour
 	private IEnumerator share()
 	{
 		yield return new WaitForSeconds(.1f);
-		System.Random ra = new System.Random();  
-		int n= ra.Next(1,5);  
-		AlvaraHelper.ShareContent = Utils.LocalizationUtils.Get("ShareToFriendsNewScore"+n);
+		System.Random random = new System.Random();  
+		int captionIndex = random.Next(1,5);  
+		AlvaraHelper.ShareContent = Utils.LocalizationUtils.Get("ShareToFriendsNewScore"+captionIndex);
 		AlvaraHelper.CaptureScreen ();
 		AlvaraHelper.U3dShareToFriendsWeiXin ();
 	}

@@ -37,10 +37,10 @@ public class alvaraTimerLabel : MonoBehaviour
         UILabel label = widget as UILabel;
         DateTime endTime = Convert.ToDateTime(alvaraTimerLabel.endTime);
         DateTime nowTime = DateTime.Now;
-        TimeSpan timeDur = endTime.Subtract(nowTime);
-        if (timeDur.TotalSeconds > 0)
+        TimeSpan timeLeft = endTime.Subtract(nowTime);
+        if (timeLeft.TotalSeconds > 0)
         {
-            label.text = "还剩" + timeDur.Days + "天" + timeDur.Hours + "小时" + timeDur.Minutes + "分" + timeDur.Seconds + "秒";
+            label.text = "还剩" + timeLeft.Days + "天" + timeLeft.Hours + "小时" + timeLeft.Minutes + "分" + timeLeft.Seconds + "秒";
         }
         else
         {

@@ -14,8 +14,8 @@ public class weiboShareMenu : MonoBehaviour
 	{
 		if (gameover)
 		{
-			System.Random rm = new System.Random ();
-			int caption = rm.Next (1, 5);
+			System.Random random = new System.Random ();
+			int caption = random.Next (1, 5);
 			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + caption);
 			AlvaraHelper.CaptureScreen ();
 			AlvaraHelper.ShowShareMenu ();

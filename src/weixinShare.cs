@@ -13,8 +13,8 @@ public class weixinShare : MonoBehaviour
 	void OnClick()
 	{
 		if (gameover) {
-			System.Random rm = new System.Random ();
-			int caption = rm.Next (1, 5);
+			System.Random random = new System.Random ();
+			int caption = random.Next (1, 5);
 			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + caption);
 			AlvaraHelper.CaptureScreen ();
 			GameEventManager.instance.NotifyGameoverShare ();

@@ -24,14 +24,14 @@ namespace Utils
 		/// </summary>
 		public static GameObject InstantiateGameObject(GameObject prefab, Transform parent)
 		{
-			GameObject go = (GameObject)Object.Instantiate(prefab);
+			GameObject clone = (GameObject)Object.Instantiate(prefab);
 			Transform prefabTransform = prefab.transform;
-			Transform goTransform = go.transform;
-			goTransform.parent = parent;
-			goTransform.localPosition = prefabTransform.localPosition;
-			goTransform.localRotation = prefabTransform.localRotation;
-			goTransform.localScale = prefabTransform.localScale;
-			return go;
+			Transform cloneTransform = clone.transform;
+			cloneTransform.parent = parent;
+			cloneTransform.localPosition = prefabTransform.localPosition;
+			cloneTransform.localRotation = prefabTransform.localRotation;
+			cloneTransform.localScale = prefabTransform.localScale;
+			return clone;
 		}
 
 		/// <summary>

@@ -71,9 +71,9 @@ namespace Assets.Scripts.menu.gameover
             Utils.LocalizationUtils.SetTempReplacementText("name",roleName);
             titleLabel.text = Utils.LocalizationUtils.Get("NameUnlocked");
 
-            string Txt = Utils.LocalizationUtils.Get("ShareToFriendsUnlockBradevio");
+            string shareTemplate = Utils.LocalizationUtils.Get("ShareToFriendsUnlockBradevio");
             // "$" in the share template is replaced by the character name plus "!".
-            AlvaraHelper.ShareContent = Txt.Replace("$",roleName+"!");
+            AlvaraHelper.ShareContent = shareTemplate.Replace("$",roleName+"!");
         }
 
         /// <summary>
@@ -98,8 +98,8 @@ namespace Assets.Scripts.menu.gameover
             string unlockTip = Utils.LocalizationUtils.Get(unlockDescription.fullUnlockTip);
             
             titleLabel.text = unlockTip;
-            string Txt = Utils.LocalizationUtils.Get("ShareToFriendsUnlockBradevio");
-            AlvaraHelper.ShareContent = Txt.Replace("$", Utils.LocalizationUtils.Get("UnlockedAllBradevio") + '!');
+            string shareTemplate = Utils.LocalizationUtils.Get("ShareToFriendsUnlockBradevio");
+            AlvaraHelper.ShareContent = shareTemplate.Replace("$", Utils.LocalizationUtils.Get("UnlockedAllBradevio") + '!');
 
         }
 
@@ -117,11 +117,11 @@ namespace Assets.Scripts.menu.gameover
             supportCharacter.description.CreateIcon(helperContainer);
 
             string content = string.Empty;
-            PenguinLevelDescription description = supportCharacter.GetCurrentLevelDescription();
-            foreach (StatUpgradeDescription desc in description.statUpgrades)
+            PenguinLevelDescription levelDescription = supportCharacter.GetCurrentLevelDescription();
+            foreach (StatUpgradeDescription statUpgrade in levelDescription.statUpgrades)
             {
-                string nameText = Utils.LocalizationUtils.Get(desc.name);
-                string upgradeText = desc.GetUpgradeText();
+                string nameText = Utils.LocalizationUtils.Get(statUpgrade.name);
+                string upgradeText = statUpgrade.GetUpgradeText();
                 // Both replacements are set again on each pass, before Get, so every line uses its
                 // own stat.
                 Utils.LocalizationUtils.SetTempReplacementText("upgrade", upgradeText);
@@ -136,12 +136,12 @@ namespace Assets.Scripts.menu.gameover
             titleLabe2.text = Utils.LocalizationUtils.Get("LevelAmount");
             titleLabe3.text = content;
         	
-            System.Random rd = new System.Random();
+            System.Random random = new System.Random();
             // Next(1,4) gives 1 to 3, so one of three helper share texts is picked.
-            int num = rd.Next(1,4);
-            string txt = Utils.LocalizationUtils.Get("ShareToFriendsUnlockHelper"+num.ToString());
+            int templateIndex = random.Next(1,4);
+            string shareTemplate = Utils.LocalizationUtils.Get("ShareToFriendsUnlockHelper"+templateIndex.ToString());
             // Uses the localized helper name already written to the title label.
-            AlvaraHelper.ShareContent = txt.Replace("$",titleLabel.text);
+            AlvaraHelper.ShareContent = shareTemplate.Replace("$",titleLabel.text);
         }
 
         void OnDisable()
