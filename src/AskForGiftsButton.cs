@@ -9,6 +9,6 @@ public class AskForGiftsButton : MenuElement
 	{
 		// Asks for item 40001, the same item SendRequestsPanel suggests recipients for; this menu
 		// is passed to return to.
-		Menus.instance.sendRequestsMenu.Show(40001, menuBase);
+		Menus.instance.sendRequestsMenu.Show(ItemMiscIDs.ANY_GIFT, menuBase);
 	}
 }

@@ -50,12 +50,12 @@ public class Console : MonoBehaviour
 		GUI.Box(new Rect(10, 10, 400, 200), string.Empty);
 		
 		// Content height grows 22 px per line, so 200 lines give 4400 px to scroll.
-		scrollPosition = GUI.BeginScrollView(new Rect(10, 10, 400, 200), scrollPosition, new Rect(0, 0, 400, textBuffer.Count * TEXT_LABEL_SPACING));
+		scrollPosition = GUI.BeginScrollView(new Rect(10, 10, 400, 200), scrollPosition, new Rect(0, 0, TEXT_LABEL_WIDTH, textBuffer.Count * TEXT_LABEL_SPACING));
 		
 		float scrollY = 0;
 		
 		for(int i = 0; i < textBuffer.Count; i++){
-			GUI.Label(new Rect(0, scrollY, 400, 20), textBuffer[i]);
+			GUI.Label(new Rect(0, scrollY, TEXT_LABEL_WIDTH, TEXT_LABEL_HEIGHT), textBuffer[i]);
 			
 			scrollY += TEXT_LABEL_SPACING;
 		}

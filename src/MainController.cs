@@ -310,7 +310,7 @@ public class MainController : MonoBehaviour {
 		
 		if (localPlayer != null) {
 			// Item 60015 is the one checked to set the coin doubler flag.
-			haveCoinDoubler = localPlayer.FindItem(60015) != null;
+			haveCoinDoubler = localPlayer.FindItem((int)ConsumableItemIDs.COIN_DOUBLER) != null;
 		}
 	}
 	

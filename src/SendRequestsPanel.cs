@@ -89,7 +89,7 @@ public class SendRequestsPanel : MenuElement
         // History is updated so today's sent gifts are excluded from suggestions.
         MainController.instance.localPlayer.giftHistory.Update(DateTimeManager.instance.Now);
         // Up to 20 app users and 30 non-app users, suggested for item 40001 whatever itemId is.
-        List<GameUser> suggestedFriends = GiftManager.instance.GetSuggestedRecipients(40001, AMOUNT_APP_USERS, AMOUNT_NON_APP_USERS);
+        List<GameUser> suggestedFriends = GiftManager.instance.GetSuggestedRecipients(ItemMiscIDs.ANY_GIFT, AMOUNT_APP_USERS, AMOUNT_NON_APP_USERS);
             
         friendEntries = new List<SelectFriendEntry>();
         int itemCounter = 0;
