@@ -607,87 +607,87 @@ public class GameEventManager : Utils.SingletonBehaviour
 
     public void NotifyDoubleCash(string message)
     {
-        AlvaraHelper.U3dEventStatistics("购买首充翻倍的用户：" + message );
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_DOUBLE_CASH + message );
     }
 
     public void NotifyRestoreItem(string message)
     {   
-        AlvaraHelper.U3dEventStatistics("恢复已购买的道具：" + message);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_RESTORE_ITEM + message);
     }
 
     public void NotifyControlButtonClickCount(string message)
     {   
-        AlvaraHelper.U3dEventStatistics("切换操作模式按钮点击次数：" + message);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_CONTROL_BUTTON_CLICK_COUNT + message);
     }
 
     public void NotifyControlButtonShow()
     {     
-        AlvaraHelper.U3dEventStatistics("游戏结束后玩家为重力感应操作模式");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_CONTROL_BUTTON_SHOW);
     }
 
     public void NotifyControlButtonHidden()
     {     
-        AlvaraHelper.U3dEventStatistics("游戏结束后玩家为虚拟按键操作模式");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_CONTROL_BUTTON_HIDEN);
     }
 
     public void NotifyNewPlayerClose()
     {
-        AlvaraHelper.U3dEventStatistics("点击取消新手引导 ");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_NEW_PLAYER_CLOSE);
     }
 
     public void NotifyNewPlayerDone()
     {
-        AlvaraHelper.U3dEventStatistics("完成新手引导 ");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_NEW_PLAYER_DONE);
     }
 
     public void NotifySeeMovieGetLife()
     {
-        AlvaraHelper.U3dEventStatistics("看视复活");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_SEE_MOVIE_GET_LIFE);
     }
 
     public void NotifySeeMovieGetDiamond(string message)
     {
-        AlvaraHelper.U3dEventStatistics("看视频取得：" + message);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_SEE_MOVIE_GET_DIAMOND + message);
     }
 
     public void NotifyCodeChange()
     {
-        AlvaraHelper.U3dEventStatistics("兑换码领取");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_CODE_EXCHANGE);
     }
 
     public void NotifyCodeChangeSuccess(string message)
     {
-        AlvaraHelper.U3dEventStatistics("兑换码领取成功：" + message);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_CODE_EXCHANGE_SUCCESS + message);
     }
 
     public void NotifyPopPayBeforeGame()
     {
-        AlvaraHelper.U3dEventStatistics("开始游戏弹窗购买");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_POP_PAY_BEFORE_GAME);
     }
 
     public void NotifyPopPayEndGame()
     {
-        AlvaraHelper.U3dEventStatistics("结束游戏弹窗购买");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_POP_PAY_END_GAME);
     }
 
     public void NotifyPopCloseBeforeGame()
     {
-        AlvaraHelper.U3dEventStatistics("开始游戏弹窗关闭");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_POP_CLOSE_BEFORE_GAME);
     }
 
     public void NotifyPopCloseEndGame()
     {
-        AlvaraHelper.U3dEventStatistics("结束游戏弹窗关闭");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_POP_CLOSE_END_GAME);
     }
 
     public void NotifyPopBeforeGame()
     {
-        AlvaraHelper.U3dEventStatistics("开始游戏弹窗");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_POP_BEFORE_GAME);
     }
 
     public void NotifyPopEndGame()
     {
-        AlvaraHelper.U3dEventStatistics("结束游戏弹窗");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_POP_END_GAME);
     }
 
     public void NotifyNoMoney()
@@ -697,67 +697,67 @@ public class GameEventManager : Utils.SingletonBehaviour
 
     public void NotifyDoubleCoinInShop()
     {
-        AlvaraHelper.U3dEventStatistics("从商城中购买双倍金币");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_PAY_DOUBLE_COIN_FORM_SHOP);
     }
 
     public void NotifyOverFlowPackage()
     {
-        AlvaraHelper.U3dEventStatistics("从商城中购买超值优惠礼包");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_PAY_OVERFLOW_PACKAGE_FORM_SHOP);
     }
 
     public void NotifyNewPlayerPackage()
     {
-        AlvaraHelper.U3dEventStatistics("从商城中购买新手包");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_PAY_NEW_PLAYER_PACKAGE_FORM_SHOP);
     }
 
     public void NotifyDoubleCoinInGame()
     {
-        AlvaraHelper.U3dEventStatistics("游戏中购买双倍金币");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_DOUBLE_COIN_IN_GAME);
     }
 
     public void NotifyDoubleCoinGameOver()
     {
-        AlvaraHelper.U3dEventStatistics("游戏结束购买双倍道具金币:");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_DOUBLE_COIN_GAMEOVER);
     }
 
     public void NotifyPayNewPlayerPackage()
     {
-        AlvaraHelper.U3dEventStatistics("点击购买新手礼包图标");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_PAY_NEW_PLAYER_PACKAGE);
     }
 
     public void NotifyGetHelperFirst()
     {
-        AlvaraHelper.U3dEventStatistics("首次招唤小帮手");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GET_HELPER_FIRST);
     }
 
     public void NotifyGetHelperCount(string count)
     {
-        AlvaraHelper.U3dEventStatistics("召唤小帮手次数" + count);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GET_HELPER_COUNT + count);
     }
 
     public void NotifyGetHelperShare()
     {
-        AlvaraHelper.U3dEventStatistics("召唤小帮手成功后分享");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GET_HELPER_SHARE);
     }
 
     public void NotifyUnlockRoleShare()
     {
-        AlvaraHelper.U3dEventStatistics("解锁人物分享:");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_UNLOCK_ROSE);
     }
 
     public void NotifyWeiBoShareSuccess()
     {
-        AlvaraHelper.U3dEventStatistics("微博分享成功:");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_WEIBO_SHARE_SUCCESS);
     }
 
     public void NotifySelectHelper(string name)
     {
-        AlvaraHelper.U3dEventStatistics("选择装备小帮手:"+name);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_SELECT_HELPER+name);
     }
 
     public void NotifyGotoHelperHome()
     {
-        AlvaraHelper.U3dEventStatistics("点击进入招唤小帮手界面");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GOTO_HELPER_FROM_HOME);
     }
 
     private void NotifyExchangeCoinsFromShop(string coins)
@@ -771,7 +771,7 @@ public class GameEventManager : Utils.SingletonBehaviour
     /// </summary>
     public void NotifyPaySuccess(string productname)
     {
-        AlvaraHelper.U3dEventStatistics(AlvaraHelper.payPosition + "购买：" + productname);
+        AlvaraHelper.U3dEventStatistics(AlvaraHelper.payPosition + AlvaraConstants.EVENT_PAY + productname);
         AlvaraHelper.payPosition = string.Empty;
     }
 
@@ -793,91 +793,91 @@ public class GameEventManager : Utils.SingletonBehaviour
 
     public void NotifyLevelUpUser()
     {
-        AlvaraHelper.U3dEventStatistics("EVENT_LVEVL_UP_USER");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LVEVL_UP_USER);
     }
 
     public void NotifyUsePowerBradevio()
     {
-        AlvaraHelper.U3dEventStatistics("EVENT_BUY_FIRE_ARROW");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_FIRE_ARROW);
     }
 
     public void NotifyFireArrow()
     {
-        AlvaraHelper.U3dEventStatistics("EVENT_BUY_FIRE_ARROW");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_FIRE_ARROW);
     }
 
     public void NotifyRebirthOncemore()
     {
-        AlvaraHelper.U3dEventStatistics("EVENT_BUY_REBIRTH_ONCEMORE");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_REBIRTH_ONCEMORE);
     }
 
     public void NotifyWithoutFootprintsSnow()
     {
-        AlvaraHelper.U3dEventStatistics("EVENT_BUY_WITHOUT_FOOTPRINTS_SNOW");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_WITHOUT_FOOTPRINTS_SNOW);
     }
 
     public void NotifyDoubleCoinStartGame()
     {
-        AlvaraHelper.U3dEventStatistics("从准备开始游戏前购买双倍金币");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_PAY_DOUBLE_COIN_FORM_HOME);
     }
 
     //-----------重生小帮手统计事件
     public void NotifyUseRebirthHelperCount(string count)
     {
-        AlvaraHelper.U3dEventStatistics("游戏中使用重生小伙伴次数" + count);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_USE_REBIRTH_HLPER_COUNT + count);
     }
 
     public void NotifyHelperRebirth10()
     {
-        AlvaraHelper.U3dEventStatistics("购买重生小伙伴10");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_HLPER_REBIRTH_10);
     }
 
     public void NotifyHelperRebirth125()
     {
-        AlvaraHelper.U3dEventStatistics("购买重生小伙伴50");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_BUY_HLPER_REBIRTH_125);
     }
 
     public void NotifyAutoRebirth()
     {
-        AlvaraHelper.U3dEventStatistics("死亡后自动复活");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_AUTO_REBIRTH);
     }
 
     public void NotifyAutoRebirthCancel()
     {
-        AlvaraHelper.U3dEventStatistics("死亡后取消自动复活");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_AUTO_REBIRTH_CANCEL);
     }
     //-----------重生小帮手统计事件
 
 
     public void NotifyBackHome()
     {
-        AlvaraHelper.U3dEventStatistics("结算界面返回首页");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GAMEOVER_BACK_HOME);
     }
 
     public void NotifyAgain()
     {
-        AlvaraHelper.U3dEventStatistics("再来一局");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GAMEOVER_AGAIN);
     }
 
 
     public void NotifyGotoHelperGameover()
     {
-        AlvaraHelper.U3dEventStatistics("游戏结算界面点击召唤小帮手");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GOTO_HELPER_GAMEOVER);
     }
 
     public void NotifyGameoverShare()
     {
-        AlvaraHelper.U3dEventStatistics("游戏结算界面分享分数");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GAMEOVER_SHARE);
     }
 
     public void NotifyGameoverShop()
     {
-        AlvaraHelper.U3dEventStatistics("游戏结算界面点击商城");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GOTO_SHOP_GAMEOVER);
     }
 
     public void NotifyPlusShop()
     {
-        AlvaraHelper.U3dEventStatistics("点击金币右边加号");
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_GOTO_SHOP_PLUS);
     }
 
     /// <summary>
@@ -887,61 +887,61 @@ public class GameEventManager : Utils.SingletonBehaviour
     /// </summary>
     private string getEventDistance(int distance)
     {
-        string strSplit = string.Empty;
+        string eventName = string.Empty;
         if (distance >= 100 && distance < 200) 
         {
-            strSplit = ("奔跑至100公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_100;
         } 
         else if (distance >= 200 && distance < 500) 
         {
-            strSplit = ("奔跑至200公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_200;
         } 
         else if (distance >= 500 && distance < 800) 
         {
-            strSplit = ("奔跑至500公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_500;
         } 
         else if (distance >= 800 && distance < 1000) 
         {
-            strSplit = ("奔跑至800公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_800;
         } 
         else if (distance >= 1000 && distance < 1500) 
         {
-            strSplit = ("奔跑至1000公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_1000;
         } 
         else if (distance >= 1500 && distance < 2000) 
         {
-            strSplit = ("奔跑至1500公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_1500;
         } 
         else if (distance >= 2000 && distance < 2500) 
         {
-            strSplit = ("奔跑至2000公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_2000;
         } 
         else if (distance >= 2500 && distance < 3000) 
         {
-            strSplit = ("奔跑至2500公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_2500;
         } 
         else if (distance >= 3000 && distance < 4000) 
         {
-            strSplit = ("奔跑至3000公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_3000;
         } 
         else if (distance >= 4000 && distance < 5000) 
         {
-            strSplit = ("奔跑至4000公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_4000;
         }
         else if (distance >= 5000 && distance < 6000)
         {
-            strSplit= ("奔跑至5000公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_5000;
         }
         else if(distance == 6000)
         {
-            strSplit = ("奔跑至6000公尺");
+            eventName = AlvaraConstants.EVENT_DISTANCE_6000;
         }
         else if (distance > 6000)
         {
-            strSplit = ("奔跑至6000公尺以上（无上限）");
+            eventName = AlvaraConstants.EVENT_DISTANCE_6000UP;
         }
 
-        return strSplit;
+        return eventName;
     }
 
     /// <summary>
@@ -951,53 +951,53 @@ public class GameEventManager : Utils.SingletonBehaviour
     /// </summary>
     private string getEventCoins(int coins)
     {
-        string strSplit = string.Empty;
+        string eventName = string.Empty;
         if (coins >= 100 && coins < 200) 
         {
-            strSplit =("单局游戏金币获得100");
+            eventName = AlvaraConstants.EVENT_COINS_100;
         } 
         else if (coins >= 200 && coins < 300) 
         {
-            strSplit =("单局游戏金币获得200");
+            eventName = AlvaraConstants.EVENT_COINS_200;
         } 
         else if (coins >= 300 && coins < 400) 
         {
-            strSplit =("单局游戏金币获得300");
+            eventName = AlvaraConstants.EVENT_COINS_300;
         } 
         else if (coins >= 400 && coins < 500) 
         {
-            strSplit =("单局游戏金币获得400");
+            eventName = AlvaraConstants.EVENT_COINS_400;
         } 
         else if (coins >= 500 && coins < 600) 
         {
-            strSplit =("单局游戏金币获得500");
+            eventName = AlvaraConstants.EVENT_COINS_500;
         } 
         else if (coins >= 600 && coins < 700) 
         {
-            strSplit = ("单局游戏金币获得600");
+            eventName = AlvaraConstants.EVENT_COINS_600;
         } 
         else if (coins >= 700 && coins < 800) 
         {
-            strSplit =("单局游戏金币获得700");
+            eventName = AlvaraConstants.EVENT_COINS_700;
         } 
         else if (coins >= 800 && coins < 900) 
         {
-            strSplit = ("单局游戏金币获得800");
+            eventName = AlvaraConstants.EVENT_COINS_800;
         } 
         else if (coins >= 900 && coins < 1000) 
         {
-            strSplit = ("单局游戏金币获得900");
+            eventName = AlvaraConstants.EVENT_COINS_900;
         }
         else if (coins == 1000)
         {
-            strSplit = ("单局游戏金币获得1000");
+            eventName = AlvaraConstants.EVENT_COINS_1000;
         }
         else if (coins > 1000)
         {
-            strSplit = ("单局游戏金币获得1000以上（无上限）");
+            eventName = AlvaraConstants.EVENT_COINS_1000UP;
         }
 
-        return strSplit;
+        return eventName;
     }
 
 }
