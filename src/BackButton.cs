@@ -11,7 +11,7 @@ public class BackButton : MenuElement {
 	public void OnClick () {
 		OnConfirmed(true);
 
-		AlvaraHelper.U3dEventStatistics("选择跳过新手引导");
+		AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_DONE_NEWPLAYER_BUTTON);
 	}
 
 	private IEnumerator CompleteTutorial() {

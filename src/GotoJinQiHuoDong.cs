@@ -15,7 +15,7 @@ public class GotoJinQiHuoDong : MenuElement {
     {
         if (Menus.instance.xingyunLunPanpopup != null)
         {            
-            AlvaraHelper.U3dEventStatistics("点击转盘按钮");
+            AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_BUTTON);
 
             MenuBase oldActiveMenu = null;
             // The previous menu is passed to Activate so it can be returned to; it stays null

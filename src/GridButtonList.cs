@@ -24,7 +24,7 @@ public class GridButtonList : MonoBehaviour
         System.Collections.Generic.List<appScoreDescription> appScore = DescriptionDatabase.FindDescriptions<appScoreDescription>();
         for (int i = 0; i < appScore.Count; i++)
         {
-            if (appScore[i].packageName == "SNB")
+            if (appScore[i].packageName == AlvaraConstants.BUTTON_SNB)
             {
                 if (SinaButton != null)
                 {
@@ -38,7 +38,7 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == "RAB")
+            else if (appScore[i].packageName == AlvaraConstants.BUTTON_RAB)
             {
                 if (RateAppButton != null)
                 {
@@ -52,7 +52,7 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == "ZPB")
+            else if (appScore[i].packageName == AlvaraConstants.BUTTON_ZPB)
             {
                 if (AlvaraButton != null)
                 {
@@ -66,7 +66,7 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == "PRO")
+            else if (appScore[i].packageName == AlvaraConstants.BUTTON_Promo)
             {
                 if (PromoButton != null)
                 {
@@ -80,7 +80,7 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == "MOVIE")
+            else if (appScore[i].packageName == AlvaraConstants.BUTTON_Movie)
             {
                 if (MovieButton != null)
                 {

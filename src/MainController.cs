@@ -227,17 +227,17 @@ public class MainController : MonoBehaviour {
 
         //此判定 是给主场景幸运转盘 添加的 全局数据判定
         //-------------------
-        DateTime lastCreateLuckyTime = Prefs.GetDateTime("LastCreateLuckyTime", new DateTime());
+        DateTime lastCreateLuckyTime = Prefs.GetDateTime(AlvaraConstants.LastCreateLuckyTime, new DateTime());
 
         if (lastCreateLuckyTime == new DateTime())//用户第一次安装游戏，首次进入
         {
-            Prefs.SetValue("LastCreateLuckyTime", DateTime.Now);
-            Prefs.SetValue("freeLuckyLunpan", 1);
+            Prefs.SetValue(AlvaraConstants.LastCreateLuckyTime, DateTime.Now);
+            Prefs.SetValue(AlvaraConstants.FreeLuckyLunpan, 1);
         }
         else if (lastCreateLuckyTime.AddHours(6) <= DateTime.Now 
-                        && Prefs.GetInt("freeLuckyLunpan", 0) == 0) //若在第一次关闭游戏6小时后 进入游戏
+                        && Prefs.GetInt(AlvaraConstants.FreeLuckyLunpan, 0) == 0) //若在第一次关闭游戏6小时后 进入游戏
         {
-            Prefs.SetValue("freeLuckyLunpan", 1);
+            Prefs.SetValue(AlvaraConstants.FreeLuckyLunpan, 1);
         }
         //-------------------
 		if (AlvaraHelper.packgaeType == "CT")

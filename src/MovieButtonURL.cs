@@ -20,6 +20,6 @@ public class MovieButtonURL : MonoBehaviour
 
 	public void refreshLable()
 	{
-		uilable.text = string.Format(Utils.LocalizationUtils.Get("GoToMovie"),Prefs.GetInt("MOVIECOUNT",0).ToString());
+		uilable.text = string.Format(Utils.LocalizationUtils.Get("GoToMovie"),Prefs.GetInt(AlvaraConstants.MOVIE_COUNT,0).ToString());
 	}
 }

@@ -73,7 +73,7 @@ namespace Assets.Scripts.menu.gameover
 
             string shareTemplate = Utils.LocalizationUtils.Get("ShareToFriendsUnlockBradevio");
             // "$" in the share template is replaced by the character name plus "!".
-            AlvaraHelper.ShareContent = shareTemplate.Replace("$",roleName+"!");
+            AlvaraHelper.ShareContent = shareTemplate.Replace(AlvaraConstants.REPLACESTR,roleName+"!");
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Assets.Scripts.menu.gameover
             
             titleLabel.text = unlockTip;
             string shareTemplate = Utils.LocalizationUtils.Get("ShareToFriendsUnlockBradevio");
-            AlvaraHelper.ShareContent = shareTemplate.Replace("$", Utils.LocalizationUtils.Get("UnlockedAllBradevio") + '!');
+            AlvaraHelper.ShareContent = shareTemplate.Replace(AlvaraConstants.REPLACESTR, Utils.LocalizationUtils.Get("UnlockedAllBradevio") + '!');
 
         }
 
@@ -141,7 +141,7 @@ namespace Assets.Scripts.menu.gameover
             int templateIndex = random.Next(1,4);
             string shareTemplate = Utils.LocalizationUtils.Get("ShareToFriendsUnlockHelper"+templateIndex.ToString());
             // Uses the localized helper name already written to the title label.
-            AlvaraHelper.ShareContent = shareTemplate.Replace("$",titleLabel.text);
+            AlvaraHelper.ShareContent = shareTemplate.Replace(AlvaraConstants.REPLACESTR,titleLabel.text);
         }
 
         void OnDisable()
