@@ -49,8 +49,8 @@ public class FeedPostMenu : MenuElement
             }
         }
         
-		string message = Utils.LocalizationUtils.Get(penguinDescription.name);
-		Utils.LocalizationUtils.SetTempReplacementText("name",message);
+		string penguinName = Utils.LocalizationUtils.Get(penguinDescription.name);
+		Utils.LocalizationUtils.SetTempReplacementText("name",penguinName);
         titleLabel.text = Utils.LocalizationUtils.Get("NameUnlocked");
         
         menuBase.Activate();

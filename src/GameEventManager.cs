@@ -781,14 +781,14 @@ public class GameEventManager : Utils.SingletonBehaviour
     /// </summary>
     public void NotifyUnlockRoles(string name)
     {
-        string eventname = Utils.LocalizationUtils.Get(name);
-        AlvaraHelper.U3dEventStatistics(eventname);
+        string eventName = Utils.LocalizationUtils.Get(name);
+        AlvaraHelper.U3dEventStatistics(eventName);
     }
 
     public void NotifyLevelUpRoles(string name, string level)
     {
-        string eventname = Utils.LocalizationUtils.Get(name);
-        AlvaraHelper.U3dEventStatistics(eventname + ":" + level);
+        string eventName = Utils.LocalizationUtils.Get(name);
+        AlvaraHelper.U3dEventStatistics(eventName + ":" + level);
     }
 
     public void NotifyLevelUpUser()

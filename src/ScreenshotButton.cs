@@ -42,7 +42,7 @@ public class ScreenshotButton : MenuElement
         // The capture runs on MainGame so it continues even if this button is destroyed during it.
         yield return MainGame.instance.StartCoroutine(gameOverMenu.CaptureScreenShotFile());
 
-        //the gameo over menu has ben destroyed because we navigated to the share menu
+        //the game over menu has been destroyed because we navigated to the share menu
         if (gameOverMenu != null)
         {
             // Re-enabled, with its click sound, only while the game over menu still exists.

@@ -19,12 +19,12 @@ namespace Utils
 
 		public GameObject BorrowGameObject(string name)
 		{
-			return (GameObject)BorrowObject(name);
+			return BorrowObject(name);
 		}
 		
 		public GameObject BorrowGameObject(GameObject srcGameObject)
 		{
-			return (GameObject)BorrowObject(srcGameObject);
+			return BorrowObject(srcGameObject);
 		}
 
 		/// <summary>
