@@ -49,8 +49,8 @@ public class FeedPostMenu : MenuElement
             }
         }
         
-		string message = Utils.LocalizationUtils.Get(penguinDescription.name);
-		Utils.LocalizationUtils.SetTempReplacementText("name",message);
+		string penguinName = Utils.LocalizationUtils.Get(penguinDescription.name);
+		Utils.LocalizationUtils.SetTempReplacementText("name",penguinName);
         titleLabel.text = Utils.LocalizationUtils.Get("NameUnlocked");
         
         menuBase.Activate();
@@ -69,8 +69,7 @@ public class FeedPostMenu : MenuElement
                 Utils.GameObjectUtils.SetLayerRecursively(iconInstance, MainController.instance.GetUILayer());
             }
         }
-		string message = Utils.LocalizationUtils.Get(unlockDescription.fullUnlockTip);
-		titleLabel.text = message;
+		titleLabel.text = Utils.LocalizationUtils.Get(unlockDescription.fullUnlockTip);
 		
 		menuBase.Activate();
 	}

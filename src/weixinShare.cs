@@ -13,8 +13,8 @@ public class weixinShare : MonoBehaviour
 	void OnClick()
 	{
 		if (gameover) {
-			System.Random rm = new System.Random ();
-			int caption = rm.Next (1, 5);
+			System.Random random = new System.Random ();
+			int caption = random.Next (1, 5);
 			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + caption);
 			AlvaraHelper.CaptureScreen ();
 			GameEventManager.instance.NotifyGameoverShare ();
@@ -24,7 +24,7 @@ public class weixinShare : MonoBehaviour
 			
 			if(buyRoles)
 			{
-				GameEventManager.instance.NotifyUnlockRoseShare();
+				GameEventManager.instance.NotifyUnlockRoleShare();
 			}
 			else if(buyHelper)
 			{
@@ -43,7 +43,7 @@ public class weixinShare : MonoBehaviour
 	public IEnumerator RenderScreenshot()
 	{
 		Menus.instance.PhotoLayoutSahrePanel.SetActive (true);
-		yield return StartCoroutine(Menus.instance.PhotoLayoutSahrePanel.GetComponent<PhotoLayoutSharePanel> ().LoadSence ());
+		yield return StartCoroutine(Menus.instance.PhotoLayoutSahrePanel.GetComponent<PhotoLayoutSharePanel> ().LoadScene ());
 		yield return new WaitForSeconds (0.1f);
 		AlvaraHelper.PhotoLayoutCaptureScreen ();
 		Menus.instance.PhotoLayoutSahrePanel.SetActive (false);
