@@ -57,7 +57,7 @@ public class AchievementGiftButton : MonoBehaviour
     void OnEnable()
     {
         // On the first load of the CT package the popup is not opened automatically.
-        if (AlvaraHelper.packgaeType == "CT" && AlvaraHelper.firstLoading)
+        if (AlvaraHelper.packageType == "CT" && AlvaraHelper.firstLoading)
         {
             return;
         }

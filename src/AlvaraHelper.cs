@@ -37,8 +37,8 @@ public class AlvaraHelper : MonoBehaviour
     public static string VersionName = "版本 1.0.0";
     public static string DeviceIMEI = "EC852FCF1CE21";
     public static string NoticeState = "0";
-    public static string packgaeType = "MM";
-    public static string packgaeName = "MM";
+    public static string packageType = "MM";
+    public static string packageName = "MM";
     public static string channelID = "zy000";
     public static bool getPackageState = false;
     public static bool ShowOtherLogOut =false;
@@ -557,20 +557,20 @@ public class AlvaraHelper : MonoBehaviour
     {
         Android_IOSPlugin("U3dgetPackageType");
     }
-    public void U3dgetPackageTypeCallBack(string strpackgaeTypeName)
+    public void U3dgetPackageTypeCallBack(string packageTypeAndName)
     {
-        Debug.Log("AlvaraHelper.U3dgetPackageTypeCallBack!" + strpackgaeTypeName);
-        string[] types = strpackgaeTypeName.Split('|');
-        packgaeType = types[0];
+        Debug.Log("AlvaraHelper.U3dgetPackageTypeCallBack!" + packageTypeAndName);
+        string[] types = packageTypeAndName.Split('|');
+        packageType = types[0];
         if (types.Length == 2)
         {
-            packgaeName = types[1];
+            packageName = types[1];
             channelID = types[1];
         }
         else {
-            packgaeName = types[0];
+            packageName = types[0];
         }
-        if (packgaeType == "CM")
+        if (packageType == "CM")
         {
             U3dgetMusic();
         }

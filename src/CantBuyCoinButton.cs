@@ -58,7 +58,7 @@ public class CantBuyCoinButton : IAPShopEntry
 
         if (coinIAPDescription.skuId == "PAY_OVERFLOW_PACKAGE")
         {
-            if (AlvaraHelper.packgaeType == "CT")
+            if (AlvaraHelper.packageType == "CT")
             {
                 packageSprite.spriteName = "package_full_ct";
             }

@@ -7,7 +7,7 @@ public class GotoAppScoreURL : GotoURLButton
 		List<appScoreDescription> appScoreDes = DescriptionDatabase.FindDescriptions<appScoreDescription>();
 		for(int i = 0 ; i < appScoreDes.Count ; i++)
 		{
-			if(appScoreDes[i].packageName == AlvaraHelper.packgaeName)
+			if(appScoreDes[i].packageName == AlvaraHelper.packageName)
 			{
 				url = appScoreDes[i].appScoreUrl;
 			}

@@ -11,7 +11,7 @@ public class GotoCTURL : GotoURLButton
 	
 	private void OnEnable()
 	{
-		if(AlvaraHelper.packgaeType.Equals("CT"))
+		if(AlvaraHelper.packageType.Equals("CT"))
 		{
 			CTbutton.SetActive(true);
 		}else

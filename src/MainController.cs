@@ -126,7 +126,7 @@ public class MainController : MonoBehaviour {
                 string appScoreFileName = "appScore.xml";
                 // The COMMON package type reads files prefixed with "COMMON", e.g.
                 // "COMMONiaps.xml".
-                if (AlvaraHelper.packgaeType == "COMMON")
+                if (AlvaraHelper.packageType == "COMMON")
                 {
                     iapFileName = "COMMON" + iapFileName;
                     adcsFileName = "COMMON" + adcsFileName;
@@ -241,7 +241,7 @@ public class MainController : MonoBehaviour {
             Prefs.SetValue("freeLuckyLunpan", 1);
         }
         //-------------------
-		if (AlvaraHelper.packgaeType == "CT")
+		if (AlvaraHelper.packageType == "CT")
 		{
 			AlvaraHelper.firstLoading = Prefs.GetBool("FIRSTLOADING", true);
         }

@@ -55,7 +55,7 @@ public class NetWork : MonoBehaviour
 	
 	IEnumerator DownloadThread(string strName)
 	{
-		if (AlvaraHelper.packgaeType == "COMMON") {
+		if (AlvaraHelper.packageType == "COMMON") {
 			strName = "COMMON" + strName;
 		}
 		string FolderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
@@ -136,7 +136,7 @@ public class NetWork : MonoBehaviour
 	bool needDownLoad(string filePath)
 	{
 		
-		if (AlvaraHelper.packgaeType == "COMMON") {
+		if (AlvaraHelper.packageType == "COMMON") {
 			filePath = "COMMON" + filePath;
 		}
 		string FolderPath = AlvaraHelper.getFilePath ("Resources/downloads/");

@@ -1,13 +1,13 @@
 public class SupportCharacterUnlockedPopupSelectButton : MenuElement {
     /// <summary>
     /// Equips the helper from the enclosing SupportCharacterPopup, which must exist above this
-    /// button. With iHelpSpriteCount below 1, "CT" closes the begin panel and other packgaeType
+    /// button. With iHelpSpriteCount below 1, "CT" closes the begin panel and other packageType
     /// values open HelpSpritePopup. Otherwise the begin panel is closed.
     /// </summary>
     void OnClick() {
         // 购买小帮手之后直接装备
         if (MainController.instance.localPlayer.iHelpSpriteCount < 1) {
-            if (AlvaraHelper.packgaeType == "CT") {
+            if (AlvaraHelper.packageType == "CT") {
                 if(Menus.instance.beginPanel != null && Menus.instance.beginPanel.gameObject.activeSelf){//关闭开始界面
                     Menus.instance.beginPanel.gameObject.SetActive(false);
                 }

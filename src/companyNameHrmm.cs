@@ -5,11 +5,11 @@ public class companyNameHrmm : MonoBehaviour
 	public UILabel companyName;
 	void OnEnable()
 	{
-		if (AlvaraHelper.packgaeType.Equals ("MM")) {
+		if (AlvaraHelper.packageType.Equals ("MM")) {
 			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2_hrmm");
-		} else if (AlvaraHelper.packgaeType.Equals ("CM")) {
+		} else if (AlvaraHelper.packageType.Equals ("CM")) {
 			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2_wecm");
-		} else if (AlvaraHelper.packgaeType.Equals ("COMMON")) {
+		} else if (AlvaraHelper.packageType.Equals ("COMMON")) {
 			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2_wecm");
 		} else {
 			companyName.text = LocalizationUtils.Get ("aboutAlvaraContent2");

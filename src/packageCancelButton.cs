@@ -8,7 +8,7 @@ public class packageCancelButton : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		if (AlvaraHelper.packgaeType == "CT") 
+		if (AlvaraHelper.packageType == "CT") 
 		{
 			ct.SetActive(true);
 			common.SetActive(false);

@@ -33,7 +33,7 @@ public abstract class GameTest : IDisposable
 			foreach (FieldInfo cache in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.Name.StartsWith("_")))
 				cache.SetValue(null, null);
 		Prefs.Reset();
-		AlvaraHelper.packgaeType = "MM";
+		AlvaraHelper.packageType = "MM";
 		GameObjectDatabase.instance.UnloadAll();
 	}
 

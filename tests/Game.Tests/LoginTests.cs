@@ -36,7 +36,7 @@ public class BackKeyTests : GameTest
 	public void BackKeyAsksToQuitOrLogsOut(string package, bool logsOut) {
 		StartGame();
 		Run("frames 2");
-		AlvaraHelper.packgaeType = package;
+		AlvaraHelper.packageType = package;
 		Run(PenguinSelectionTests.Scene);
 		Run("new UI/Quit MenuBase GeneralConfirmMenu", "new UI/Quit/Label UILabel", "set UI/Quit GeneralConfirmMenu.label @UI/Quit/Label:UILabel",
 			"set UI Menus.generalConfirmMenu @UI/Quit:GeneralConfirmMenu", "call UI/Quit MenuBase.Deactivate", "frames 1", "key Escape", "frames 1");

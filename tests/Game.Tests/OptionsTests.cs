@@ -92,7 +92,7 @@ public class OptionsTests : GameTest
 	public void AboutLabelsFollowThePackage(string package, string company, bool mmTitle) {
 		StartGame();
 		Run("frames 2");
-		AlvaraHelper.packgaeType = package;
+		AlvaraHelper.packageType = package;
 		Run("new UI/Hidden MenuBase", "call UI/Hidden MenuBase.Deactivate", "new UI/Hidden/About/Title", "new UI/Hidden/About/Ct",
 			"new UI/Hidden/About/Common", "new UI/Hidden/About/Company UILabel", "new UI/Hidden/About companyNameHrmm titlescreenHrmm packageCancelButton", "set UI/Hidden/About companyNameHrmm.companyName @UI/Hidden/About/Company:UILabel",
 			"set UI/Hidden/About titlescreenHrmm.titleScreen_hrmm @UI/Hidden/About/Title", "set UI/Hidden/About packageCancelButton.ct @UI/Hidden/About/Ct",

@@ -120,7 +120,7 @@ public class StartTests : GameTest
 		string folder = Path.Combine(dataPath, "Resources", "downloads");
 		Directory.CreateDirectory(folder);
 		File.WriteAllText(Path.Combine(folder, prefix + "iaps.xml"), "<descriptions/>");
-		AlvaraHelper.packgaeType = packageType;
+		AlvaraHelper.packageType = packageType;
 
 		StartGame();
 		Assert.Equal(replaced, DescriptionDatabase.FindDescription(150005) == null);

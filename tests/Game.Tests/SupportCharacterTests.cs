@@ -134,7 +134,7 @@ public class SupportCharacterTests : GameTest
 	public void HelperIsSelectedAndDeselected(int charges, string package, bool chargesPopup) {
 		player.AddItems(Helper(180002), 2);
 		player.iHelpSpriteCount = charges;
-		AlvaraHelper.packgaeType = package;
+		AlvaraHelper.packageType = package;
 		OpenHelperMenu();
 		Run("click UI/Helpers/Grid/01", "frames 1");
 		Assert.True(Find("Chosen").activeSelf);
