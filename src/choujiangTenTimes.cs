@@ -8,13 +8,13 @@ using System.Collections.Generic;
 public class choujiangTenTimes : MenuElement {
     List<float> angle;
     private string[] rewards;
-    private TweenRotation tr;
+    private TweenRotation baseTween;
     UILabel freeCount;
     private TweenRotation mNowTween;
 
     void Start() {
         angle = new List<float>();
-        tr = Menus.instance.LunPan.GetComponent<TweenRotation>();
+        baseTween = Menus.instance.LunPan.GetComponent<TweenRotation>();
     }
 
     /// <summary>
@@ -40,15 +40,15 @@ public class choujiangTenTimes : MenuElement {
 
             // A new tween is added for each spin. The one fetched in Start supplies only the start
             // angle, and this one is destroyed in DesTween through mNowTween.
-            TweenRotation tr = Menus.instance.LunPan.AddComponent<TweenRotation>();
-            tr.from = new Vector3(0, 0, this.tr.transform.localEulerAngles.z);
+            TweenRotation spin = Menus.instance.LunPan.AddComponent<TweenRotation>();
+            spin.from = new Vector3(0, 0, baseTween.transform.localEulerAngles.z);
             // 3600 degrees is ten full turns, so the wheel stops where it began whatever the ten
             // draws were.
-            tr.to = new Vector3(0, 0, 360 * 10);
-            tr.duration = 4;
-            tr.onFinished = OnFinished;
-            tr.Play(true);
-            mNowTween = tr;
+            spin.to = new Vector3(0, 0, 360 * 10);
+            spin.duration = 4;
+            spin.onFinished = OnFinished;
+            spin.Play(true);
+            mNowTween = spin;
             if (Menus.instance.xingyunLunPanpopup.superlunpanSound != null)
                 Utils.AudioUtils.PlayOneShot(Menus.instance.xingyunLunPanpopup.superlunpanSound, AudioChannelType.Building);
         }
@@ -137,12 +137,12 @@ public class choujiangTenTimes : MenuElement {
                 // The looping tween is created only once and reused by later spins.
                 if (Menus.instance.xingyunLunPanpopup.loopRotation == null)
                 {
-                    TweenRotation tr = Menus.instance.LunPan.AddComponent<TweenRotation>();
-                    tr.from = new Vector3(0, 0, 0);
-                    tr.to = new Vector3(0, 0, 360);
-                    tr.duration = 0.3f;
-                    tr.style = UITweener.Style.Loop;
-                    Menus.instance.xingyunLunPanpopup.loopRotation = tr;
+                    TweenRotation loop = Menus.instance.LunPan.AddComponent<TweenRotation>();
+                    loop.from = new Vector3(0, 0, 0);
+                    loop.to = new Vector3(0, 0, 360);
+                    loop.duration = 0.3f;
+                    loop.style = UITweener.Style.Loop;
+                    Menus.instance.xingyunLunPanpopup.loopRotation = loop;
                 }
                 Menus.instance.xingyunLunPanpopup.loopRotation.Play(true);
 
@@ -171,10 +171,10 @@ public class choujiangTenTimes : MenuElement {
             clone.transform.localScale = new Vector3(1, 1, 0);
             clone.transform.parent = Menus.instance.alert.objContainer.transform;
 
-            foreach (Transform icon_child in clone.transform)
+            foreach (Transform child in clone.transform)
             {
-                icon_child.localPosition = new Vector3(0, 0, 0);
-                icon_child.localRotation = Quaternion.identity;
+                child.localPosition = new Vector3(0, 0, 0);
+                child.localRotation = Quaternion.identity;
             }
         }
 
@@ -182,7 +182,7 @@ public class choujiangTenTimes : MenuElement {
         anchor.relativeOffset.x = -0.3f;
         anchor.relativeOffset.y = 0.4f;
 
-        UIGrid iconcontainer = Menus.instance.alert.objContainer.GetComponent<UIGrid>();
-        iconcontainer.repositionNow = true;
+        UIGrid grid = Menus.instance.alert.objContainer.GetComponent<UIGrid>();
+        grid.repositionNow = true;
     }
 }

@@ -20,7 +20,7 @@ public class choujiangonce : MenuElement {
     /// whether the player can play lucky lunpan for free
     /// </summary>
     public UILabel labFree;
-    TimeSpan respotime;
+    TimeSpan timeLeft;
 
 
     void Start() {
@@ -28,7 +28,7 @@ public class choujiangonce : MenuElement {
             FindChild("nextTime").GetComponent<UILabel>();
         freeCount = transform.FindChild("countLabel").gameObject.GetComponent<UILabel>();
         lastlucky = Prefs.GetDateTime("LastCreateLuckyTime");
-        respotime = new TimeSpan();
+        timeLeft = new TimeSpan();
     }
 
     /// <summary>
@@ -36,24 +36,24 @@ public class choujiangonce : MenuElement {
     /// </summary>
     void Update() {
         //倒计时
-        int num = Prefs.GetInt("freeLuckyLunpan", 0);//免费转盘次数
+        int freeSpins = Prefs.GetInt("freeLuckyLunpan", 0);//免费转盘次数
         // The countdown is shown only while no free spin is left and the six-hour window is still
         // running.
-        if (lastlucky.AddHours((double)6) >= DateTime.Now && num <= 0)
+        if (lastlucky.AddHours(6) >= DateTime.Now && freeSpins <= 0)
         {
-            respotime = (TimeSpan)(lastlucky.AddHours((double)6) - DateTime.Now);
+            timeLeft = lastlucky.AddHours(6) - DateTime.Now;
             //时 分 秒
-            nextTime.text = string.Format("{0}:{1}:{2}", respotime.Hours, respotime.Minutes, respotime.Seconds);
+            nextTime.text = string.Format("{0}:{1}:{2}", timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
         }
         else
         {
             nextTime.text = "00:00:00";
         }
 
-        if (num > 0)
+        if (freeSpins > 0)
         {
             labFree.text = LocalizationUtils.Get("Free");
-            freeCount.text = num.ToString();
+            freeCount.text = freeSpins.ToString();
         }
         else
         {
@@ -64,7 +64,7 @@ public class choujiangonce : MenuElement {
 
         // Once six hours have passed, the timestamp resets and the counter is set to 1 only when
         // it is 0, so free spins never pile up beyond one.
-        if (lastlucky.AddHours((double)6) <= DateTime.Now)
+        if (lastlucky.AddHours(6) <= DateTime.Now)
         {
             Prefs.SetValue("LastCreateLuckyTime", DateTime.Now);
             Debug.Log(lastlucky.ToString());
@@ -80,32 +80,32 @@ public class choujiangonce : MenuElement {
     public void OnClick() {
         if (Input.touchCount > 1)
             return;
-        int num = Prefs.GetInt("freeLuckyLunpan", 0);
-        if (num > 0)
+        int freeSpins = Prefs.GetInt("freeLuckyLunpan", 0);
+        if (freeSpins > 0)
         {
             Menus.instance.xingyunLunPanpopup.GetComponent<BoxCollider>().center = new Vector3(0f, 0f, -10f);
-            num--;
+            freeSpins--;
             AlvaraHelper.U3dEventStatistics("免费玩转盘");
-            Prefs.SetValue("freeLuckyLunpan", num);
+            Prefs.SetValue("freeLuckyLunpan", freeSpins);
             // A free spin restarts the six-hour timer; a paid spin leaves it unchanged.
             Prefs.SetValue("LastCreateLuckyTime", DateTime.Now);
             lastlucky = Prefs.GetDateTime("LastCreateLuckyTime");
 
             angle = AlvaraHelper.instance.Luckydraw();
 
-            TweenRotation tr = Menus.instance.LunPan.GetComponent<TweenRotation>();
+            TweenRotation baseTween = Menus.instance.LunPan.GetComponent<TweenRotation>();
 
-            TweenRotation tr1 = Menus.instance.LunPan.AddComponent<TweenRotation>();
-            tr1.from = new Vector3(0, 0, tr.transform.localEulerAngles.z);
+            TweenRotation spin = Menus.instance.LunPan.AddComponent<TweenRotation>();
+            spin.from = new Vector3(0, 0, baseTween.transform.localEulerAngles.z);
             // 3600 / 5 is integer 720, so the wheel turns two extra full turns past the drawn
             // angle over 5 s.
-            tr1.to = new Vector3(0, 0, angle + 3600 / 5);
-            tr1.duration = 5;
-            tr1.onFinished = OnFinished;
+            spin.to = new Vector3(0, 0, angle + 3600 / 5);
+            spin.duration = 5;
+            spin.onFinished = OnFinished;
             // The easing curve is copied from the base tween so the new spin moves the same way.
-            tr1.animationCurve = tr.animationCurve;
-            tr1.Play(true);
-            mNowTween = tr1;
+            spin.animationCurve = baseTween.animationCurve;
+            spin.Play(true);
+            mNowTween = spin;
 
             if (Menus.instance.xingyunLunPanpopup.lunpanRun != null)
                 Utils.AudioUtils.PlayOneShot(Menus.instance.xingyunLunPanpopup.lunpanRun, AudioChannelType.UI_Menu);
@@ -117,17 +117,17 @@ public class choujiangonce : MenuElement {
             MainController.instance.localPlayer.AddCoins(-1000);
 
             angle = AlvaraHelper.instance.Luckydraw();
-            TweenRotation tr = Menus.instance.LunPan.GetComponent<TweenRotation>();
+            TweenRotation baseTween = Menus.instance.LunPan.GetComponent<TweenRotation>();
 
-            TweenRotation tr1 = Menus.instance.LunPan.AddComponent<TweenRotation>();
-            tr1.from = new Vector3(0, 0, tr.transform.localEulerAngles.z);
+            TweenRotation spin = Menus.instance.LunPan.AddComponent<TweenRotation>();
+            spin.from = new Vector3(0, 0, baseTween.transform.localEulerAngles.z);
             // 3600 / 2 is 1800, which is five extra turns over 3 s.
-            tr1.to = new Vector3(0, 0, angle + 3600 / 2);
-            tr1.duration = 3;
-            tr1.onFinished = OnFinished;
-            tr1.animationCurve = tr.animationCurve;
-            tr1.Play(true);
-            mNowTween = tr1;
+            spin.to = new Vector3(0, 0, angle + 3600 / 2);
+            spin.duration = 3;
+            spin.onFinished = OnFinished;
+            spin.animationCurve = baseTween.animationCurve;
+            spin.Play(true);
+            mNowTween = spin;
 
             if (Menus.instance.xingyunLunPanpopup.lunpanRun != null)
                 Utils.AudioUtils.PlayOneShot(Menus.instance.xingyunLunPanpopup.lunpanRun, AudioChannelType.UI_Menu);
@@ -215,24 +215,24 @@ public class choujiangonce : MenuElement {
     private void SetIconLucky(string icon)
     {
         GameObjectUtils.DestroyAllChildren(Menus.instance.alert.objContainer.transform);
-        GameObject icongold = Menus.instance.LunPan.transform.FindChild(icon).gameObject;
+        GameObject wheelIcon = Menus.instance.LunPan.transform.FindChild(icon).gameObject;
 
-        GameObject clone = GameObjectUtils.InstantiateGameObject(icongold, Menus.instance.alert.objContainer.transform);
+        GameObject clone = GameObjectUtils.InstantiateGameObject(wheelIcon, Menus.instance.alert.objContainer.transform);
         // A single icon is offset by 50,50 and doubled in size, unlike the ten-spin layout.
         clone.transform.localPosition = new Vector3(50, 50, -3);
         clone.transform.rotation = Quaternion.identity;
         clone.transform.localScale = new Vector3(2, 2, 0);
         clone.transform.parent = Menus.instance.alert.objContainer.transform;
 
-        foreach (Transform iconic in clone.transform)
+        foreach (Transform child in clone.transform)
         {
-            iconic.localRotation = Quaternion.identity;
+            child.localRotation = Quaternion.identity;
         }
 
         UIAnchor anchor = Menus.instance.alert.objContainer.GetComponent<UIAnchor>();
         anchor.relativeOffset.x = 0;
         anchor.relativeOffset.y = 0;
-        UIGrid iconcontainer = Menus.instance.alert.objContainer.GetComponent<UIGrid>();
-        iconcontainer.repositionNow = true;
+        UIGrid grid = Menus.instance.alert.objContainer.GetComponent<UIGrid>();
+        grid.repositionNow = true;
     }
 }
