@@ -231,9 +231,7 @@ public class AlvaraHelper : MonoBehaviour
     #region Functions	
     public static string getFilePath(string filename)
     {
-        string filePath = string.Empty;
-        filePath = Application.persistentDataPath + "/" + filename;
-        return filePath;
+        return Application.persistentDataPath + "/" + filename;
     }
 
     #endregion
@@ -629,7 +627,7 @@ public class AlvaraHelper : MonoBehaviour
     public void U3dClaimPromocodeCallBack(string code)
     {
         ClaimPromocodeButton claim = new ClaimPromocodeButton();
-        claim.ParseResposeSDK(code);
+        claim.ParseResponseSDK(code);
     }
     #endregion
 
@@ -666,7 +664,6 @@ public class AlvaraHelper : MonoBehaviour
     #region 免费抽奖
     public float Luckydraw()
     {
-		float angle = 0.0f;
 		int y = 0;
 		Debug.Log("y"+y);
         int x = UnityEngine.Random.Range (1, 1000);
@@ -674,144 +671,136 @@ public class AlvaraHelper : MonoBehaviour
         if (x == 1)
         {
             Debug.Log("实物");
-            angle = 0;
-            return angle;
+            return 0;
         }
         if (x > 15 && x <= 115)
         {
-            angle = 45;
-            return angle;
+            return 45;
         }
         if (x > 315 && x <= 324)
         {
-            angle = 90;
-            return angle;
+            return 90;
         }
         if (x > 10 && x <= 15)
         {
-            angle = 135;
-            return angle;
+            return 135;
         }
         if (x > 624 && x <= 999)
         {
-            angle = 180;
-            return angle;
+            return 180;
         }
         if (x > 324 && x <= 624)
         {
-            angle = 225;
-            return angle;
+            return 225;
         }
         if (x > 115 && x <= 315)
         {
-            angle = 270;
-            return angle;
+            return 270;
         }
         if (x > 1 && x <= 10)
         {
-            angle = 315;
-            return angle;
+            return 315;
         }
         return 0;
     }
     public string CheckAngle(float angle)
     {
-        string roteTo = string.Empty;
+        string reward = string.Empty;
         if (angle == 0)
         {
-			roteTo = "choujiang";
+			reward = "choujiang";
         }
         else if (angle == 45)
         {
             MainController.instance.localPlayer.AddCoins(1500);
-			roteTo = "1500icons";
+			reward = "1500icons";
         }
         else if (angle == 90)
         {
             MainController.instance.localPlayer.AddCoins(20000);
-			roteTo = "20000icons";
+			reward = "20000icons";
         }
         else if (angle == 135)
         {
             MainController.instance.localPlayer.AddCash(50);
-			roteTo = "50zuan";
+			reward = "50zuan";
         }
         else if (angle == 180)
         {
             AddItem(60005, 2);
-			roteTo ="TXWH";
+			reward ="TXWH";
         }
         else if (angle == 225)
         {
             AddItem(60011, 2);
-			roteTo ="rock2";
+			reward ="rock2";
         }
         else if (angle == 270)
         {
-			roteTo = "ZJZL";
+			reward = "ZJZL";
         }
         else if (angle == 315)
         {
             MainController.instance.localPlayer.AddCash(20);
-			roteTo ="20zuan";
+			reward ="20zuan";
         }
 
-        return roteTo;
+        return reward;
     }
 
 	public string[] CheckAngle(List<float>angle)
 	{
-		string[] roteTo = new string[angle.Count];
+		string[] rewards = new string[angle.Count];
 		for (int i=0; i < angle.Count; i++) {
-			roteTo[i]=string.Empty;
+			rewards[i]=string.Empty;
 			if (angle[i] == 0)
 			{
-				roteTo[i] = "choujiang";
+				rewards[i] = "choujiang";
 			}
 			else if (angle[i] == 45)
 			{
 				MainController.instance.localPlayer.AddCoins(1500);
-				roteTo[i] = "1500icons";
+				rewards[i] = "1500icons";
 			}
 			else if (angle[i] == 90)
 			{
 				MainController.instance.localPlayer.AddCoins(20000);
-				roteTo[i] = "20000icons";
+				rewards[i] = "20000icons";
 			}
 			else if (angle[i] == 135)
 			{
 				MainController.instance.localPlayer.AddCash(50);
-				roteTo[i] = "50zuan";
+				rewards[i] = "50zuan";
 			}
 			else if (angle[i] == 180)
 			{
 				AddItem(60005, 2);
-				roteTo[i] ="TXWH";
+				rewards[i] ="TXWH";
 			}
 			else if (angle[i] == 225)
 			{
 				AddItem(60011, 2);
-				roteTo[i] ="rock2";
+				rewards[i] ="rock2";
 			}
 			else if (angle[i] == 270)
 			{
-				roteTo[i] = "ZJZL";
+				rewards[i] = "ZJZL";
 			}
 			else if (angle[i] == 315)
 			{
 				MainController.instance.localPlayer.AddCash(20);
-				roteTo[i] ="20zuan";
+				rewards[i] ="20zuan";
 			}
 			
 			
 		}
-		return roteTo;
+		return rewards;
 	}
-    public void AddItem(int id, int detaValue)
+    public void AddItem(int id, int deltaValue)
     {
 
         PowerupDescription description = DescriptionDatabase.FindDescription(id) as PowerupDescription;
-        BaseItem baseitem = description.CreateItem();
+        BaseItem newItem = description.CreateItem();
         int count = 0;
         //获取玩家身上的糖果数量
         BaseItem item = MainController.instance.localPlayer.FindItem(description);
@@ -821,9 +810,9 @@ public class AlvaraHelper : MonoBehaviour
             MainController.instance.localPlayer.RemoveItem(item);
         }
         //添加上一个包裹中糖果的数量
-        baseitem.stackable.count = count + detaValue;
+        newItem.stackable.count = count + deltaValue;
         //重新添加物品
-        MainController.instance.localPlayer.AddItem(baseitem);
+        MainController.instance.localPlayer.AddItem(newItem);
     }
     #endregion
     static Queue<string> logs = new Queue<string>();
@@ -837,25 +826,25 @@ public class AlvaraHelper : MonoBehaviour
         if (logs.Count > 35)
             logs.Dequeue();
 
-        string S = string.Empty;
+        string shown = string.Empty;
 
         for (int i = 0; i < logs.Count; i++)
         {
             string s = logs.ToArray()[i];
             while (s.Length > 80)
             {
-                S += "\n" + i + " " + s.Substring(0, 80);
+                shown += "\n" + i + " " + s.Substring(0, 80);
                 s = s.Substring(80, s.Length - 80);
             }
-            S += "\n" + i + " " + s;
+            shown += "\n" + i + " " + s;
         }
 
 
         GameObject go = GameObject.Find("Debug Text2");
         if (go != null)
         {
-            GUIText t = go.GetComponentsInChildren<GUIText>()[0];
-            t.text = S;
+            GUIText label = go.GetComponentsInChildren<GUIText>()[0];
+            label.text = shown;
 
         }
     }

@@ -132,7 +132,7 @@ public class ClaimPromocodeButton : MenuElement
 		
 		
 	}
-	public void ParseResposeSDK(string response)
+	public void ParseResponseSDK(string response)
 	{
 		ParseResponse(response);
 	}
