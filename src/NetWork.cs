@@ -58,8 +58,8 @@ public class NetWork : MonoBehaviour
 		if (AlvaraHelper.packageType == "COMMON") {
 			strName = "COMMON" + strName;
 		}
-		string FolderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
-		string	filePath = FolderPath + strName;
+		string folderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
+		string	filePath = folderPath + strName;
 		float oldTime = Time.time;
 		string strPath = URL + strName;
 		WWW www = new WWW (strPath);
@@ -67,10 +67,10 @@ public class NetWork : MonoBehaviour
 		float curTime = Time.time;
 		if (curTime - oldTime < maxloadtime)
 		{
-			if (!System.IO.Directory.Exists(FolderPath))
+			if (!System.IO.Directory.Exists(folderPath))
 			{
-				System.IO.Directory.CreateDirectory(FolderPath);
-				Debug.Log( "CompleteWrite folder: " + FolderPath);
+				System.IO.Directory.CreateDirectory(folderPath);
+				Debug.Log( "CompleteWrite folder: " + folderPath);
 			}
 			if (www.error != null)
 			{
@@ -100,19 +100,19 @@ public class NetWork : MonoBehaviour
 		}
 	}
 
-	void readandwrite(byte[] bf, string filePath,string filename)
+	void readandwrite(byte[] bytes, string filePath,string filename)
 	{
 		try
 		{
 			
-			System.IO.FileStream bWrite = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
-			UtilBinaryWriter binWriter = new UtilBinaryWriter(bWrite);
+			System.IO.FileStream fileStream = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
+			UtilBinaryWriter binWriter = new UtilBinaryWriter(fileStream);
 			
-			binWriter.Write(bf);
+			binWriter.Write(bytes);
 			
 			binWriter.Flush();
 			binWriter.Close();
-			bWrite.Close();
+			fileStream.Close();
 			if (filename == "merchandisingslots.xml" || filename == "merchandisingslots_IOS.xml") 
 			{
 				downloadMerchandisingslots = true;
@@ -139,14 +139,14 @@ public class NetWork : MonoBehaviour
 		if (AlvaraHelper.packageType == "COMMON") {
 			filePath = "COMMON" + filePath;
 		}
-		string FolderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
-		string versionLoad = string.Empty;
-		string fullPath = FolderPath + filePath;
+		string folderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
+		string savedText = string.Empty;
+		string fullPath = folderPath + filePath;
 		if (System.IO.File.Exists (fullPath)) {
-			versionLoad = System.IO.File.ReadAllText(fullPath);
+			savedText = System.IO.File.ReadAllText(fullPath);
 			
-			string[] textinfo = versionLoad.Split(new char[] { '#' });
-			if (textinfo.Length > 2 && textinfo [1] == version) {
+			string[] parts = savedText.Split(new char[] { '#' });
+			if (parts.Length > 2 && parts [1] == version) {
 				return false;
 			}
 			
