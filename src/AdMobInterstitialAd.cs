@@ -20,23 +20,23 @@ public class AdMobInterstitialAd : InterstitialAd
 
 	public override void Remove()
 	{
-		RemoverPreloadListeners();
+		RemovePreloadListeners();
 	}
 
-	private void RemoverPreloadListeners()
+	private void RemovePreloadListeners()
 	{
 	}
 
 	private void OnInterstitialReceivedAdEvent()
 	{
 		// Listeners are removed before reporting, so the preload result is delivered once.
-		RemoverPreloadListeners();
+		RemovePreloadListeners();
 		OnPreloadComplete(true);
 	}
 
 	private void OnInterstitialFailedToReceiveAdEvent(string message)
 	{
-		RemoverPreloadListeners();
+		RemovePreloadListeners();
 		OnPreloadComplete(false);
 	}
 

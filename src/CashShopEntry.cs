@@ -31,7 +31,7 @@ public class CashShopEntry : IAPShopEntry
     {
         if (Menus.instance != null)
         {
-            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
+            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDouble;
         }
     }
 
@@ -102,9 +102,9 @@ public class CashShopEntry : IAPShopEntry
                 if (!Prefs.GetBool(iapDescription.skuId + "2",false))
                 {
                     // The handler is added once while the bonus is pending. It removes itself in
-                    // DisableCashDoule when its own SKU is reported.
-                    Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
-                    Menus.instance.coinShopMenu.CashRefreshUI += DisableCashDoule;
+                    // DisableCashDouble when its own SKU is reported.
+                    Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDouble;
+                    Menus.instance.coinShopMenu.CashRefreshUI += DisableCashDouble;
                     CashDouble.SetActive(true);
                     
                 }
@@ -125,11 +125,11 @@ public class CashShopEntry : IAPShopEntry
         }
     }
 
-    private void DisableCashDoule(string skid)
+    private void DisableCashDouble(string skuId)
     {
-        if (iapDescription.skuId == skid)
+        if (iapDescription.skuId == skuId)
         {
-            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
+            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDouble;
             if (CashDouble != null)
             {
                 CashDouble.SetActive(false);

@@ -52,7 +52,7 @@ public class CoinShopMenu : MenuElement {
 	}
 
 	public event System.Action<string> CashRefreshUI;
-	public void RefreshUI(string skid){
-		CashRefreshUI.Fire (skid);
+	public void RefreshUI(string skuId){
+		CashRefreshUI.Fire (skuId);
 	}
 }

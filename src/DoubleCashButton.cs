@@ -17,7 +17,7 @@ public class DoubleCashButton : GetCoinsButton
         }
     }
 
-    public void RefreshUI(string skid)
+    public void RefreshUI(string skuId)
     {
         // The button stays until all four diamond packs have been bought, and then it
         // unsubscribes (as it does whenever it is disabled).
