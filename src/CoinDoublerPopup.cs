@@ -17,7 +17,7 @@ public class CoinDoublerPopup : MenuElement
 			{
 				_coinDoublerDescription =
 					IAPManager.purchaseManager.FindIAPDescriptionWithRewardItem(
-						60015);
+						(int)ConsumableItemIDs.COIN_DOUBLER);
 			}
 			
 			return _coinDoublerDescription;
@@ -29,8 +29,8 @@ public class CoinDoublerPopup : MenuElement
 	/// </summary>
 	private void OnEnable()
 	{ 
-		IAPPromoPopup p = GetComponent<IAPPromoPopup>();
-		p.SetIAPDescription(coinDoublerDescription);
+		IAPPromoPopup promoPopup = GetComponent<IAPPromoPopup>();
+		promoPopup.SetIAPDescription(coinDoublerDescription);
 	}
 
 	/// <summary>

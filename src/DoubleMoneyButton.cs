@@ -4,16 +4,16 @@ public class DoubleMoneyButton : MonoBehaviour {
 
 	void OnEnable () {
         LocalPlayer player = MainController.instance.localPlayer;
-        // The button shows only while the player does not own item 60015, and is bound to the IAP
+        // The button shows only while the player does not own the coin doubler, and is bound to the IAP
         // that rewards it.
-        Item.BaseItem item = player.FindItem( 60015 );
+        Item.BaseItem item = player.FindItem( (int)ConsumableItemIDs.COIN_DOUBLER );
 
         if ( item == null )
         {
-            IAPDescription iap = IAPManager.purchaseManager.FindIAPDescriptionWithRewardItem(60015);
+            IAPDescription coinDoublerIAPDescription = IAPManager.purchaseManager.FindIAPDescriptionWithRewardItem((int)ConsumableItemIDs.COIN_DOUBLER);
 
-            IAPItemEntry ime = GetComponent<IAPItemEntry>();
-            ime.SetIAP( iap );
+            IAPItemEntry iapItemEntry = GetComponent<IAPItemEntry>();
+            iapItemEntry.SetIAP( coinDoublerIAPDescription );
             gameObject.SetActive( true );
         }
         else
