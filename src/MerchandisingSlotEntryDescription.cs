@@ -13,7 +13,6 @@ public class MerchandisingSlotEntryDescription : Description {
 
     public bool IsAvailable(Requirements.RequirementContext context) {
         // Entries without requirements are always available.
-        bool isAvailable = requirements == null || requirements.IsSatisfied(context);
-        return isAvailable;
+        return requirements == null || requirements.IsSatisfied(context);
     }
 }

@@ -25,9 +25,8 @@ public class MerchandisingStarterPackButton : MenuElement {
 	}
 
 	private void refreshLabel() {
-		DateTime startTime = System.Convert.ToDateTime(endTime);
         DateTime now = System.DateTime.Now;
-        TimeSpan leftTime = startTime.Subtract(now);
+        TimeSpan leftTime = endTime.Subtract(now);
 
         //为了区分时间显示，故分开显示。采用此法
         if (leftTime.TotalSeconds > 0) {
@@ -55,7 +54,7 @@ public class MerchandisingStarterPackButton : MenuElement {
 	}
 
     public void OnClick() {
-		GameEventManager.instance.NotifyPayNewPlayerPackage();//3.2，43。点击新手礼包添加埋点
+		GameEventManager.instance.NotifyPayNewPlayerPackage();//点击新手礼包添加埋点
 		// Routes by the part of skuId before '|'. The helper package opens HelpSpritePopup, and the
 		// listed gem and unlock packages open the game-over package popup with this description.
 		// Anything else, or no description, opens the starter pack popup.

@@ -29,9 +29,8 @@ public class StarterPackPopup : MenuElement
 
 	private void refreshLabel()
 	{
-		DateTime dateTime = Convert.ToDateTime(endTime);
 		DateTime now = DateTime.Now;
-		TimeSpan timeSpan = dateTime.Subtract(now);
+		TimeSpan timeSpan = endTime.Subtract(now);
 		if (timeSpan.TotalSeconds > 0.0)
 		{
 			// The remaining time is split into days, hours, minutes and seconds. Each part comes
@@ -50,8 +49,8 @@ public class StarterPackPopup : MenuElement
 	/// </summary>
 	private void OnEnable()
 	{
-		IAPPromoPopup component = GetComponent<IAPPromoPopup>();
-		component.SetIAPDescription(starterPackDescription);
+		IAPPromoPopup promoPopup = GetComponent<IAPPromoPopup>();
+		promoPopup.SetIAPDescription(starterPackDescription);
 		DateLimitRequirement dateLimitRequirement = _starterPackDescription.requirements.FindRequirement<DateLimitRequirement>();
 		if (dateLimitRequirement != null)
 		{
