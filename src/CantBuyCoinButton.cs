@@ -72,9 +72,9 @@ public class CantBuyCoinButton : IAPShopEntry
             packageSprite.spriteName = "package_10";
             // The doubled variant is the id with "2" appended. Its badge shows while the SKU+"2"
             // pref is still false.
-            IAPDescription iapdesc = IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
+            IAPDescription doubledIAPDescription = IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
 
-            if (iapdesc != null && !Prefs.GetBool(coinIAPDescription.skuId + "2"))
+            if (doubledIAPDescription != null && !Prefs.GetBool(coinIAPDescription.skuId + "2"))
             {
                 
                 DoubleSprite.SetActive(true);

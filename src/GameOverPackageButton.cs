@@ -51,8 +51,8 @@ public class GameOverPackageButton : IAPShopEntry {
 		// description with id + "2" exists and its pref flag, keyed by skuId + "2", is not set.
 		if(MainController.instance.localPlayer.OwnsItem (70013, 1)){
 				packageSprite.spriteName ="package_gameover";
-				IAPDescription iapd=IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
-				if(iapd!=null && !Prefs.GetBool (coinIAPDescription.skuId + "2", false)){
+				IAPDescription doubledIAPDescription=IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
+				if(doubledIAPDescription!=null && !Prefs.GetBool (coinIAPDescription.skuId + "2", false)){
 					DoubleSprite.SetActive (true);
 				}
 		}else{
@@ -67,8 +67,8 @@ public class GameOverPackageButton : IAPShopEntry {
 			// reached max level.
 			if(supportCharacter!=null && supportCharacter.isMaxLevel){
 			packageSprite.spriteName="package_10";
-				IAPDescription iapd=IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
-				if(iapd!=null && !Prefs.GetBool (coinIAPDescription.skuId + "2", false)){
+				IAPDescription doubledIAPDescription=IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
+				if(doubledIAPDescription!=null && !Prefs.GetBool (coinIAPDescription.skuId + "2", false)){
 					DoubleSprite.SetActive (true);
 				}
 		}else{
