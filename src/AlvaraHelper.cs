@@ -434,7 +434,7 @@ public class AlvaraHelper : MonoBehaviour
             Prefs.SetValue("MOVIECOUNT", Prefs.GetInt("MOVIECOUNT", 0) + 1);
             GameEventManager.instance.NotifySeeMovieGetDiamond("5" + LocalizationUtils.Get("Diamond"));
             Menus.instance.movieButton.refreshLable();
-            showRedPointTopPoint();
+            hideRedPointTopPoint();
         }
     }
     #endregion
@@ -475,7 +475,7 @@ public class AlvaraHelper : MonoBehaviour
 	#endregion
 
     #region 关闭红色小角标
-    public static void showRedPointTopPoint() {
+    public static void hideRedPointTopPoint() {
         Menus.instance.RedPointTop.SetActive(false);
     }
     #endregion
