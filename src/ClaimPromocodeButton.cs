@@ -56,8 +56,8 @@ public class ClaimPromocodeButton : MenuElement
 	
 	private bool IsCodeClaimed(string promocode)
 	{
-		SingleUseCodesItem itemDescription = GiftManager.instance.GetSingleUseCodesItem(170001);
-		return itemDescription.IsCodeClaimed (promocode);
+		SingleUseCodesItem singleUseCodesItem = GiftManager.instance.GetSingleUseCodesItem(170001);
+		return singleUseCodesItem.IsCodeClaimed (promocode);
 	}
 	
     public void OnClickPurchase()
