@@ -106,9 +106,7 @@ public class MerchandisingSlot : MonoBehaviour {
             if(iapStarterPackDescription.IsAvailableOnCurrentPlatform()){   
                 Requirements.DateLimitRequirement dateLimitRequirement = iapStarterPackDescription.requirements.FindRequirement<Requirements.DateLimitRequirement>();
                 if(dateLimitRequirement != null) {
-                    var currentTime =DateTime.Now;
-                    var result = dateLimitRequirement.IsInLimited(currentTime);
-                    if(result){
+                    if(dateLimitRequirement.IsInLimited(DateTime.Now)){
                         return iapStarterPackDescription.id;
                     }  
                 }
