@@ -25,7 +25,7 @@ public class AlvaraHelper : MonoBehaviour
     /// <summary>
     /// 截图路径
     /// </summary>
-    private static string ImagePath=string.Empty;
+    private static string imagePath=string.Empty;
     private static Texture2D screenShot = null;
     #region Fields
 
@@ -169,8 +169,8 @@ public class AlvaraHelper : MonoBehaviour
 
         string[] info = new string[2];
         info[0] = shareContent;
-		info [1] = ImagePath;
-		Debug.Log (ImagePath);		
+		info [1] = imagePath;
+		Debug.Log (imagePath);		
         return info;
 
     }
@@ -190,8 +190,8 @@ public class AlvaraHelper : MonoBehaviour
     {
         Camera currentUiCamera = NGUITools.FindCameraForLayer (MainController.instance.GetUILayer ());
 		Camera[] camerasToCapture = new Camera[]{currentUiCamera};
-		ImagePath = MainController.instance.platform.GetScreenshotPath ("temp/screenshot.png");
-        screenShot = Capture.CaptureScreenshotToPathTexture2D(camerasToCapture, ImagePath);
+		imagePath = MainController.instance.platform.GetScreenshotPath ("temp/screenshot.png");
+        screenShot = Capture.CaptureScreenshotToPathTexture2D(camerasToCapture, imagePath);
     }
     #endregion
 	/// <summary>
@@ -211,8 +211,8 @@ public class AlvaraHelper : MonoBehaviour
             }
         }
 		Camera[] camerasToCapture = new Camera[]{cameraPhotoLayer};
-		ImagePath = MainController.instance.platform.GetScreenshotPath ("temp/screenshot.png");
-		screenShot = Capture.CaptureScreenshotToPathTexture2D(camerasToCapture, ImagePath);
+		imagePath = MainController.instance.platform.GetScreenshotPath ("temp/screenshot.png");
+		screenShot = Capture.CaptureScreenshotToPathTexture2D(camerasToCapture, imagePath);
 	}
     #region Fields 分享的内容
 

@@ -30,10 +30,10 @@ public class CantBuyCoinButton : IAPShopEntry
     {
         DoubleSprite.SetActive(false);
         IAPManager.instance.Reload();
-        List<IAPDescription> IAPList = IAPManager.instance.iapDescriptions;
+        List<IAPDescription> iapDescriptions = IAPManager.instance.iapDescriptions;
         // The first purchasable, visible item with either SKU wins, so list order decides between
         // them. If none matches, the previous value is kept; with none ever found the button is left unset.
-        foreach (IAPDescription item in IAPList)
+        foreach (IAPDescription item in iapDescriptions)
         {
              if (item.IsAvailableToPurchase() && !item.hideInShop)
              {

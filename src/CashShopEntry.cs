@@ -49,7 +49,7 @@ public class CashShopEntry : IAPShopEntry
 
         if (iapDescription.isDiscounted)
         {
-            IAPDiscountDescription disc = iapDescription.iapDiscountDescription;
+            IAPDiscountDescription discount = iapDescription.iapDiscountDescription;
 
             if (originalCashLabel != null)
             {
@@ -62,10 +62,10 @@ public class CashShopEntry : IAPShopEntry
                 {
                     UILabel label = extraDescriptionLabels[i];
                     // Labels beyond the number of discount descriptions are hidden.
-                    if (i < disc.descriptions.Length)
+                    if (i < discount.descriptions.Length)
                     {
                         label.gameObject.SetActive(true);
-                        label.text = disc.descriptions[i];
+                        label.text = discount.descriptions[i];
                     }
                     else
                     {
@@ -80,7 +80,7 @@ public class CashShopEntry : IAPShopEntry
                 LocalizationUtils.SetTempReplacementText(
                     "time", 
                     TimeUtils.GetTimeStringInDaysOrHoursOrMinutes(
-                    disc.GetTimeToExpire(DateTimeManager.instance.Now),
+                    discount.GetTimeToExpire(DateTimeManager.instance.Now),
                         TimeUnitStringFormat.Short));
                 expiryTimeLabel.text = LocalizationUtils.Get("ExpiresInTime");
             }

@@ -31,11 +31,11 @@ public class ItemDiscountDescription : Description
             cost = costGroup;
         }
 
-        XElement daysElement = element.Element("times");
-        if (daysElement != null)
+        XElement timesElement = element.Element("times");
+        if (timesElement != null)
         {
             timeGroup = new QuestTimeGroupDescription();
-            timeGroup.InitializeFromXml(daysElement);
+            timeGroup.InitializeFromXml(timesElement);
         }
     }
 
