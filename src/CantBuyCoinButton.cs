@@ -30,10 +30,10 @@ public class CantBuyCoinButton : IAPShopEntry
     {
         DoubleSprite.SetActive(false);
         IAPManager.instance.Reload();
-        List<IAPDescription> IAPList = IAPManager.instance.iapDescriptions;
+        List<IAPDescription> iapDescriptions = IAPManager.instance.iapDescriptions;
         // The first purchasable, visible item with either SKU wins, so list order decides between
         // them. If none matches, the previous value is kept; with none ever found the button is left unset.
-        foreach (IAPDescription item in IAPList)
+        foreach (IAPDescription item in iapDescriptions)
         {
              if (item.IsAvailableToPurchase() && !item.hideInShop)
              {
@@ -58,7 +58,7 @@ public class CantBuyCoinButton : IAPShopEntry
 
         if (coinIAPDescription.skuId == "PAY_OVERFLOW_PACKAGE")
         {
-            if (AlvaraHelper.packgaeType == "CT")
+            if (AlvaraHelper.packageType == "CT")
             {
                 packageSprite.spriteName = "package_full_ct";
             }
@@ -72,9 +72,9 @@ public class CantBuyCoinButton : IAPShopEntry
             packageSprite.spriteName = "package_10";
             // The doubled variant is the id with "2" appended. Its badge shows while the SKU+"2"
             // pref is still false.
-            IAPDescription iapdesc = IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
+            IAPDescription doubledIAPDescription = IAPManager.instance.FindIapDescription(coinIAPDescription.id + "2");
 
-            if (iapdesc != null && !Prefs.GetBool(coinIAPDescription.skuId + "2"))
+            if (doubledIAPDescription != null && !Prefs.GetBool(coinIAPDescription.skuId + "2"))
             {
                 
                 DoubleSprite.SetActive(true);

@@ -31,7 +31,7 @@ public class CashShopEntry : IAPShopEntry
     {
         if (Menus.instance != null)
         {
-            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
+            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDouble;
         }
     }
 
@@ -49,7 +49,7 @@ public class CashShopEntry : IAPShopEntry
 
         if (iapDescription.isDiscounted)
         {
-            IAPDiscountDescription disc = iapDescription.iapDiscountDescription;
+            IAPDiscountDescription discount = iapDescription.iapDiscountDescription;
 
             if (originalCashLabel != null)
             {
@@ -62,10 +62,10 @@ public class CashShopEntry : IAPShopEntry
                 {
                     UILabel label = extraDescriptionLabels[i];
                     // Labels beyond the number of discount descriptions are hidden.
-                    if (i < disc.descriptions.Length)
+                    if (i < discount.descriptions.Length)
                     {
                         label.gameObject.SetActive(true);
-                        label.text = disc.descriptions[i];
+                        label.text = discount.descriptions[i];
                     }
                     else
                     {
@@ -80,7 +80,7 @@ public class CashShopEntry : IAPShopEntry
                 LocalizationUtils.SetTempReplacementText(
                     "time", 
                     TimeUtils.GetTimeStringInDaysOrHoursOrMinutes(
-                    disc.GetTimeToExpire(DateTimeManager.instance.Now),
+                    discount.GetTimeToExpire(DateTimeManager.instance.Now),
                         TimeUnitStringFormat.Short));
                 expiryTimeLabel.text = LocalizationUtils.Get("ExpiresInTime");
             }
@@ -102,9 +102,9 @@ public class CashShopEntry : IAPShopEntry
                 if (!Prefs.GetBool(iapDescription.skuId + "2",false))
                 {
                     // The handler is added once while the bonus is pending. It removes itself in
-                    // DisableCashDoule when its own SKU is reported.
-                    Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
-                    Menus.instance.coinShopMenu.CashRefreshUI += DisableCashDoule;
+                    // DisableCashDouble when its own SKU is reported.
+                    Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDouble;
+                    Menus.instance.coinShopMenu.CashRefreshUI += DisableCashDouble;
                     CashDouble.SetActive(true);
                     
                 }
@@ -125,11 +125,11 @@ public class CashShopEntry : IAPShopEntry
         }
     }
 
-    private void DisableCashDoule(string skid)
+    private void DisableCashDouble(string skuId)
     {
-        if (iapDescription.skuId == skid)
+        if (iapDescription.skuId == skuId)
         {
-            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDoule;
+            Menus.instance.coinShopMenu.CashRefreshUI -= DisableCashDouble;
             if (CashDouble != null)
             {
                 CashDouble.SetActive(false);

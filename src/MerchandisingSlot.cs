@@ -41,7 +41,7 @@ public class MerchandisingSlot : MonoBehaviour {
 
 		// In this case the slot stays empty with no listeners until OnEnable or ShowButton runs
 		// again.
-		if (AlvaraHelper.packgaeType == "CT" && AlvaraHelper.firstLoading) return ;
+		if (AlvaraHelper.packageType == "CT" && AlvaraHelper.firstLoading) return ;
 
         var availableMerchandisingSlotEntryDescription = GetAvailableMerchandisingSlotEntryDescription();//只显示一个入口
         if (availableMerchandisingSlotEntryDescription != null) {
@@ -101,14 +101,12 @@ public class MerchandisingSlot : MonoBehaviour {
         // Returns the id of the first starter pack available on this platform whose date limit
         // includes the current local time. Packs without a date limit are skipped, and 0 is
         // returned when none match.
-        List<IAPStarterPackDescription> _iapStartGameDescriptions = IAPManager.purchaseManager.iapStartGameDescriptions;//后台配置文件
-        foreach(IAPStarterPackDescription iapStarterPackDescription in _iapStartGameDescriptions){
+        List<IAPStarterPackDescription> iapStartGameDescriptions = IAPManager.purchaseManager.iapStartGameDescriptions;//后台配置文件
+        foreach(IAPStarterPackDescription iapStarterPackDescription in iapStartGameDescriptions){
             if(iapStarterPackDescription.IsAvailableOnCurrentPlatform()){   
                 Requirements.DateLimitRequirement dateLimitRequirement = iapStarterPackDescription.requirements.FindRequirement<Requirements.DateLimitRequirement>();
                 if(dateLimitRequirement != null) {
-                    var currentTime =DateTime.Now;
-                    var result = dateLimitRequirement.IsInLimited(currentTime);
-                    if(result){
+                    if(dateLimitRequirement.IsInLimited(DateTime.Now)){
                         return iapStarterPackDescription.id;
                     }  
                 }
