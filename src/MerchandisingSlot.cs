@@ -101,12 +101,14 @@ public class MerchandisingSlot : MonoBehaviour {
         // Returns the id of the first starter pack available on this platform whose date limit
         // includes the current local time. Packs without a date limit are skipped, and 0 is
         // returned when none match.
-        List<IAPStarterPackDescription> iapStartGameDescriptions = IAPManager.purchaseManager.iapStartGameDescriptions;//后台配置文件
-        foreach(IAPStarterPackDescription iapStarterPackDescription in iapStartGameDescriptions){
+        List<IAPStarterPackDescription> _iapStartGameDescriptions = IAPManager.purchaseManager.iapStartGameDescriptions;//后台配置文件
+        foreach(IAPStarterPackDescription iapStarterPackDescription in _iapStartGameDescriptions){
             if(iapStarterPackDescription.IsAvailableOnCurrentPlatform()){   
                 Requirements.DateLimitRequirement dateLimitRequirement = iapStarterPackDescription.requirements.FindRequirement<Requirements.DateLimitRequirement>();
                 if(dateLimitRequirement != null) {
-                    if(dateLimitRequirement.IsInLimited(DateTime.Now)){
+                    var currentTime =DateTime.Now;
+                    var result = dateLimitRequirement.IsInLimited(currentTime);
+                    if(result){
                         return iapStarterPackDescription.id;
                     }  
                 }

@@ -47,8 +47,8 @@ public class PromotionDescription : Description
 	/// </summary>
 	public bool IsValidDate(DateTime dateTime)
 	{
-		DateTime utcTime = dateTime.ToUniversalTime();
-		return utcTime >= startDate && utcTime < endDate;
+		DateTime dateTime2 = dateTime.ToUniversalTime();
+		return dateTime2 >= startDate && dateTime2 < endDate;
 	}
 
 	/// <summary>

@@ -11,7 +11,8 @@ namespace Requirements {
 		/// Ignores the context and reads the local player's owned items directly.
 		/// </summary>
 		public override bool IsSatisfied(RequirementContext requirementContext) {
-			return MainController.instance.localPlayer.OwnsItemWithDescriptionType<IAPStarterPackDescription>();
+			bool satisfied = MainController.instance.localPlayer.OwnsItemWithDescriptionType<IAPStarterPackDescription>();
+			return satisfied;
 		}
 
 		public override RequirementEventDispatcher CreateEventDispatcher(RequirementContext context) {
