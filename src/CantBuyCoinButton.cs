@@ -23,7 +23,7 @@ public class CantBuyCoinButton : IAPShopEntry
             return;
         }
         // The pay position is set before the base click handles the purchase.
-        AlvaraHelper.payPosition="余额不足弹窗";    
+        AlvaraHelper.payPosition=AlvaraConstants.EVENT_PAY_POSITION_POP_NO_MONEY;    
         base.OnClick();
     }
     new private void OnEnable()

@@ -4,7 +4,7 @@ public class DobuleCoinsFirstTimeButton : GetCoinsButton
 {
 	private void OnClick()
 	{
-		AlvaraHelper.U3dEventStatistics("点击首冲翻倍按钮");
+		AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_DOUBLECASH_BUTTON);
 		base.OnClick();
 	}
 	

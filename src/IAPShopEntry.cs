@@ -201,7 +201,7 @@ public abstract class IAPShopEntry : MenuElement {
 		// default.
 		if (AlvaraHelper.payPosition == "")
 		{
-			AlvaraHelper.payPosition = "商店中";
+			AlvaraHelper.payPosition = AlvaraConstants.EVENT_PAY_POSITION_SHOP;
 		}
 	
 

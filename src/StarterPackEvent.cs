@@ -24,7 +24,7 @@ public class StarterPackEvent : MonoBehaviour
 			if (pay)
 			{
                 GameEventManager.instance.NotifyPopPayBeforeGame();
-                AlvaraHelper.payPosition = "游戏开始弹窗";
+                AlvaraHelper.payPosition = AlvaraConstants.EVENT_PAY_POSITION_POP_START;
 			}
 			else
 			{
@@ -36,7 +36,7 @@ public class StarterPackEvent : MonoBehaviour
 			if (pay)
 			{
                 GameEventManager.instance.NotifyPopPayEndGame();
-                AlvaraHelper.payPosition = "游戏结束弹窗";
+                AlvaraHelper.payPosition = AlvaraConstants.EVENT_PAY_POSITION_POP_END;
 			}
 			else
 			{

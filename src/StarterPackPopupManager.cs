@@ -261,7 +261,7 @@ public class StarterPackPopupManager : SingletonBehaviour
 		UpdateStartPack(pos);
 		if (Menus.instance.starterPackPopup.starterPackDescription != null)
 		{
-			AlvaraHelper.payPosition = "游戏结束弹窗";
+			AlvaraHelper.payPosition = AlvaraConstants.EVENT_PAY_POSITION_POP_END;
 			// These checks, like the ownership checks, use only the part of skuId before '|'.
 			if (Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_REBIRTH_HELPER_PACKAGE_10")
 			{

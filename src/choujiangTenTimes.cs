@@ -28,7 +28,7 @@ public class choujiangTenTimes : MenuElement {
             // The popup collider moves forward while the wheel spins, and DesTween puts it back at
             // z 1.
             Menus.instance.xingyunLunPanpopup.GetComponent<BoxCollider>().center = new Vector3(0f, 0f, -10f);
-            AlvaraHelper.U3dEventStatistics("花费9000十连抽");
+            AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_9);
             angle.Clear();
             // Coins are taken before the draws; the results are read only after the tween
             // finishes.
@@ -160,7 +160,7 @@ public class choujiangTenTimes : MenuElement {
         GameObjectUtils.DestroyAllChildren(Menus.instance.alert.objContainer.transform);
         for (int i = 0; i < icons.Length; i++)
         {
-            AlvaraHelper.U3dEventStatistics("转盘获得道具：" + icons[i]);
+            AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_GIFT + icons[i]);
             // The reward name must match a child of LunPan, or gameObject is read on null.
             GameObject icon = Menus.instance.LunPan.transform.FindChild(icons[i]).gameObject;
 

@@ -85,7 +85,7 @@ public class choujiangonce : MenuElement {
         {
             Menus.instance.xingyunLunPanpopup.GetComponent<BoxCollider>().center = new Vector3(0f, 0f, -10f);
             freeSpins--;
-            AlvaraHelper.U3dEventStatistics("免费玩转盘");
+            AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_FREE);
             Prefs.SetValue("freeLuckyLunpan", freeSpins);
             // A free spin restarts the six-hour timer; a paid spin leaves it unchanged.
             Prefs.SetValue("LastCreateLuckyTime", DateTime.Now);
@@ -113,7 +113,7 @@ public class choujiangonce : MenuElement {
         else if (MainController.instance.localPlayer.coins >= 1000)
         {
             Menus.instance.xingyunLunPanpopup.GetComponent<BoxCollider>().center = new Vector3(0f, 0f, -10f);
-            AlvaraHelper.U3dEventStatistics("花费1000金币玩转盘");
+            AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_1);
             MainController.instance.localPlayer.AddCoins(-1000);
 
             angle = AlvaraHelper.instance.Luckydraw();
@@ -183,7 +183,7 @@ public class choujiangonce : MenuElement {
     private void DesTween()
     {
         currentreward = AlvaraHelper.instance.CheckAngle(angle);
-        AlvaraHelper.U3dEventStatistics("转盘获得道具：" + currentreward);
+        AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_GIFT + currentreward);
         if (Menus.instance.alert != null)
         {
             // An empty result skips the icon, but the alert still opens.
