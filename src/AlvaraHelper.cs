@@ -37,9 +37,9 @@ public class AlvaraHelper : MonoBehaviour
     public static string VersionName = "版本 1.0.0";
     public static string DeviceIMEI = "EC852FCF1CE21";
     public static string NoticeState = "0";
-    public static string packageType = "MM";
+    public static string packageType = AlvaraConstants.PACKAGETYPE_MM;
     public static string packageName = "MM";
-    public static string channelID = "zy000";
+    public static string channelID = AlvaraConstants.CHANNEL_ID;
     public static bool getPackageState = false;
     public static bool ShowOtherLogOut =false;
     public static bool OpenClaimPromocode = false;
@@ -568,7 +568,7 @@ public class AlvaraHelper : MonoBehaviour
         else {
             packageName = types[0];
         }
-        if (packageType == "CM")
+        if (packageType == AlvaraConstants.PACKAGETYPE_CM)
         {
             U3dgetMusic();
         }

@@ -58,7 +58,7 @@ public class CantBuyCoinButton : IAPShopEntry
 
         if (coinIAPDescription.skuId == "PAY_OVERFLOW_PACKAGE")
         {
-            if (AlvaraHelper.packageType == "CT")
+            if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT)
             {
                 packageSprite.spriteName = "package_full_ct";
             }

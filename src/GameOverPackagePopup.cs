@@ -5,7 +5,7 @@ public class GameOverPackagePopup : MenuElement {
 	public GameOverPackageButton GameoverPackageButton  {
 		get{ 
 			// Package type "CT" uses the second button; every other type uses the first.
-			if (AlvaraHelper.packageType == "CT") {
+			if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT) {
 				return gameoverPackageButton2;
 			}
 			return gameoverPackageButton1;

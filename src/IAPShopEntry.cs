@@ -113,7 +113,7 @@ public abstract class IAPShopEntry : MenuElement {
 				// For package type "MM" the first character of the price is dropped and a
 				// localized unit is appended, e.g. "￥6" becomes "6" plus the unit text. This
 				// assumes the price is at least one character long.
-				if(AlvaraHelper.packageType == "MM"){
+				if(AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_MM){
 					priceLabel.text = "" + purchasableProduct.formattedPrice.Substring (1, purchasableProduct.formattedPrice.Length-1) + LocalizationUtils.Get("Price Unit");;
 				}
                 if (loadingAnimation != null) {

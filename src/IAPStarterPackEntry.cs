@@ -51,7 +51,7 @@ public class IAPStarterPackEntry : IAPShopEntry {
 		string content = LocalizationUtils.Get(iapStartPackDescription.content);
 		// Outside package type "COMMON", two SKUs add their price to the content text, without the
 		// "￥" sign and followed by the localized unit.
-		if (AlvaraHelper.packageType != "COMMON") {
+		if (AlvaraHelper.packageType != AlvaraConstants.PACKAGETYPE_COMMON) {
 			if(iapStartPackDescription.skuId == "PAY_NEW_PLAYER_PACKAGE" || iapStartPackDescription.skuId == "PAY_OVERFLOW_PACKAGE"){
 				PurchasableProduct purchasableProduct = IAPManager.instance.FindPurchasableProduct(iapDescription.skuId);
 				if (purchasableProduct != null && purchasableProduct.formattedPrice != null) {

@@ -41,7 +41,7 @@ public class MerchandisingSlot : MonoBehaviour {
 
 		// In this case the slot stays empty with no listeners until OnEnable or ShowButton runs
 		// again.
-		if (AlvaraHelper.packageType == "CT" && AlvaraHelper.firstLoading) return ;
+		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT && AlvaraHelper.firstLoading) return ;
 
         var availableMerchandisingSlotEntryDescription = GetAvailableMerchandisingSlotEntryDescription();//只显示一个入口
         if (availableMerchandisingSlotEntryDescription != null) {

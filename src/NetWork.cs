@@ -55,7 +55,7 @@ public class NetWork : MonoBehaviour
 	
 	IEnumerator DownloadThread(string strName)
 	{
-		if (AlvaraHelper.packageType == "COMMON") {
+		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_COMMON) {
 			strName = "COMMON" + strName;
 		}
 		string folderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
@@ -136,7 +136,7 @@ public class NetWork : MonoBehaviour
 	bool needDownLoad(string filePath)
 	{
 		
-		if (AlvaraHelper.packageType == "COMMON") {
+		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_COMMON) {
 			filePath = "COMMON" + filePath;
 		}
 		string folderPath = AlvaraHelper.getFilePath ("Resources/downloads/");

@@ -250,7 +250,7 @@ public class StarterPackPopupManager : SingletonBehaviour
     public void ShowStartPackPopup(StarterPackPopupPos pos)
 	{
 		// Skipped on first loading for this package type, and whenever the begin panel is open.
-		if (AlvaraHelper.packageType == "CT" && AlvaraHelper.firstLoading)
+		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT && AlvaraHelper.firstLoading)
 		{
 			return;
 		}

@@ -8,7 +8,7 @@ public class packageCancelButton : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		if (AlvaraHelper.packageType == "CT") 
+		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT) 
 		{
 			ct.SetActive(true);
 			common.SetActive(false);
