@@ -3,7 +3,7 @@ public class BuyPenguinCoinShopButton : MenuElement
 {
 	public void OnClick()
 	{	
-		IAPDescription desc = IAPManager.instance.FindIapDescriptionBySkuId("PAY_UNLOCK_SUPER_BRADEVIO");
+		IAPDescription desc = IAPManager.instance.FindIapDescriptionBySkuId(AlvaraConstants.PAY_UNLOCK_SUPER_BRADEVIO);
 		if(desc != null)
 		{
 			Menus.instance.GameOverPackagePopup.GameoverPackageButton.CoinIAPDescription = desc;

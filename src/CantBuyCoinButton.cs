@@ -37,13 +37,13 @@ public class CantBuyCoinButton : IAPShopEntry
         {
              if (item.IsAvailableToPurchase() && !item.hideInShop)
              {
-                 if (item.skuId == "PAY_OVERFLOW_PACKAGE")
+                 if (item.skuId == AlvaraConstants.PAY_OVERFLOW_PACKAGE)
                  {
                      coinIAPDescription = item;
                     break;
                 }
                  
-                 if (item.skuId == "PAY_LARGE_BAG_DIAMOND")
+                 if (item.skuId == AlvaraConstants.PAY_LARGE_BAG_DIAMOND)
                  {
                      coinIAPDescription = item;
                      break;
@@ -56,7 +56,7 @@ public class CantBuyCoinButton : IAPShopEntry
             return;
         }
 
-        if (coinIAPDescription.skuId == "PAY_OVERFLOW_PACKAGE")
+        if (coinIAPDescription.skuId == AlvaraConstants.PAY_OVERFLOW_PACKAGE)
         {
             if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT)
             {

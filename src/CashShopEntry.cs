@@ -94,9 +94,9 @@ public class CashShopEntry : IAPShopEntry
     {
         if (MainController.instance.DoubleCrash)
         {
-            if (iapDescription.skuId == "PAY_SUPER_BOXFUL_DIAMOND" || iapDescription.skuId == "PAY_BOXFUL_DIAMOND"
-                || iapDescription.skuId == "PAY_LARGE_BAG_DIAMOND" || iapDescription.skuId == "PAY_SMALL_BAG_DIAMOND"
-                || iapDescription.skuId == "PAY_LITTLE_DIAMOND")
+            if (iapDescription.skuId == AlvaraConstants.PAY_SUPER_BOXFUL_DIAMOND || iapDescription.skuId == AlvaraConstants.PAY_BOXFUL_DIAMOND
+                || iapDescription.skuId == AlvaraConstants.PAY_LARGE_BAG_DIAMOND || iapDescription.skuId == AlvaraConstants.PAY_SMALL_BAG_DIAMOND
+                || iapDescription.skuId == AlvaraConstants.PAY_LITTLE_DIAMOND)
             {
                 // The SKU+"2" pref turns true once the double bonus for that pack has been used.
                 if (!Prefs.GetBool(iapDescription.skuId + "2",false))

@@ -26,7 +26,7 @@ public class GameOverPackageButton : IAPShopEntry {
 	private void setButtonPosition(){
 		// The three diamond bundle SKUs use a higher button row and a different label from the
 		// unlock offers.
-		if (coinIAPDescription.skuId == "PAY_BOXFUL_DIAMOND" || coinIAPDescription.skuId == "PAY_LARGE_BAG_DIAMOND" || coinIAPDescription.skuId == "PAY_SMALL_BAG_DIAMOND") {
+		if (coinIAPDescription.skuId == AlvaraConstants.PAY_BOXFUL_DIAMOND || coinIAPDescription.skuId == AlvaraConstants.PAY_LARGE_BAG_DIAMOND || coinIAPDescription.skuId == AlvaraConstants.PAY_SMALL_BAG_DIAMOND) {
 			base.gameObject.transform.localPosition = new Vector3 (base.gameObject.transform.localPosition.x, -130f, base.gameObject.transform.localPosition.z);
 			exitButton.transform.localPosition = new Vector3 (exitButton.transform.localPosition.x, -130f, exitButton.transform.localPosition.z);
 			labcontent.text = LocalizationUtils.Get ("buy sure");
@@ -44,7 +44,7 @@ public class GameOverPackageButton : IAPShopEntry {
 		// on only what it needs.
 		DoubleSprite.SetActive (false);
 		labSuperBradevio.gameObject.SetActive (false);
-		if (coinIAPDescription.skuId =="PAY_BOXFUL_DIAMOND") {
+		if (coinIAPDescription.skuId ==AlvaraConstants.PAY_BOXFUL_DIAMOND) {
 			packageSprite.gameObject.SetActive(true);
 			packageRoseSprite.gameObject.SetActive(false);
 		// Owning item 70013 switches to another sprite; the double badge appears only when a
@@ -59,7 +59,7 @@ public class GameOverPackageButton : IAPShopEntry {
 				packageSprite.spriteName ="package_combine_20";
 		}
 		}
-		if (coinIAPDescription.skuId =="PAY_LARGE_BAG_DIAMOND") {
+		if (coinIAPDescription.skuId ==AlvaraConstants.PAY_LARGE_BAG_DIAMOND) {
 			packageSprite.gameObject.SetActive(true);
 			packageRoseSprite.gameObject.SetActive(false);
 			SupportCharacter supportCharacter = MainController.instance.localPlayer.FindItem (180003) as SupportCharacter;
@@ -75,18 +75,18 @@ public class GameOverPackageButton : IAPShopEntry {
 			packageSprite.spriteName="package_combine_10";
 		}
 		}
-		if (coinIAPDescription.skuId == "PAY_SMALL_BAG_DIAMOND") {
+		if (coinIAPDescription.skuId == AlvaraConstants.PAY_SMALL_BAG_DIAMOND) {
 			packageSprite.gameObject.SetActive(true);
 			packageRoseSprite.gameObject.SetActive(false);
 			packageSprite.spriteName = "package_combine_6";
-		} else if (coinIAPDescription.skuId == "PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO") {
+		} else if (coinIAPDescription.skuId == AlvaraConstants.PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO) {
 			packageSprite.gameObject.SetActive(false);
 			packageRoseSprite.gameObject.SetActive(true);
 			packageRoseSprite.spriteName = "package_all_roles";
 			labSuperBradevio.gameObject.SetActive(true);
 			labSuperBradevio.text = LocalizationUtils.Get("all rolse unlock");
 		}
-		else if (coinIAPDescription.skuId == "PAY_UNLOCK_SUPER_BRADEVIO") {
+		else if (coinIAPDescription.skuId == AlvaraConstants.PAY_UNLOCK_SUPER_BRADEVIO) {
 			packageSprite.gameObject.SetActive(false);
 			packageRoseSprite.gameObject.SetActive(true);
 			packageRoseSprite.spriteName = "package_super_bradevio";

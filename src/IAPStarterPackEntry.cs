@@ -12,11 +12,11 @@ public class IAPStarterPackEntry : IAPShopEntry {
 		// always proceeds.
 		if (Menus.instance.coinShopMenu.gameObject.activeSelf) {
 			Debug.Log("in shop"+iapDescription.skuId);
-			if(iapDescription.skuId == "PAY_DOUBLE_COIN"){
+			if(iapDescription.skuId == AlvaraConstants.PAY_DOUBLE_COIN){
 				GameEventManager.instance.NotifyDoubleCoinInShop();
-			}else if(iapDescription.skuId == "PAY_NEW_PLAYER_PACKAGE"){
+			}else if(iapDescription.skuId == AlvaraConstants.PAY_NEW_PLAYER_PACKAGE){
 				GameEventManager.instance.NotifyNewPlayerPackage();
-			}else if(iapDescription.skuId ==  "PAY_OVERFLOW_PACKAGE"){
+			}else if(iapDescription.skuId ==  AlvaraConstants.PAY_OVERFLOW_PACKAGE){
 				GameEventManager.instance.NotifyOverFlowPackage();
 			}
 
@@ -52,7 +52,7 @@ public class IAPStarterPackEntry : IAPShopEntry {
 		// Outside package type "COMMON", two SKUs add their price to the content text, without the
 		// "￥" sign and followed by the localized unit.
 		if (AlvaraHelper.packageType != AlvaraConstants.PACKAGETYPE_COMMON) {
-			if(iapStartPackDescription.skuId == "PAY_NEW_PLAYER_PACKAGE" || iapStartPackDescription.skuId == "PAY_OVERFLOW_PACKAGE"){
+			if(iapStartPackDescription.skuId == AlvaraConstants.PAY_NEW_PLAYER_PACKAGE || iapStartPackDescription.skuId == AlvaraConstants.PAY_OVERFLOW_PACKAGE){
 				PurchasableProduct purchasableProduct = IAPManager.instance.FindPurchasableProduct(iapDescription.skuId);
 				if (purchasableProduct != null && purchasableProduct.formattedPrice != null) {
 					content =content +purchasableProduct.formattedPrice.Replace ("￥", string.Empty)+LocalizationUtils.Get("Price Unit");

@@ -59,13 +59,13 @@ public class MerchandisingStarterPackButton : MenuElement {
 		// listed gem and unlock packages open the game-over package popup with this description.
 		// Anything else, or no description, opens the starter pack popup.
 		if(Menus.instance.starterPackPopup.starterPackDescription != null) {
-			if(Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_REBIRTH_HELPER_PACKAGE_10") {
+			if(Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == AlvaraConstants.PAY_REBIRTH_HELPER_PACKAGE_10) {
 				StartCoroutine(ShowHelper());
-            }else if(Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_BOXFUL_DIAMOND" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_LARGE_BAG_DIAMOND" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_SMALL_BAG_DIAMOND" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_UNLOCK_SUPER_BRADEVIO" ||
-                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == "PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO")
+            }else if(Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == AlvaraConstants.PAY_BOXFUL_DIAMOND ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == AlvaraConstants.PAY_LARGE_BAG_DIAMOND ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == AlvaraConstants.PAY_SMALL_BAG_DIAMOND ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == AlvaraConstants.PAY_UNLOCK_SUPER_BRADEVIO ||
+                     Menus.instance.starterPackPopup.starterPackDescription.skuId.Split('|')[0] == AlvaraConstants.PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO)
             {
                 Menus.instance.GameOverPackagePopup.GameoverPackageButton.CoinIAPDescription = Menus.instance.starterPackPopup.starterPackDescription;
                 Menus.instance.GameOverPackagePopup.menuBase.Activate();
