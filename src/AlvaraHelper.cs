@@ -502,7 +502,7 @@ public class AlvaraHelper : MonoBehaviour
     public void U3dgetVersionNameCallBack(string strVersionName)
     {
         Debug.Log("AlvaraHelper.U3dgetVersionNameCallBack!" + strVersionName);
-        VersionName = "版本 " + strVersionName;
+        VersionName = AlvaraConstants.VERSION + strVersionName;
     }
     #endregion
 

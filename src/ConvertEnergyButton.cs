@@ -27,7 +27,7 @@ public class ConvertEnergyButton : MenuElement
 		}
 		else
 		{
-			Menus.instance.sendRequestsMenu.Show(40001 , menuBase);
+			Menus.instance.sendRequestsMenu.Show(ItemMiscIDs.ANY_GIFT, menuBase);
 		}
 	}
 }
