@@ -407,7 +407,7 @@ public class AlvaraHelper : MonoBehaviour
         if (hasSee == "1")
         {
             Debug.Log("AlvaraHelper.U3dEndVideoADCallBack!");
-            if (GetLife == true)
+            if (GetLife)
             {
                 SeeVideoGetLife();
             }

@@ -9,7 +9,7 @@ public class IAPItemEntry : IAPShopEntry {
 	{
 		if (lastForeverLabel != null) {
 			// The "lasts forever" label is shown only for non-consumable products.
-			lastForeverLabel.gameObject.SetActive (iapDescription.consumable ? false : true);
+			lastForeverLabel.gameObject.SetActive (!iapDescription.consumable);
 		}
 	}
 }

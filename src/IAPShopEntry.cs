@@ -114,7 +114,7 @@ public abstract class IAPShopEntry : MenuElement {
 				// localized unit is appended, e.g. "￥6" becomes "6" plus the unit text. This
 				// assumes the price is at least one character long.
 				if(AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_MM){
-					priceLabel.text = "" + purchasableProduct.formattedPrice.Substring (1, purchasableProduct.formattedPrice.Length-1) + LocalizationUtils.Get("Price Unit");;
+					priceLabel.text = purchasableProduct.formattedPrice.Substring (1, purchasableProduct.formattedPrice.Length-1) + LocalizationUtils.Get("Price Unit");
 				}
                 if (loadingAnimation != null) {
                     loadingAnimation.SetActive (false);

@@ -38,9 +38,9 @@ public class JsonStorage
 		
 		string name = prefix + typeof(T).Name;
 		string input = PlayerPrefs.GetString (name);
-		JSONNode node = new T();
+		T node = new T();
 		node.Initialize (input);
-		return node as T;
+		return node;
 	}
 	
 	public void Clear<T>()
