@@ -666,38 +666,38 @@ public class AlvaraHelper : MonoBehaviour
     {
 		int y = 0;
 		Debug.Log("y"+y);
-        int x = UnityEngine.Random.Range (1, 1000);
-		Debug.Log ("x"+x);
-        if (x == 1)
+        int roll = UnityEngine.Random.Range (1, 1000);
+		Debug.Log ("x"+roll);
+        if (roll == 1)
         {
             Debug.Log("实物");
             return 0;
         }
-        if (x > 15 && x <= 115)
+        if (roll > 15 && roll <= 115)
         {
             return 45;
         }
-        if (x > 315 && x <= 324)
+        if (roll > 315 && roll <= 324)
         {
             return 90;
         }
-        if (x > 10 && x <= 15)
+        if (roll > 10 && roll <= 15)
         {
             return 135;
         }
-        if (x > 624 && x <= 999)
+        if (roll > 624 && roll <= 999)
         {
             return 180;
         }
-        if (x > 324 && x <= 624)
+        if (roll > 324 && roll <= 624)
         {
             return 225;
         }
-        if (x > 115 && x <= 315)
+        if (roll > 115 && roll <= 315)
         {
             return 270;
         }
-        if (x > 1 && x <= 10)
+        if (roll > 1 && roll <= 10)
         {
             return 315;
         }
@@ -748,45 +748,45 @@ public class AlvaraHelper : MonoBehaviour
         return reward;
     }
 
-	public string[] CheckAngle(List<float>angle)
+	public string[] CheckAngle(List<float>angles)
 	{
-		string[] rewards = new string[angle.Count];
-		for (int i=0; i < angle.Count; i++) {
+		string[] rewards = new string[angles.Count];
+		for (int i=0; i < angles.Count; i++) {
 			rewards[i]=string.Empty;
-			if (angle[i] == 0)
+			if (angles[i] == 0)
 			{
 				rewards[i] = "choujiang";
 			}
-			else if (angle[i] == 45)
+			else if (angles[i] == 45)
 			{
 				MainController.instance.localPlayer.AddCoins(1500);
 				rewards[i] = "1500icons";
 			}
-			else if (angle[i] == 90)
+			else if (angles[i] == 90)
 			{
 				MainController.instance.localPlayer.AddCoins(20000);
 				rewards[i] = "20000icons";
 			}
-			else if (angle[i] == 135)
+			else if (angles[i] == 135)
 			{
 				MainController.instance.localPlayer.AddCash(50);
 				rewards[i] = "50zuan";
 			}
-			else if (angle[i] == 180)
+			else if (angles[i] == 180)
 			{
 				AddItem(60005, 2);
 				rewards[i] ="TXWH";
 			}
-			else if (angle[i] == 225)
+			else if (angles[i] == 225)
 			{
 				AddItem(60011, 2);
 				rewards[i] ="rock2";
 			}
-			else if (angle[i] == 270)
+			else if (angles[i] == 270)
 			{
 				rewards[i] = "ZJZL";
 			}
-			else if (angle[i] == 315)
+			else if (angles[i] == 315)
 			{
 				MainController.instance.localPlayer.AddCash(20);
 				rewards[i] ="20zuan";
@@ -817,10 +817,10 @@ public class AlvaraHelper : MonoBehaviour
     #endregion
     static Queue<string> logs = new Queue<string>();
 
-    public static void Log(string str)
+    public static void Log(string message)
     {
-        Debug.Log(str);
-        logs.Enqueue(str);
+        Debug.Log(message);
+        logs.Enqueue(message);
         if (logs.Count < 1)
             return;
         if (logs.Count > 35)

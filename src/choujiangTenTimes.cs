@@ -6,14 +6,14 @@ using System.Collections.Generic;
 /// Ten-spin wheel that costs 9000 coins per use.
 /// </summary>
 public class choujiangTenTimes : MenuElement {
-    List<float> angle;
+    List<float> angles;
     private string[] rewards;
     private TweenRotation baseTween;
     UILabel freeCount;
     private TweenRotation mNowTween;
 
     void Start() {
-        angle = new List<float>();
+        angles = new List<float>();
         baseTween = Menus.instance.LunPan.GetComponent<TweenRotation>();
     }
 
@@ -29,13 +29,13 @@ public class choujiangTenTimes : MenuElement {
             // z 1.
             Menus.instance.xingyunLunPanpopup.GetComponent<BoxCollider>().center = new Vector3(0f, 0f, -10f);
             AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_9);
-            angle.Clear();
+            angles.Clear();
             // Coins are taken before the draws; the results are read only after the tween
             // finishes.
             MainController.instance.localPlayer.AddCoins(-9000);
             for (int i = 0; i < 10; i++)
             {
-                angle.Add(AlvaraHelper.instance.Luckydraw());
+                angles.Add(AlvaraHelper.instance.Luckydraw());
             }
 
             // A new tween is added for each spin. The one fetched in Start supplies only the start
@@ -104,7 +104,7 @@ public class choujiangTenTimes : MenuElement {
     {
         // CheckAngle turns the ten angles into reward names. Each name must match a child of
         // LunPan so SetIconLucky can find its icon.
-        rewards = AlvaraHelper.instance.CheckAngle(angle);
+        rewards = AlvaraHelper.instance.CheckAngle(angles);
 
         if (Menus.instance.alert != null)
         {
