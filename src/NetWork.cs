@@ -53,16 +53,15 @@ public class NetWork : MonoBehaviour
 		}
 	}
 	
-	IEnumerator DownloadThread(string strName)
+	IEnumerator DownloadThread(string fileName)
 	{
 		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_COMMON) {
-			strName = "COMMON" + strName;
+			fileName = "COMMON" + fileName;
 		}
 		string folderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
-		string	filePath = folderPath + strName;
+		string	filePath = folderPath + fileName;
 		float oldTime = Time.time;
-		string strPath = URL + strName;
-		WWW www = new WWW (strPath);
+		WWW www = new WWW (URL + fileName);
 		yield return www; 
 		float curTime = Time.time;
 		if (curTime - oldTime < maxloadtime)
@@ -76,7 +75,7 @@ public class NetWork : MonoBehaviour
 			{
 				if(www.error.Contains("404")&&!downloadversion)
 				{
-					if (strName == "iapsVersion.txt"||strName == "iapsVersion_IOS.txt"||strName == "COMMONiapsVersion.txt") 
+					if (fileName == "iapsVersion.txt"||fileName == "iapsVersion_IOS.txt"||fileName == "COMMONiapsVersion.txt") 
 					{
 						downloadversion=true;
 						LoadIapsFiles ();
@@ -88,14 +87,14 @@ public class NetWork : MonoBehaviour
 			else
 			{
 				
-				if (strName == "iapsVersion.txt"||strName == "iapsVersion_IOS.txt"||strName == "COMMONiapsVersion.txt") 
+				if (fileName == "iapsVersion.txt"||fileName == "iapsVersion_IOS.txt"||fileName == "COMMONiapsVersion.txt") 
 				{
 					downloadversion=true;
 					version=www.text.Trim ();
 					LoadIapsFiles ();
 				}
 				else
-				readandwrite(www.bytes,filePath,strName);
+				readandwrite(www.bytes,filePath,fileName);
 			}
 		}
 	}
@@ -133,15 +132,15 @@ public class NetWork : MonoBehaviour
 		
 		Debug.Log( "CompleteWrite: " + filePath);
 	}
-	bool needDownLoad(string filePath)
+	bool needDownLoad(string fileName)
 	{
 		
 		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_COMMON) {
-			filePath = "COMMON" + filePath;
+			fileName = "COMMON" + fileName;
 		}
 		string folderPath = AlvaraHelper.getFilePath ("Resources/downloads/");
 		string savedText = string.Empty;
-		string fullPath = folderPath + filePath;
+		string fullPath = folderPath + fileName;
 		if (System.IO.File.Exists (fullPath)) {
 			savedText = System.IO.File.ReadAllText(fullPath);
 			
