@@ -19,7 +19,7 @@ public class RoleUnlockEntry : IAPShopEntry {
   /// <summary>
   /// Gets the IAPRoleUnlockDescription
   /// </summary>
-  public IAPRoleUnlockDescription iapStartPackDescription {
+  public IAPRoleUnlockDescription iapRoleUnlockDescription {
     // Returns null when the description is not an IAPRoleUnlockDescription, and
     // RefreshItemSpecificUI then throws.
     get { return iapDescription as IAPRoleUnlockDescription; }
@@ -35,8 +35,8 @@ public class RoleUnlockEntry : IAPShopEntry {
   /// </summary>
   public override void RefreshItemSpecificUI()
   {
-    offerNameLabel.text = LocalizationUtils.Get(iapStartPackDescription.offerName);
-    attachLabel.text = LocalizationUtils.Get(iapStartPackDescription.attachName);
+    offerNameLabel.text = LocalizationUtils.Get(iapRoleUnlockDescription.offerName);
+    attachLabel.text = LocalizationUtils.Get(iapRoleUnlockDescription.attachName);
   }
   
   public override void RefreshPrice()
