@@ -13,7 +13,7 @@ public class UIFollowPenguinInShop : MonoBehaviour
 	
 	// Use this for initialization
 	void Start () {
-		uiCamera = NGUITools.FindCameraForLayer(gameObject.transform.gameObject.layer);
+		uiCamera = NGUITools.FindCameraForLayer(gameObject.layer);
 		thisTransform = transform;
 		newPosition = thisTransform.position;
 	}
@@ -32,7 +32,6 @@ public class UIFollowPenguinInShop : MonoBehaviour
 	{
 		Vector3 viewportPosition = Camera.main.WorldToViewportPoint(position);
 		viewportPosition.z = 0;
-		viewportPosition = camera.ViewportToWorldPoint(viewportPosition);
-		return viewportPosition;
+		return camera.ViewportToWorldPoint(viewportPosition);
 	}
 }
