@@ -1,4 +1,5 @@
 using System;
+using EventExtension;
 
 /// <summary>
 /// Base for full-screen ads that are preloaded and shown later. Subclasses call
@@ -27,11 +28,11 @@ public abstract class InterstitialAd
 	/// </summary>
 	protected void OnPreloadComplete(bool success)
 	{
-		EventExtension.ActionExtension.Fire<InterstitialAd, bool>(this.PreloadCompleteEvent, this, success);
+		PreloadCompleteEvent.Fire(this, success);
 	}
 
 	protected void OnAdDismissed()
 	{
-		EventExtension.ActionExtension.Fire<InterstitialAd>(this.AdDismissedEvent, this);
+		AdDismissedEvent.Fire(this);
 	}
 }

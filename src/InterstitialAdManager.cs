@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using EventExtension;
 
 /// <summary>
 /// Keeps one interstitial ad, preloaded from an ad config entry, until it is shown.
@@ -109,7 +110,7 @@ public static class InterstitialAdManager
 	private static void OnAdDismissed(InterstitialAd ad)
 	{
 		RemoveInterstitialAd();
-		EventExtension.ActionExtension.Fire(AdDismissedEvent);
+		AdDismissedEvent.Fire();
 	}
 
 	private static void RemoveInterstitialAd()

@@ -1,4 +1,5 @@
 using System;
+using EventExtension;
 
 /// <summary>
 /// Static Tapjoy front. The loading flags stop duplicate requests and let a show call wait for a
@@ -44,7 +45,7 @@ public class Tapjoy
 	{
 		gettingFullScreenAd = false;
 		isFullScreenAdLoaded = true;
-		EventExtension.ActionExtension.Fire(Tapjoy.GetFullScreenAdSucceeded);
+		GetFullScreenAdSucceeded.Fire();
 		if (showFullScreenAdAfterLoading)
 		{
 			showFullScreenAdAfterLoading = false;
@@ -60,7 +61,7 @@ public class Tapjoy
 	{
 		isFullScreenAdLoaded = false;
 		gettingFullScreenAd = false;
-		EventExtension.ActionExtension.Fire(Tapjoy.GetFullScreenAdFailed);
+		GetFullScreenAdFailed.Fire();
 	}
 
 	/// <summary>
@@ -69,38 +70,38 @@ public class Tapjoy
 	public static void OnGetTapPointsSucceeded(int points)
 	{
 		gettingTapPoints = false;
-		EventExtension.ActionExtension.Fire<int>(Tapjoy.GetTapPointsSucceeded, points);
+		GetTapPointsSucceeded.Fire(points);
 	}
 
 	public static void OnGetTapPointsFailed()
 	{
 		gettingTapPoints = false;
-		EventExtension.ActionExtension.Fire(Tapjoy.GetTapPointsFailed);
+		GetTapPointsFailed.Fire();
 	}
 
 	public static void OnSpendTapPointsSucceeded(int balance)
 	{
-		EventExtension.ActionExtension.Fire<int>(Tapjoy.SpendTapPointsSucceeded, balance);
+		SpendTapPointsSucceeded.Fire(balance);
 	}
 
 	public static void OnSpendTapPointsFailed()
 	{
-		EventExtension.ActionExtension.Fire(Tapjoy.SpendTapPointsFailed);
+		SpendTapPointsFailed.Fire();
 	}
 
 	public static void OnTapPointsEarned(int pointsEarned)
 	{
-		EventExtension.ActionExtension.Fire<int>(Tapjoy.TapPointsEarned, pointsEarned);
+		TapPointsEarned.Fire(pointsEarned);
 	}
 
 	public static void OnGetDisplayAdSucceeded()
 	{
-		EventExtension.ActionExtension.Fire(Tapjoy.GetDisplayAdSucceeded);
+		GetDisplayAdSucceeded.Fire();
 	}
 
 	public static void OnGetDisplayAdFailed()
 	{
-		EventExtension.ActionExtension.Fire(Tapjoy.GetDisplayAdFailed);
+		GetDisplayAdFailed.Fire();
 	}
 
 	public static bool IsSupported()

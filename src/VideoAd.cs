@@ -1,4 +1,5 @@
 using System;
+using EventExtension;
 
 /// <summary>
 /// Base for rewarded video providers. Subclasses must call OnCompleted exactly once per Show so
@@ -21,6 +22,6 @@ public abstract class VideoAd
 	/// </summary>
 	public void OnCompleted(bool success)
 	{
-		EventExtension.ActionExtension.Fire<VideoAd, bool>(this.CompletedEvent, this, success);
+		CompletedEvent.Fire(this, success);
 	}
 }

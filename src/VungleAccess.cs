@@ -1,4 +1,5 @@
 using System;
+using EventExtension;
 
 /// <summary>
 /// Static Vungle front. It starts with the Android wrapper.
@@ -31,22 +32,22 @@ public class VungleAccess
 
 	public static void OnAdStartEvent()
 	{
-		EventExtension.ActionExtension.Fire(VungleAccess.AdStartEvent);
+		AdStartEvent.Fire();
 	}
 
 	public static void OnAdEndEvent()
 	{
-		EventExtension.ActionExtension.Fire(VungleAccess.AdEndEvent);
+		AdEndEvent.Fire();
 	}
 
 	public static void OnIncentivisedAdEndEvent(bool completed)
 	{
-		EventExtension.ActionExtension.Fire<bool>(VungleAccess.IncentivisedAdEndEvent, completed);
+		IncentivisedAdEndEvent.Fire(completed);
 	}
 
 	public static void OnVideoViewEvent(double watched, double length)
 	{
-		EventExtension.ActionExtension.Fire<double, double>(VungleAccess.VideoViewEvent, watched, length);
+		VideoViewEvent.Fire(watched, length);
 	}
 
 	/// <summary>
