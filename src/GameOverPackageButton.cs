@@ -27,11 +27,11 @@ public class GameOverPackageButton : IAPShopEntry {
 		// The three diamond bundle SKUs use a higher button row and a different label from the
 		// unlock offers.
 		if (coinIAPDescription.skuId == AlvaraConstants.PAY_BOXFUL_DIAMOND || coinIAPDescription.skuId == AlvaraConstants.PAY_LARGE_BAG_DIAMOND || coinIAPDescription.skuId == AlvaraConstants.PAY_SMALL_BAG_DIAMOND) {
-			base.gameObject.transform.localPosition = new Vector3 (base.gameObject.transform.localPosition.x, -130f, base.gameObject.transform.localPosition.z);
+			transform.localPosition = new Vector3 (transform.localPosition.x, -130f, transform.localPosition.z);
 			exitButton.transform.localPosition = new Vector3 (exitButton.transform.localPosition.x, -130f, exitButton.transform.localPosition.z);
 			labcontent.text = LocalizationUtils.Get ("buy sure");
 		} else {
-			base.gameObject.transform.localPosition = new Vector3 (base.gameObject.transform.localPosition.x, -233f, base.gameObject.transform.localPosition.z);
+			transform.localPosition = new Vector3 (transform.localPosition.x, -233f, transform.localPosition.z);
 			exitButton.transform.localPosition = new Vector3 (exitButton.transform.localPosition.x, -233f, exitButton.transform.localPosition.z);
 			labcontent.text =LocalizationUtils.Get("UNLOCK");
 		}
