@@ -81,7 +81,7 @@ public class ClothingItemDatabase
 		foreach (ClothingItemDescription clothingItemDescription in clothingItemDescriptions)
 		{
 			// Only adds an item when none is owned, so repeated calls do not create duplicates.
-			if (clothingItemDescription.isDefault && player.OwnsItem(clothingItemDescription, 1)==false)
+			if (clothingItemDescription.isDefault && !player.OwnsItem(clothingItemDescription, 1))
 			{
 				// create new item
 				var item = clothingItemDescription.CreateItem();

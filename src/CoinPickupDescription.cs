@@ -13,7 +13,7 @@ public class CoinPickupDescription : GamePickupDescription
 	{
 		base.InitializeFromXml(element);
 
-		coins = Description.ParseIntXmlAttribute(element, "coins", default(int));
+		coins = Description.ParseIntXmlAttribute(element, "coins", 0);
 	}
 
 	public override Pickup AddPickupComponent(GameObject gameObject)

@@ -16,9 +16,9 @@ public abstract class GamePickupDescription : PickupDescription
 	{
 		base.InitializeFromXml(element);
 
-		prefab = Description.ParseStringXmlAttribute(element, "prefab", default(string));
-		flyIconPrefab = Description.ParseStringXmlAttribute(element, "flyIconPrefab", default(string));
-		pickupEffectPrefab = Description.ParseStringXmlAttribute(element, "pickupEffectPrefab", default(string));
+		prefab = Description.ParseStringXmlAttribute(element, "prefab", null);
+		flyIconPrefab = Description.ParseStringXmlAttribute(element, "flyIconPrefab", null);
+		pickupEffectPrefab = Description.ParseStringXmlAttribute(element, "pickupEffectPrefab", null);
 	}
 
 	/// <summary>

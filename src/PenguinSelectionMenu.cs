@@ -124,7 +124,7 @@ public class PenguinSelectionMenu : MenuElement
 	/// </summary>
 	void OnDisable()
 	{
-		if(MainController.instance.quit==false){
+		if(!MainController.instance.quit){
 		PlayerSelectionScene.instance.penguinSelectEvent -= OnPenguinSelectEvent;
 		if(PenguinSelectionCamera.instance != null)
 		{

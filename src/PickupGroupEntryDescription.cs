@@ -17,8 +17,8 @@ public class PickupGroupEntryDescription : Description
 	{
 		base.InitializeFromXml(element);
 
-		pickupId = Description.ParseIntXmlAttribute(element, "pickupId", default(int));
-		baseWeight = Description.ParseFloatXmlAttribute(element, "baseWeight", default(float));
+		pickupId = Description.ParseIntXmlAttribute(element, "pickupId", 0);
+		baseWeight = Description.ParseFloatXmlAttribute(element, "baseWeight", 0f);
 		requirements = Description.ParseRequirementGroupFromChildXmlElement(element, "requirements");
 
 		weight = baseWeight;

@@ -13,7 +13,7 @@ public class StarPickupDescription : GamePickupDescription
 	{
 		base.InitializeFromXml(element);
 
-		stars = Description.ParseIntXmlAttribute(element, "stars", default(int));
+		stars = Description.ParseIntXmlAttribute(element, "stars", 0);
 	}
 
 	public override Pickup AddPickupComponent(GameObject gameObject)

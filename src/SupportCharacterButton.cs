@@ -35,7 +35,7 @@ public class SupportCharacterButton : MenuElement
 	
 	void OnDisable()
 	{
-		if(MainController.instance.quit==false){
+		if(!MainController.instance.quit){
 		Utils.GameObjectUtils.DestroyAllChildren(iconContainer);
 		}
 	}

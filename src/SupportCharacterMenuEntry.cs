@@ -91,7 +91,7 @@ public class SupportCharacterMenuEntry : MonoBehaviour {
     }
 
     private bool CanBeClicked() {
-        return !(supportCharacter == null);
+        return supportCharacter != null;
     }
 
     void OnClick() {
