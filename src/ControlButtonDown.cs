@@ -27,7 +27,7 @@ public class ControlButtonDown : MonoBehaviour
     /// </summary>
     void refreshButton()
     {
-        MainGame.instance.controlButtonShow = Prefs.GetBool("CONTROLBUTTONSHOW");
+        MainGame.instance.controlButtonShow = Prefs.GetBool(AlvaraConstants.CONTROL_BUTTON_SHOW);
         LeftButton.SetActive(MainGame.instance.controlButtonShow);
         RightButton.SetActive(MainGame.instance.controlButtonShow);
 
@@ -69,7 +69,7 @@ public class ControlButtonDown : MonoBehaviour
                     {
                         if (MainGame.instance.HandClick1)
                         {
-                            Prefs.SetValue("CONTROLBUTTONSHOW", !Prefs.GetBool("CONTROLBUTTONSHOW"));
+                            Prefs.SetValue(AlvaraConstants.CONTROL_BUTTON_SHOW, !Prefs.GetBool(AlvaraConstants.CONTROL_BUTTON_SHOW));
                             refreshButton();
                             if (MainGame.instance.tutorialPanel.transform.FindChild("HandClick1").gameObject.activeSelf)
                             {
@@ -78,13 +78,13 @@ public class ControlButtonDown : MonoBehaviour
                         }
                         else if (!MainGame.instance.HandClick1 && !MainGame.instance.HandClick2 && !MainGame.instance.HandClick3)
                         {
-                            Prefs.SetValue("CONTROLBUTTONSHOW", !Prefs.GetBool("CONTROLBUTTONSHOW"));
+                            Prefs.SetValue(AlvaraConstants.CONTROL_BUTTON_SHOW, !Prefs.GetBool(AlvaraConstants.CONTROL_BUTTON_SHOW));
                             refreshButton();
                         }
                     }
                     else
                     {
-                        Prefs.SetValue("CONTROLBUTTONSHOW", !Prefs.GetBool("CONTROLBUTTONSHOW"));
+                        Prefs.SetValue(AlvaraConstants.CONTROL_BUTTON_SHOW, !Prefs.GetBool(AlvaraConstants.CONTROL_BUTTON_SHOW));
                         refreshButton();
                     }
                     // Every release over the up button is counted, even when the tutorial blocks

@@ -44,7 +44,7 @@ public class ExtraLifePopupMenuBuyButton : MenuElement {
       menuBase.Deactivate();
       MainGame.instance.OnExtraLifePopupCompleted();
 			
-			AlvaraHelper.U3dEventStatistics("消耗钻石进行复活");
+			AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_CASH_REBIRTH_BUTTON);
 			GameEventManager.instance.NotifyPurchasedIngameExtraLife();
     } else {
       // Display the the alert for not enough resource

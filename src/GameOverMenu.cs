@@ -103,24 +103,24 @@ public class GameOverMenu : MonoBehaviour {
     Invoke("DelayStartPackage", 0.2f);
     // Show the submit phone popup
     Invoke ("ShowSubmitPhonePopup", 0.5f);
-		Prefs.SetValue ("FIRSTLOADING", false);
+		Prefs.SetValue (AlvaraConstants.FIRST_LOADING, false);
   }
   void ShowSubmitPhonePopup() {
     // Fallback values are used when the database has no matching entry.
     int distance = 2015;
     string beginDate = "2015-02-14";
     string endDate = "2015-02-26"; 
-    System.DateTime submitPhoneDate = Prefs.GetDateTime ("SUBMITPHONEDATE");
+    System.DateTime submitPhoneDate = Prefs.GetDateTime (AlvaraConstants.SUBMITPHONEDATE);
     List<appScoreDescription> appScoreDescriptions = DescriptionDatabase.FindDescriptions<appScoreDescription>();
     for (int i=0; i<appScoreDescriptions.Count; i++) {
-      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_DISTENCE") {
+      if (appScoreDescriptions[i].packageName == AlvaraConstants.SUBMIT_PHONE_DISTENCE) {
         // If parsing fails, TryParse sets distance to 0, so any run distance qualifies.
         int.TryParse (appScoreDescriptions[i].appScoreUrl, out distance);
       }
-      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_BEGIN_DATE") {
+      if (appScoreDescriptions[i].packageName == AlvaraConstants.SUBMIT_PHONE_BEGIN_DATE) {
         beginDate = appScoreDescriptions[i].appScoreUrl;
       }
-      if (appScoreDescriptions[i].packageName == "SUBMIT_PHONE_END_DATE") {
+      if (appScoreDescriptions[i].packageName == AlvaraConstants.SUBMIT_PHONE_END_DATE) {
         endDate = appScoreDescriptions[i].appScoreUrl;
       }
     }

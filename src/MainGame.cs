@@ -433,7 +433,7 @@ public class MainGame : SingletonBehaviour
 
         if (tutorial)
         {
-            Prefs.SetValue("CONTROLBUTTONSHOW", false);
+            Prefs.SetValue(AlvaraConstants.CONTROL_BUTTON_SHOW, false);
             instance.controlButtonShow = false;
             instance.controlButton.gameObject.SetActive(false);
             instance.pauseButton.gameObject.SetActive(false);

@@ -432,7 +432,7 @@ public class PenguinSelectionMenu : MenuElement
 			if(UIController.instance.GetActiveMenu() == menuBase){
 				try{
 					// Some package types log out instead of asking to quit.
-					if(AlvaraHelper.ShowOtherLogOut||AlvaraHelper.packageType.Equals("CM")||AlvaraHelper.packageType.Equals("CT")){
+					if(AlvaraHelper.ShowOtherLogOut||AlvaraHelper.packageType.Equals(AlvaraConstants.PACKAGETYPE_CM)||AlvaraHelper.packageType.Equals(AlvaraConstants.PACKAGETYPE_CT)){
 						AlvaraHelper.U3dLogoutGame();
 					}else{
 						Menus.instance.generalConfirmMenu.Show(Utils.LocalizationUtils.Get ("Do you really want to quit the game?"), new System.Action<bool>(OnQuitConfirmed));

@@ -7,7 +7,7 @@ public class SupportCharacterUnlockedPopupSelectButton : MenuElement {
     void OnClick() {
         // 购买小帮手之后直接装备
         if (MainController.instance.localPlayer.iHelpSpriteCount < 1) {
-            if (AlvaraHelper.packageType == "CT") {
+            if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT) {
                 if(Menus.instance.beginPanel != null && Menus.instance.beginPanel.gameObject.activeSelf){//关闭开始界面
                     Menus.instance.beginPanel.gameObject.SetActive(false);
                 }
