@@ -18,11 +18,11 @@ public class CameraBehaviour : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		// Disable all camera behaviours but this one.
-		foreach (CameraBehaviour camera in cameraBehaviours)
+		foreach (CameraBehaviour behaviour in cameraBehaviours)
 		{
-			if (camera != this)
+			if (behaviour != this)
 			{
-				camera.enabled = false;
+				behaviour.enabled = false;
 			}
 		}
 	}

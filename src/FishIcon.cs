@@ -30,12 +30,12 @@ public class FishIcon : MonoBehaviour {
 	
 	private void Update() {
 		if (coinsLabel != null) {
-			Vector3 p = thisTransform.position;
+			Vector3 position = thisTransform.position;
 			// Places the icon left of the label: example 4 digits times 10 plus 0.5, scaled by the
 			// label's world scale.
-			p.x = coinsLabel.cachedTransform.position.x - (coinsLabel.text.Length * maxCharWidth + 0.5f) * coinsLabel.cachedTransform.lossyScale.x;
-			p.x -= (iconSprite.pivotOffset.x + iconSprite.relativeSize.x) * iconSprite.cachedTransform.lossyScale.x;
-			thisTransform.position = p;
+			position.x = coinsLabel.cachedTransform.position.x - (coinsLabel.text.Length * maxCharWidth + 0.5f) * coinsLabel.cachedTransform.lossyScale.x;
+			position.x -= (iconSprite.pivotOffset.x + iconSprite.relativeSize.x) * iconSprite.cachedTransform.lossyScale.x;
+			thisTransform.position = position;
 		}
 	}
 }

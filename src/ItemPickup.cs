@@ -31,8 +31,8 @@ public class ItemPickup : MonoBehaviour
 			// of the frame, so the transform is still readable.
 			if (pickupParticleEffect != null)
 			{
-				GameObject gameObj = MainGame.instance.InstantiateEffectGameObject(pickupParticleEffect);
-				gameObj.transform.position = transform.position;
+				GameObject effect = MainGame.instance.InstantiateEffectGameObject(pickupParticleEffect);
+				effect.transform.position = transform.position;
 			}
 
 			if (pickupSound != null)

@@ -277,15 +277,15 @@ public class MainGame : SingletonBehaviour
         {
             for (int i = 0; i < TrackGenerator.trackSectionDescriptions.Count; i++)
             {
-                var td = TrackGenerator.trackSectionDescriptions[i];
-                if (td == null)
+                var trackSectionDescription = TrackGenerator.trackSectionDescriptions[i];
+                if (trackSectionDescription == null)
                 {
                     continue;
                 }
 
                 try 
 				{
-	                string[] prefabNames = td.GetGameObjectPrefabNames ();
+	                string[] prefabNames = trackSectionDescription.GetGameObjectPrefabNames ();
 	
 	                if (prefabNames != null && prefabNames.Length > 0) {
 	                    for (int j = 0; j < prefabNames.Length; j++) {

@@ -48,16 +48,16 @@ public class MonsterChaseCamera : CameraBehaviour
 	private void PositionCamera(float deltaTime)
 	{
 		// Calculate the current direction that character is facing
-		Vector3 chVec = thisTransform.forward;
+		Vector3 cameraForward = thisTransform.forward;
 		// Flattened so the blend below works only with the horizontal facing.
-		chVec.y = 0;
+		cameraForward.y = 0;
 		
 		// Calculate the rotation as a blend between the character transform and camera rotation
 		// this calculates the horizontal & elevation angle
 		Quaternion lookRotation = target.GetCameraRotation();
 		// Blends from the camera's own flat facing towards the target's camera rotation; a larger
 		// damping follows faster.
-		lookRotation = Quaternion.Slerp(Utils.QuaternionUtils.LookRotation(chVec, Vector3.up, lookRotation), lookRotation, rotationDamping * deltaTime);
+		lookRotation = Quaternion.Slerp(Utils.QuaternionUtils.LookRotation(cameraForward, Vector3.up, lookRotation), lookRotation, rotationDamping * deltaTime);
 		
 		// Sets the height of this camera
 		float targetHeight = target.GetCameraHeight() + height;
@@ -67,21 +67,21 @@ public class MonsterChaseCamera : CameraBehaviour
 		currentDistance = Lerp(currentDistance, GetTargetCameraDistance(), 2f * deltaTime);
 		
 		// First, set the position to the target position
-		Vector3 tp;
+		Vector3 cameraPosition;
 		
 		// NOTE assumes that the part of the character that the camera is following is the origin of the character controller's bounding box
-		tp = targetTransform.position;
+		cameraPosition = targetTransform.position;
 		
 		// Back up the distance from the target specified by lookRotation
-		tp -= lookRotation * Vector3.forward * currentDistance;
+		cameraPosition -= lookRotation * Vector3.forward * currentDistance;
 		
 		// Fix it to be at the specified height
-		tp.y = currentHeight;
+		cameraPosition.y = currentHeight;
 		
-		transform.position = tp;
+		transform.position = cameraPosition;
 		
 		// Now look at the target
-		Vector3 lookatTarget = targetTransform.position - tp;
+		Vector3 lookatTarget = targetTransform.position - cameraPosition;
 		currentLookDown = Lerp(currentLookDown, lookDown, 2.0f * deltaTime);
 		// Replacing y with the eased look down tilts the view by a fixed offset rather than aiming
 		// at the target's centre.

@@ -20,8 +20,8 @@ public class PowerupPickup : MonoBehaviour
 
 			if (pickupParticleEffect != null)
 			{
-				GameObject gameObj = MainGame.instance.InstantiateEffectGameObject(pickupParticleEffect);
-				gameObj.transform.position = transform.position;
+				GameObject effect = MainGame.instance.InstantiateEffectGameObject(pickupParticleEffect);
+				effect.transform.position = transform.position;
 			}
 		}
 	}
