@@ -275,11 +275,11 @@ public class MonsterController : MonoBehaviour {
     }
 
     Vector3 CalculateForwardDirection() {
-        Vector3 res = MainGame.instance.currentTrackSection.GetForwardVectorAtPoint(cachedTransform.position, walkSpeed * Time.deltaTime);
+        Vector3 forward = MainGame.instance.currentTrackSection.GetForwardVectorAtPoint(cachedTransform.position, walkSpeed * Time.deltaTime);
         if (!IsGrounded()) {
-            res.y = 0;
+            forward.y = 0;
         }
-        return res;
+        return forward;
     }
 
     void UpdateAnimations() {
@@ -409,38 +409,37 @@ public class MonsterController : MonoBehaviour {
     float prevVerticalInput = 0;
     float prevVerticalInputTime = 0;
     public float GetVerticalInput() {
-        float res = 0;
+        float verticalInput = 0;
         if (Time.time - prevVerticalInputTime >= 0.2f) {
             float currentInput = Input.GetAxisRaw("Vertical");
             if (prevVerticalInput == 0) {
-                res = currentInput;
+                verticalInput = currentInput;
             }
             prevVerticalInput = currentInput;
             if (tapped) {
-                res = 1;
+                verticalInput = 1;
             }
-            if (res > 0) {
+            if (verticalInput > 0) {
                 prevVerticalInputTime = Time.time;
             }
         }
-        return res;
+        return verticalInput;
     }
 
     public float GetHorizontalInput() {
-        float res = 0;
+        float horizontalInput = 0;
         float tiltInput = 0;
 
         if (MainGame.instance.controlButtonShow) {
             if (MainGame.instance.controlButton != null) {
-                res = MainGame.instance.controlButton.GetButtonDownH;
+                horizontalInput = MainGame.instance.controlButton.GetButtonDownH;
             }
         } else {
-            res = Input.GetAxisRaw("Horizontal");
+            horizontalInput = Input.GetAxisRaw("Horizontal");
             tiltInput = MathUtils.SnapToValue(InputUtils.GetAcceleration().x, 0.02f) * 3;
         }
 
-        res = Mathf.Max(Mathf.Min(res + tiltInput, 1), -1);
-        return res;
+        return Mathf.Max(Mathf.Min(horizontalInput + tiltInput, 1), -1);
     }
 
     public bool IsGrounded() {
