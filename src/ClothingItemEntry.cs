@@ -85,7 +85,7 @@ public class ClothingItemEntry : MenuElement {
     SetBuyButtonActive(false);
   }
   
-  // Refresh on enable be cause scene objects are created after menu elements
+  // Refresh on enable because scene objects are created after menu elements
   public void OnEnable() {
     // Refreshing on enable picks up scene objects such as the selected penguin that exist only
     // after creation.
@@ -162,7 +162,7 @@ public class ClothingItemEntry : MenuElement {
   /// <summary>
   /// Tries to select the object. If the player does not own the object, the object will not be selected.
   /// </summary>
-  /// <returns><c>true</c>, if to select was tryed, <c>false</c> otherwise.</returns>
+  /// <returns><c>true</c>, if the item was selected, <c>false</c> otherwise.</returns>
   public bool TryToSelect() {
     // Selecting an already used item returns false and leaves the state untouched.
     if (!IsSelected()) {

@@ -47,7 +47,7 @@ public class ExtraLifePopupMenuBuyButton : MenuElement {
 			AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_CASH_REBIRTH_BUTTON);
 			GameEventManager.instance.NotifyPurchasedIngameExtraLife();
     } else {
-      // Display the the alert for not enough resource
+      // Display the alert for not enough resource
       inGameExtraLifeDescription.cost.GotoFirstNotEnoughMenu(menuBase);
     }
   }

@@ -24,7 +24,7 @@ public class GameOverMenu : MonoBehaviour {
   public UILabel starScoreLabel;
 	
   /// <summary>
-  /// The label that displays the bonu score in game.
+  /// The label that displays the bonus score in game.
   /// </summary>
   public UILabel bonusScoreLabel;
 	

@@ -52,11 +52,11 @@ public class RocketCamera : CameraBehaviour
 		float currentEulerAngleY = thisTransform.eulerAngles.y;
 		currentEulerAngleY = Mathf.LerpAngle(currentEulerAngleY, targetEulerAngleY, rotationDamping * deltaTime);
 
-		Quaternion deltaRotation = Quaternion.Euler(0, currentEulerAngleY, 0);
+		Quaternion cameraRotation = Quaternion.Euler(0, currentEulerAngleY, 0);
 
 		// The camera sits 8 units behind along the eased yaw, at a fixed height of height above
 		// the target.
-		Vector3 cameraPosition = -(deltaRotation * Vector3.forward * distance);
+		Vector3 cameraPosition = -(cameraRotation * Vector3.forward * distance);
 		cameraPosition.y = height;
 
 		thisTransform.position = targetTransform.position + cameraPosition;
@@ -65,12 +65,12 @@ public class RocketCamera : CameraBehaviour
 		Vector3 lookatTarget = targetTransform.position - thisTransform.position;
 		lookatTarget.y = lookDown;
 		// A t of deltaTime gives a rate of about 1 per second, not lookDownDamping.
-		deltaRotation = Quaternion.Lerp(thisTransform.rotation, Utils.QuaternionUtils.LookRotation(lookatTarget, Vector3.up, thisTransform.rotation), deltaTime);
-		Vector3 euler = deltaRotation.eulerAngles;
+		cameraRotation = Quaternion.Lerp(thisTransform.rotation, Utils.QuaternionUtils.LookRotation(lookatTarget, Vector3.up, thisTransform.rotation), deltaTime);
+		Vector3 euler = cameraRotation.eulerAngles;
 		// Yaw is forced to the eased value so the pitch lerp cannot change heading.
 		euler.y = currentEulerAngleY;
-		deltaRotation.eulerAngles = euler;
-		thisTransform.rotation = deltaRotation;
+		cameraRotation.eulerAngles = euler;
+		thisTransform.rotation = cameraRotation;
 		
 	}
 }
