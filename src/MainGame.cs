@@ -91,7 +91,7 @@ public class MainGame : SingletonBehaviour
     public Powerups.IngameExtraLifePowerupDescription inGameExtraLifeDescription;
     public GameObject helpSpriteButton;
 
-    //SupportCharcter 관련.
+    //SupportCharacter 관련.
     public GameObject supportCharacter;
     public GameObject supportCharacter_shoot;
     public ControlButtonDown controlButton;
