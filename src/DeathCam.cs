@@ -106,13 +106,11 @@ public class DeathCam : CameraBehaviour
 		}
 
 		// Dampen position.
-		Vector3 nextPosition = Vector3.Lerp(transform.position, toPosition, posDamping * deltaTime);
-		transform.position = nextPosition;
+		transform.position = Vector3.Lerp(transform.position, toPosition, posDamping * deltaTime);
 		
 		// Dampen rotation.
 		Quaternion targetRotation = Utils.QuaternionUtils.LookRotation(targetPosition - transform.position, Vector3.up, transform.rotation);
-		Quaternion dampenedRotation = Quaternion.Slerp(transform.rotation, targetRotation, rotationDamping * deltaTime);
-		transform.rotation = dampenedRotation;
+		transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, rotationDamping * deltaTime);
 	}
 
 	/// <summary>

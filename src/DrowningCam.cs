@@ -36,8 +36,7 @@ public class DrowningCam : CameraBehaviour
 		Quaternion targetRotation = Utils.QuaternionUtils.LookRotation(
 				targetPosition - transform.position, Vector3.up, transform.rotation);
 		// Uses scaled delta, so the turn slows along with the time scale.
-		Quaternion dampenedRotation = Quaternion.Slerp(transform.rotation, targetRotation, rotationDamping * Time.deltaTime);
-		transform.rotation = dampenedRotation;
+		transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, rotationDamping * Time.deltaTime);
 	}
 
 	public void OnDrowning()

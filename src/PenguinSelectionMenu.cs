@@ -352,8 +352,7 @@ public class PenguinSelectionMenu : MenuElement
 		{
 			for(int i = fromEnergy ; i < selectedPenguinItem.energy ; i++, fromEnergy++)
 			{
-				Animation energyAnimation= energyIcons[i].animation;
-				energyAnimation.Play("heart_refill");
+				energyIcons[i].animation.Play("heart_refill");
 				
 				// Wait until animation ends to animate next energy
 				yield return new WaitForSeconds(0.2f); 			
@@ -363,8 +362,7 @@ public class PenguinSelectionMenu : MenuElement
 		{
 			for(int i = fromEnergy-1 ; i >= selectedPenguinItem.energy ; i--, fromEnergy--)
 			{
-				Animation energyAnimation = energyIcons[i].animation;
-				energyAnimation.Play("heart_empty");
+				energyIcons[i].animation.Play("heart_empty");
 				yield return new WaitForSeconds(0.2f); 			
 			}
 		}

@@ -36,8 +36,7 @@ public class StartCinematicCam : CameraBehaviour
 
 	void LateUpdate()
 	{
-		Vector3 lookatTarget = targetTransform.position - thisTransform.position;
-		thisTransform.forward = lookatTarget;
+		thisTransform.forward = targetTransform.position - thisTransform.position;
 		
 		// Uses scaled time, so the two seconds stretch if the time scale is lowered.
 		if (Time.time - startTime >= 2f)
