@@ -91,7 +91,7 @@ public class MainGame : SingletonBehaviour
     public Powerups.IngameExtraLifePowerupDescription inGameExtraLifeDescription;
     public GameObject helpSpriteButton;
 
-    //SupportCharcter 관련.
+    //SupportCharacter 관련.
     public GameObject supportCharacter;
     public GameObject supportCharacter_shoot;
     public ControlButtonDown controlButton;
@@ -277,15 +277,15 @@ public class MainGame : SingletonBehaviour
         {
             for (int i = 0; i < TrackGenerator.trackSectionDescriptions.Count; i++)
             {
-                var td = TrackGenerator.trackSectionDescriptions[i];
-                if (td == null)
+                var trackSectionDescription = TrackGenerator.trackSectionDescriptions[i];
+                if (trackSectionDescription == null)
                 {
                     continue;
                 }
 
                 try 
 				{
-	                string[] prefabNames = td.GetGameObjectPrefabNames ();
+	                string[] prefabNames = trackSectionDescription.GetGameObjectPrefabNames ();
 	
 	                if (prefabNames != null && prefabNames.Length > 0) {
 	                    for (int j = 0; j < prefabNames.Length; j++) {
@@ -433,7 +433,7 @@ public class MainGame : SingletonBehaviour
 
         if (tutorial)
         {
-            Prefs.SetValue("CONTROLBUTTONSHOW", false);
+            Prefs.SetValue(AlvaraConstants.CONTROL_BUTTON_SHOW, false);
             instance.controlButtonShow = false;
             instance.controlButton.gameObject.SetActive(false);
             instance.pauseButton.gameObject.SetActive(false);

@@ -124,7 +124,7 @@ public class PenguinSelectionMenu : MenuElement
 	/// </summary>
 	void OnDisable()
 	{
-		if(MainController.instance.quit==false){
+		if(!MainController.instance.quit){
 		PlayerSelectionScene.instance.penguinSelectEvent -= OnPenguinSelectEvent;
 		if(PenguinSelectionCamera.instance != null)
 		{
@@ -352,8 +352,7 @@ public class PenguinSelectionMenu : MenuElement
 		{
 			for(int i = fromEnergy ; i < selectedPenguinItem.energy ; i++, fromEnergy++)
 			{
-				Animation energyAnimation= energyIcons[i].animation;
-				energyAnimation.Play("heart_refill");
+				energyIcons[i].animation.Play("heart_refill");
 				
 				// Wait until animation ends to animate next energy
 				yield return new WaitForSeconds(0.2f); 			
@@ -363,8 +362,7 @@ public class PenguinSelectionMenu : MenuElement
 		{
 			for(int i = fromEnergy-1 ; i >= selectedPenguinItem.energy ; i--, fromEnergy--)
 			{
-				Animation energyAnimation = energyIcons[i].animation;
-				energyAnimation.Play("heart_empty");
+				energyIcons[i].animation.Play("heart_empty");
 				yield return new WaitForSeconds(0.2f); 			
 			}
 		}
@@ -432,7 +430,7 @@ public class PenguinSelectionMenu : MenuElement
 			if(UIController.instance.GetActiveMenu() == menuBase){
 				try{
 					// Some package types log out instead of asking to quit.
-					if(AlvaraHelper.ShowOtherLogOut||AlvaraHelper.packageType.Equals("CM")||AlvaraHelper.packageType.Equals("CT")){
+					if(AlvaraHelper.ShowOtherLogOut||AlvaraHelper.packageType.Equals(AlvaraConstants.PACKAGETYPE_CM)||AlvaraHelper.packageType.Equals(AlvaraConstants.PACKAGETYPE_CT)){
 						AlvaraHelper.U3dLogoutGame();
 					}else{
 						Menus.instance.generalConfirmMenu.Show(Utils.LocalizationUtils.Get ("Do you really want to quit the game?"), new System.Action<bool>(OnQuitConfirmed));
