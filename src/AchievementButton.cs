@@ -22,7 +22,7 @@ public class AchievementButton : MenuBackButton
 		else
 		{
 			
-			AlvaraHelper.U3dEventStatistics("点击成就按钮");
+			AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_ACHIEVEMENT_BUTTON);
 			
 			if (Menus.instance.AchievementMenu != null)
 			{

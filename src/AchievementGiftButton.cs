@@ -14,7 +14,7 @@ public class AchievementGiftButton : MonoBehaviour
         System.Collections.Generic.List<appScoreDescription> appScore = DescriptionDatabase.FindDescriptions<appScoreDescription>();
         for (int i = 0; i < appScore.Count; i++)
         {
-            if (appScore[i].packageName == "AchievementGift")
+            if (appScore[i].packageName == AlvaraConstants.BUTTON_ACHIEVEMENT_GIFT)
             {
                 if (appScore[i].appScoreUrl == "0")
                 {
@@ -57,7 +57,7 @@ public class AchievementGiftButton : MonoBehaviour
     void OnEnable()
     {
         // On the first load of the CT package the popup is not opened automatically.
-        if (AlvaraHelper.packageType == "CT" && AlvaraHelper.firstLoading)
+        if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT && AlvaraHelper.firstLoading)
         {
             return;
         }

@@ -65,7 +65,7 @@ public class AchievementRoadButton : MonoBehaviour
         
         // The claimed flag is keyed by the distance text, so two milestones with equal distance
         // share one flag.
-        if (Prefs.GetBool("DONE_DISTANCE" + distance, false))
+        if (Prefs.GetBool(AlvaraConstants.DONE_DISTANCE + distance, false))
         {
             SpriteStage.spriteName = "achieve_gold_big";
             SpriteGift.gameObject.SetActive(false);
@@ -74,7 +74,7 @@ public class AchievementRoadButton : MonoBehaviour
         if (mPartice != null)
         {
             // Particles show only when the milestone is reached and not yet claimed.
-            if (CurrentDistance >= distance && !Prefs.GetBool("DONE_DISTANCE" + distance, false))
+            if (CurrentDistance >= distance && !Prefs.GetBool(AlvaraConstants.DONE_DISTANCE + distance, false))
             {
                 mPartice.SetActive(true);
             }
@@ -90,7 +90,7 @@ public class AchievementRoadButton : MonoBehaviour
             {
                 // The head bobs on an unclaimed big milestone and is fixed 50 units up once it is
                 // claimed.
-                if (!Prefs.GetBool("DONE_DISTANCE" + distance, false))
+                if (!Prefs.GetBool(AlvaraConstants.DONE_DISTANCE + distance, false))
                 {
                     SpriteHead.GetComponent<TweenPosition>().enabled = true;
                 }
@@ -114,25 +114,25 @@ public class AchievementRoadButton : MonoBehaviour
             return;
         }
         // The flag is saved before anything is granted, so each milestone pays out only once.
-        if (!Prefs.GetBool("DONE_DISTANCE" + distance, false))
+        if (!Prefs.GetBool(AlvaraConstants.DONE_DISTANCE + distance, false))
         {
             if (CurrentDistance >= distance)
             {
                 SpriteStage.spriteName =  "achieve_gold_big";
                 SpriteGift.gameObject.SetActive(false);
-                Prefs.SetValue("DONE_DISTANCE" + distance, true);
+                Prefs.SetValue(AlvaraConstants.DONE_DISTANCE + distance, true);
                 string msg = string.Empty;
                 // Big milestones pay their set cash and coins; small ones pay one random gift.
                 if (big)
                 {
-                    AlvaraHelper.U3dEventStatistics("成就大点：" + distance);
+                    AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_ACHIEVEMENT_BIG_BUTTON + distance);
                     MainController.instance.localPlayer.AddCash(cash);
                     MainController.instance.localPlayer.AddCoins(coin);
                     msg = cash + Utils.LocalizationUtils.Get("Diamond") + coin + Utils.LocalizationUtils.Get("Gold");
                 }
                 else
                 {
-                    AlvaraHelper.U3dEventStatistics("成就小点：" + distance);
+                    AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_ACHIEVEMENT_SMALL_BUTTON + distance);
                     msg = RandomGift(msg);
                 }
                 Menus.instance.purchaseFinishedMenu.Show(msg);

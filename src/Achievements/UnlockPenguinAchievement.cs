@@ -53,7 +53,7 @@ namespace Achievements
 		{
 			// Only this bundle sku is checked; other bundles passed to this event never complete
 			// the achievement.
-			if (item.skuId.Equals("PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO"))
+			if (item.skuId.Equals(AlvaraConstants.PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO))
 			{
 				// ReportComplete may run more than once if the bundle lists the penguin more than
 				// once.

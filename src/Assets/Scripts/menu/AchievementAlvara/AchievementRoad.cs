@@ -126,13 +126,13 @@ namespace Assets.Scripts.menu.AchievementAlvara
                 }
             }
             // The stored best is kept, so the shown distance never goes down.
-            if (MainController.instance.currentDistance > Prefs.GetFloat("ACHIEVEMENT_DISTANCE", 0))
+            if (MainController.instance.currentDistance > Prefs.GetFloat(AlvaraConstants.ACHIEVEMENT_DISTANCE, 0))
             {
-                Prefs.SetValue("ACHIEVEMENT_DISTANCE", MainController.instance.currentDistance);
+                Prefs.SetValue(AlvaraConstants.ACHIEVEMENT_DISTANCE, MainController.instance.currentDistance);
             }
             else
             {
-                MainController.instance.currentDistance = Prefs.GetFloat("ACHIEVEMENT_DISTANCE", 0);
+                MainController.instance.currentDistance = Prefs.GetFloat(AlvaraConstants.ACHIEVEMENT_DISTANCE, 0);
             }
         }
     }
