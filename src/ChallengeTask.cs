@@ -85,11 +85,11 @@ public abstract class ChallengeTask : Savable
 				// Save loot rewards to player because LearderboardMenu won't read difference.
 				foreach (LootReward lootReward in loots.rewards)
 				{
-					List<LootReward> rewardletLootReward = lootReward.CreateRewardletLootRewards();
-					lootRewardsForAnimation.AddRange(rewardletLootReward);
+					List<LootReward> rewardletLootRewards = lootReward.CreateRewardletLootRewards();
+					lootRewardsForAnimation.AddRange(rewardletLootRewards);
 					// The rewards are added to the player's reward set here as well as being
 					// returned.
-					MainController.instance.localPlayer.lootRewards.UnionWith(rewardletLootReward);
+					MainController.instance.localPlayer.lootRewards.UnionWith(rewardletLootRewards);
 				}
 
 				// Rewards are cleared so they cannot be handed out again.

@@ -17,9 +17,9 @@ public class CollectibleLabel : MonoBehaviour {
 		RefreshTokens();
 		//Reset icon
 		GameObjectUtils.DestroyAllChildren(iconContainer);
-		ChallengeItem ci = ChallengeManager.instance.weeklyChallengeItem;
-		if (ci != null && ci.IsSessionActive()) {
-			ci.tasks[0].description.CreateIcon(iconContainer);	
+		ChallengeItem weeklyChallengeItem = ChallengeManager.instance.weeklyChallengeItem;
+		if (weeklyChallengeItem != null && weeklyChallengeItem.IsSessionActive()) {
+			weeklyChallengeItem.tasks[0].description.CreateIcon(iconContainer);	
 		}
 	}
 	
@@ -28,14 +28,14 @@ public class CollectibleLabel : MonoBehaviour {
 	}
 	
 	private void RefreshTokens() {
-		ChallengeItem ci = ChallengeManager.instance.weeklyChallengeItem;
-		if (ci != null && ci.IsSessionActive()) {
+		ChallengeItem weeklyChallengeItem = ChallengeManager.instance.weeklyChallengeItem;
+		if (weeklyChallengeItem != null && weeklyChallengeItem.IsSessionActive()) {
 			label.gameObject.SetActive(true);
 			// Tokens collected in this run are added to saved progress, then capped at the task
 			// maximum.
 			int current = MainGame.instance.tokens;
 			int maxTokens = 0;
-			CollectibleTask task = ci.tasks[0] as CollectibleTask;
+			CollectibleTask task = weeklyChallengeItem.tasks[0] as CollectibleTask;
 			if (task != null) {
 				current += task.GetCurrentValue();
 				maxTokens = task.GetMaxValue();

@@ -6,8 +6,8 @@ public class CollectiblePanel : MonoBehaviour {
 	/// Hidden when there is no active weekly challenge or its first task is already complete.
 	/// </summary>
 	void Start () {
-		ChallengeItem ci = ChallengeManager.instance.weeklyChallengeItem;
-		if (ci == null || !ci.IsSessionActive() || ci.tasks[0].IsCompleted()) {
+		ChallengeItem weeklyChallengeItem = ChallengeManager.instance.weeklyChallengeItem;
+		if (weeklyChallengeItem == null || !weeklyChallengeItem.IsSessionActive() || weeklyChallengeItem.tasks[0].IsCompleted()) {
 			gameObject.SetActive (false);
 		}
 	}

@@ -12,7 +12,7 @@ public class TokenPickupDescription : GamePickupDescription
 
 	public override string GetPrefabName(LevelContext levelContext)
 	{
-		CollectibleTask levelGoal = levelContext.mainGame.GetWeeklyChallengeCollectibleTask();
-		return levelGoal.collectibleTaskDescription.tokenPrefab;
+		CollectibleTask tokenTask = levelContext.mainGame.GetWeeklyChallengeCollectibleTask();
+		return tokenTask.collectibleTaskDescription.tokenPrefab;
 	}
 }

@@ -49,15 +49,15 @@ namespace Achievements
 			}
 		}
 		
-		public void OnItemAddedAllEvent(IAPDescription item)
+		public void OnItemAddedAllEvent(IAPDescription iapDescription)
 		{
 			// Only this bundle sku is checked; other bundles passed to this event never complete
 			// the achievement.
-			if (item.skuId.Equals(AlvaraConstants.PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO))
+			if (iapDescription.skuId.Equals(AlvaraConstants.PAY_UNLOCK_ALL_ROLE_WITHOUT_BRADEVIO))
 			{
 				// ReportComplete may run more than once if the bundle lists the penguin more than
 				// once.
-				foreach (ItemDescription itemDescription in item.itemDescriptions)
+				foreach (ItemDescription itemDescription in iapDescription.itemDescriptions)
 				{
 					if (itemDescription.id == unlockPenguinAchievementDescription.penguinId)
 					{

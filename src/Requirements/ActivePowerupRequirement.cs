@@ -19,9 +19,9 @@ namespace Requirements {
 
 		public override void InitializeFromXml(XElement element) {
 			base.InitializeFromXml(element);
-			string type = ParseStringXmlAttribute(element, "powerup", null);
+			string powerupTypeName = ParseStringXmlAttribute(element, "powerup", null);
 			// Type.GetType needs a name it can resolve; otherwise powerupType is null.
-			powerupType = Type.GetType(type);
+			powerupType = Type.GetType(powerupTypeName);
 			active = ParseBoolXmlAttribute(element, "active", false);
 		}
 

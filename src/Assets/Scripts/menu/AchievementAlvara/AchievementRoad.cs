@@ -37,7 +37,7 @@ namespace Assets.Scripts.menu.AchievementAlvara
             {
                 labTitle.text = (MainController.instance.currentDistance.ToString() + LocalizationUtils.Get("achieve_m"));
             }
-            bool showHead = false;
+            bool headShown = false;
             AchievementAlvara = DescriptionDatabase.FindDescriptions<AchievementAlvaraDescription>();
             // Walks from the last milestone down, so the head marker goes on the highest milestone
             // already reached.
@@ -72,10 +72,10 @@ namespace Assets.Scripts.menu.AchievementAlvara
                 roadButton.gameObject.AddComponent(dragPanelContents.GetType());
                 if (roadButton.CurrentDistance >= roadButton.distance)
                 {
-                    if (!showHead)
+                    if (!headShown)
                     {
                         roadButton.ShowHead = true;
-                        showHead = true;
+                        headShown = true;
 
                     }
                 }
