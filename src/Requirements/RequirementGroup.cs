@@ -149,8 +149,7 @@ namespace Requirements
       string groupType = (string)element.Attribute(attributeName);
       if (groupType != null)
       {
-        string lower = groupType.ToLower();
-        if (lower == "or") return RequirementGroupType.Or;
+        if (groupType.ToLower() == "or") return RequirementGroupType.Or;
       }
 
       return defaultGroupType;
