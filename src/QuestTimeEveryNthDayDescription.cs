@@ -22,8 +22,8 @@ public class QuestTimeEveryNthDayDescription : QuestTimeDescription
 	}
 
 	public override DateTime GetStartDateTime(DateTime nowDateTime) {
-		DateTime dateTime = GetNthDayAlignedDateTime(nowDateTime.Year, nowDateTime.Month, nowDateTime.Day);
-		DateTime startDateTime = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, hour, minute, 0);
+		DateTime alignedDate = GetNthDayAlignedDateTime(nowDateTime.Year, nowDateTime.Month, nowDateTime.Day);
+		DateTime startDateTime = new DateTime(alignedDate.Year, alignedDate.Month, alignedDate.Day, hour, minute, 0);
 		if (startDateTime > nowDateTime) {
 			// When today's aligned start time has not been reached yet, the previous aligned
 			// start, dayCount days earlier, is used.

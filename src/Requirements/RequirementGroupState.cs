@@ -47,8 +47,8 @@ namespace Requirements
       skipped = reader.ReadBoolean();
       // Assumes the saved count is no larger than the current number of children. Each entry is
       // read into the child at the same index.
-      int size = reader.ReadInt32();
-      for (int i = 0; i < size; i++)
+      int stateCount = reader.ReadInt32();
+      for (int i = 0; i < stateCount; i++)
       {
         requirementStates[i].ReadSaveData(reader);
       }
