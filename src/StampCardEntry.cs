@@ -116,21 +116,21 @@ public class StampCardEntry : MenuElement
 			{
 				foreach (LootReward individualReward in lootRewards)
 				{
-					GameObject loot = individualReward.CreateIcon(base.transform);
+					GameObject lootIcon = individualReward.CreateIcon(base.transform);
 					// A rewardlet without an icon is skipped, so the remaining icons still fly.
-					if (loot == null)
+					if (lootIcon == null)
 					{
 						continue;
 					}
 					// The depth boost needs a UISprite; an icon without one still flies at its
 					// default depth.
-					UISprite sprite = loot.GetComponentInChildren<UISprite>();
+					UISprite sprite = lootIcon.GetComponentInChildren<UISprite>();
 					if (sprite != null)
 					{
 						sprite.depth += DEPTH_INCREASE;
 					}
-					Utils.GameObjectUtils.SetLayerRecursively(loot, MainController.instance.GetUILayer());
-					Flycon.CreateInUI(loot, base.transform, target);
+					Utils.GameObjectUtils.SetLayerRecursively(lootIcon, MainController.instance.GetUILayer());
+					Flycon.CreateInUI(lootIcon, base.transform, target);
 					yield return new WaitForSeconds(LOOT_WAIT_TIME_BETWEEN);
 				}
 			}
