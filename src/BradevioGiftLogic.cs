@@ -81,7 +81,6 @@ public class BradevioGiftLogic : GiftLogic
     public override bool CanSendTo(int giftId, string userId)
     {
         //only send one of each kind per user per day
-        bool hasAlreadySent = MainController.instance.localPlayer.giftHistory.HasSentToday(giftId, userId);
-        return !hasAlreadySent;
+        return !MainController.instance.localPlayer.giftHistory.HasSentToday(giftId, userId);
     }
 }

@@ -232,8 +232,7 @@ public class Description {
 		int days = ParseIntXmlAttribute(element, "durationDays");
 		int hours = ParseIntXmlAttribute(element, "durationHours");
 		int minutes = ParseIntXmlAttribute(element, "durationMinutes");
-		int durationMinutes = weeks * 7 * 24 * 60 + days * 24 * 60 + hours * 60 + minutes;
-		return durationMinutes;
+		return weeks * 7 * 24 * 60 + days * 24 * 60 + hours * 60 + minutes;
 	}
 	
 	/// <summary>
@@ -251,8 +250,7 @@ public class Description {
 		int hours = ParseIntXmlAttribute(element, "durationHours");
 		int minutes = ParseIntXmlAttribute(element, "durationMinutes");
 		int seconds = ParseIntXmlAttribute(element, "durationSeconds");
-		int durationSeconds = days * 24 * 60 * 60 + hours * 60 * 60 + minutes * 60 + seconds;
-		return durationSeconds;
+		return days * 24 * 60 * 60 + hours * 60 * 60 + minutes * 60 + seconds;
 	}
 	
 	/// <summary>

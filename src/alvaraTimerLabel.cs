@@ -33,8 +33,7 @@ public class alvaraTimerLabel : MonoBehaviour
     }
     void refreshLabel()
     {
-        UIWidget widget = GetComponent<UIWidget>();
-        UILabel label = widget as UILabel;
+        UILabel label = GetComponent<UIWidget>() as UILabel;
         DateTime endTime = Convert.ToDateTime(alvaraTimerLabel.endTime);
         DateTime nowTime = DateTime.Now;
         TimeSpan timeLeft = endTime.Subtract(nowTime);
