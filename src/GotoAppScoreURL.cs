@@ -4,12 +4,12 @@ public class GotoAppScoreURL : GotoURLButton
 {
 	private void OnEnable()
 	{
-		List<appScoreDescription> appScoreDes = DescriptionDatabase.FindDescriptions<appScoreDescription>();
-		for(int i = 0 ; i < appScoreDes.Count ; i++)
+		List<appScoreDescription> appScoreDescriptions = DescriptionDatabase.FindDescriptions<appScoreDescription>();
+		for(int i = 0 ; i < appScoreDescriptions.Count ; i++)
 		{
-			if(appScoreDes[i].packageName == AlvaraHelper.packageName)
+			if(appScoreDescriptions[i].packageName == AlvaraHelper.packageName)
 			{
-				url = appScoreDes[i].appScoreUrl;
+				url = appScoreDescriptions[i].appScoreUrl;
 			}
 		}
 	}

@@ -5,7 +5,7 @@ public class GotoJinQiHuoDong : MenuElement {
     public bool hideCurrentMenu = false;
     
     private int freeCJ = 0;
-    private TweenScale ts;
+    private TweenScale tweenScale;
 
     void Start()
     {
@@ -30,8 +30,8 @@ public class GotoJinQiHuoDong : MenuElement {
                 Menus.instance.xingyunLunPanpopup.menuBase.Activate(oldActiveMenu, false, false);
             }
 
-            // Destroys ts, which is never assigned in this class.
-            Destroy( ts );
+            // Destroys tweenScale, which is never assigned in this class.
+            Destroy( tweenScale );
         }
     }
 }

@@ -21,14 +21,14 @@ public class GridButtonList : MonoBehaviour
     /// </summary>
     void ButtonListControl_ForANDROID()
     {
-        System.Collections.Generic.List<appScoreDescription> appScore = DescriptionDatabase.FindDescriptions<appScoreDescription>();
-        for (int i = 0; i < appScore.Count; i++)
+        System.Collections.Generic.List<appScoreDescription> appScoreDescriptions = DescriptionDatabase.FindDescriptions<appScoreDescription>();
+        for (int i = 0; i < appScoreDescriptions.Count; i++)
         {
-            if (appScore[i].packageName == AlvaraConstants.BUTTON_SNB)
+            if (appScoreDescriptions[i].packageName == AlvaraConstants.BUTTON_SNB)
             {
                 if (SinaButton != null)
                 {
-                    if (appScore[i].appScoreUrl == "0")
+                    if (appScoreDescriptions[i].appScoreUrl == "0")
                     {
                         SinaButton.SetActive(true);
                     }
@@ -38,11 +38,11 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == AlvaraConstants.BUTTON_RAB)
+            else if (appScoreDescriptions[i].packageName == AlvaraConstants.BUTTON_RAB)
             {
                 if (RateAppButton != null)
                 {
-                    if (appScore[i].appScoreUrl == "0")
+                    if (appScoreDescriptions[i].appScoreUrl == "0")
                     {
                         RateAppButton.SetActive(true);
                     }
@@ -52,11 +52,11 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == AlvaraConstants.BUTTON_ZPB)
+            else if (appScoreDescriptions[i].packageName == AlvaraConstants.BUTTON_ZPB)
             {
                 if (AlvaraButton != null)
                 {
-                    if (appScore[i].appScoreUrl == "0")
+                    if (appScoreDescriptions[i].appScoreUrl == "0")
                     {
                         AlvaraButton.SetActive(true);
                     }
@@ -66,11 +66,11 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == AlvaraConstants.BUTTON_Promo)
+            else if (appScoreDescriptions[i].packageName == AlvaraConstants.BUTTON_Promo)
             {
                 if (PromoButton != null)
                 {
-                    if (appScore[i].appScoreUrl == "0")
+                    if (appScoreDescriptions[i].appScoreUrl == "0")
                     {
                         PromoButton.SetActive(true);
                     }
@@ -80,11 +80,11 @@ public class GridButtonList : MonoBehaviour
                     }
                 }
             }
-            else if (appScore[i].packageName == AlvaraConstants.BUTTON_Movie)
+            else if (appScoreDescriptions[i].packageName == AlvaraConstants.BUTTON_Movie)
             {
                 if (MovieButton != null)
                 {
-                    if (appScore[i].appScoreUrl == "0")
+                    if (appScoreDescriptions[i].appScoreUrl == "0")
                     {
                         MovieButton.SetActive(true);
                     }

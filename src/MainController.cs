@@ -119,7 +119,7 @@ public class MainController : MonoBehaviour {
                                             || descriptionXml.name == "merchandisingslots"
                                             || descriptionXml.name == "appScore"
                                        ) ) {
-                string xmlStr = null;
+                string downloadedXml = null;
                 string iapFileName = "iaps.xml";
                 string merchandisingSlotsFileName = "merchandisingslots.xml";
                 string appScoreFileName = "appScore.xml";
@@ -141,26 +141,26 @@ public class MainController : MonoBehaviour {
                 {
                     if (File.Exists(iapFilePath))
                     {
-                        xmlStr = File.ReadAllText(iapFilePath);
+                        downloadedXml = File.ReadAllText(iapFilePath);
                     }
                 }
                 else if (descriptionXml.name == "merchandisingslots")
                 {
                     if (File.Exists(merchandisingSlotsFilePath))
                     {
-                        xmlStr = File.ReadAllText(merchandisingSlotsFilePath);
+                        downloadedXml = File.ReadAllText(merchandisingSlotsFilePath);
                     }
                 }
                 else if (descriptionXml.name == "appScore")
                 {
                     if (File.Exists(appScoreFilePath))
                     {
-                        xmlStr = File.ReadAllText(appScoreFilePath);
+                        downloadedXml = File.ReadAllText(appScoreFilePath);
                     }
                 }
-                if (xmlStr != null)
+                if (downloadedXml != null)
                 {
-                    DescriptionDatabase.LoadXml(xmlStr);
+                    DescriptionDatabase.LoadXml(downloadedXml);
                     Debug.Log("u3d  read file complete :" + descriptionXml.name);
                 }else{
                     DescriptionDatabase.LoadXml(descriptionXml.text);
@@ -189,9 +189,9 @@ public class MainController : MonoBehaviour {
 			//  If this is the first time launching the game, attempt to match the locale's language.
 			string langCode = platform.GetCurrentLanguage();
 			if (langCode != null) {
-				LocalizationDescription desc = LocalizationUtils.FindMatchingLocalizationDescriptionFromLangCode(langCode);
-				if (desc != null) {
-					language = desc.langId;
+				LocalizationDescription localizationDescription = LocalizationUtils.FindMatchingLocalizationDescriptionFromLangCode(langCode);
+				if (localizationDescription != null) {
+					language = localizationDescription.langId;
 				}
 			}
 		}

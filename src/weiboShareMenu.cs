@@ -15,8 +15,8 @@ public class weiboShareMenu : MonoBehaviour
 		if (gameover)
 		{
 			System.Random random = new System.Random ();
-			int caption = random.Next (1, 5);
-			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + caption);
+			int captionIndex = random.Next (1, 5);
+			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + captionIndex);
 			AlvaraHelper.CaptureScreen ();
 			AlvaraHelper.ShowShareMenu ();
 			GameEventManager.instance.NotifyGameoverShare ();

@@ -14,8 +14,8 @@ public class weixinShare : MonoBehaviour
 	{
 		if (gameover) {
 			System.Random random = new System.Random ();
-			int caption = random.Next (1, 5);
-			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + caption);
+			int captionIndex = random.Next (1, 5);
+			AlvaraHelper.ShareContent = LocalizationUtils.Get ("ShareToFriendsNewScore" + captionIndex);
 			AlvaraHelper.CaptureScreen ();
 			GameEventManager.instance.NotifyGameoverShare ();
 			AlvaraHelper.U3dShareToFriendsWeiXin ();

@@ -58,8 +58,8 @@ namespace Utils
 		/// </summary>
 		public static Item.BaseItem ReadItem(UtilBinaryReader reader)
 		{
-			ItemDescription itemDesc = ReadDescription(reader) as ItemDescription;
-			Item.BaseItem item = itemDesc.CreateItem();
+			ItemDescription itemDescription = ReadDescription(reader) as ItemDescription;
+			Item.BaseItem item = itemDescription.CreateItem();
 			item.ReadSaveData(reader);
 
 			return item;
