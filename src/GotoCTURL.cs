@@ -11,7 +11,7 @@ public class GotoCTURL : GotoURLButton
 	
 	private void OnEnable()
 	{
-		if(AlvaraHelper.packageType.Equals("CT"))
+		if(AlvaraHelper.packageType.Equals(AlvaraConstants.PACKAGETYPE_CT))
 		{
 			CTbutton.SetActive(true);
 		}else

@@ -125,7 +125,7 @@ public class MainController : MonoBehaviour {
                 string appScoreFileName = "appScore.xml";
                 // The COMMON package type reads files prefixed with "COMMON", e.g.
                 // "COMMONiaps.xml".
-                if (AlvaraHelper.packageType == "COMMON")
+                if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_COMMON)
                 {
                     iapFileName = "COMMON" + iapFileName;
                     merchandisingSlotsFileName = "COMMON" + merchandisingSlotsFileName;
@@ -240,9 +240,9 @@ public class MainController : MonoBehaviour {
             Prefs.SetValue(AlvaraConstants.FreeLuckyLunpan, 1);
         }
         //-------------------
-		if (AlvaraHelper.packageType == "CT")
+		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT)
 		{
-			AlvaraHelper.firstLoading = Prefs.GetBool("FIRSTLOADING", true);
+			AlvaraHelper.firstLoading = Prefs.GetBool(AlvaraConstants.FIRST_LOADING, true);
         }
 		
 		showDoubleCrash();
