@@ -275,11 +275,7 @@ public class Description {
 	/// when element children follow.
 	/// </summary>
 	public XElement GetFirstChildElement(XElement element) {
-		XElement childElement = element.FirstNode as XElement;
-		if (childElement != null) {
-			return childElement;
-		}
-		return null;
+		return element.FirstNode as XElement;
 	}
 	
 	/*  Returns a new CostGroupDescription equivalent to the given child Xml element, or null if there is no such child element.  */

@@ -35,8 +35,7 @@ public class alvaraTimerLabel : MonoBehaviour
     {
         UILabel label = GetComponent<UIWidget>() as UILabel;
         DateTime endTime = Convert.ToDateTime(alvaraTimerLabel.endTime);
-        DateTime nowTime = DateTime.Now;
-        TimeSpan timeLeft = endTime.Subtract(nowTime);
+        TimeSpan timeLeft = endTime.Subtract(DateTime.Now);
         if (timeLeft.TotalSeconds > 0)
         {
             label.text = "还剩" + timeLeft.Days + "天" + timeLeft.Hours + "小时" + timeLeft.Minutes + "分" + timeLeft.Seconds + "秒";

@@ -330,10 +330,10 @@ namespace Utils
 		{
 			// Disposal finishes the BZip2 stream. The bytes in toStream are complete only after
 			// this using block ends.
-			using (BZip2OutputStream userOutputStream = new BZip2OutputStream(toStream))
+			using (BZip2OutputStream bzip2Stream = new BZip2OutputStream(toStream))
 			{
-				userOutputStream.Write(bytes, 0, bytes.Length);
-				userOutputStream.Flush();
+				bzip2Stream.Write(bytes, 0, bytes.Length);
+				bzip2Stream.Flush();
 			}
 		}
 
