@@ -449,9 +449,9 @@ public class GameEventManager : Utils.SingletonBehaviour
         Menus.instance.purchaseFinishedMenu.Show(Utils.LocalizationUtils.Get("GoldAmount"));
     }
 
-    public void NotifyShowAlert(string text, string ok)
+    public void NotifyShowAlert(string text, string buttonText)
     {
-        Menus.instance.infoAlert.Show(text, ok);
+        Menus.instance.infoAlert.Show(text, buttonText);
     }
 
     public void NotifyItemEarned(ItemDescription itemDescription, int count, EarnEventSource eventSource)
@@ -769,9 +769,9 @@ public class GameEventManager : Utils.SingletonBehaviour
     /// payPosition is a one-shot prefix. It is consumed and reset here, so a later purchase without
     /// a new position logs with an empty prefix.
     /// </summary>
-    public void NotifyPaySuccess(string productname)
+    public void NotifyPaySuccess(string productName)
     {
-        AlvaraHelper.U3dEventStatistics(AlvaraHelper.payPosition + AlvaraConstants.EVENT_PAY + productname);
+        AlvaraHelper.U3dEventStatistics(AlvaraHelper.payPosition + AlvaraConstants.EVENT_PAY + productName);
         AlvaraHelper.payPosition = string.Empty;
     }
 
