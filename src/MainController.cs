@@ -119,13 +119,13 @@ public class MainController : MonoBehaviour {
                                             || descriptionXml.name == "merchandisingslots"
                                             || descriptionXml.name == "appScore"
                                        ) ) {
-                string xmlStr = null;
+                string downloadedXml = null;
                 string iapFileName = "iaps.xml";
                 string merchandisingSlotsFileName = "merchandisingslots.xml";
                 string appScoreFileName = "appScore.xml";
                 // The COMMON package type reads files prefixed with "COMMON", e.g.
                 // "COMMONiaps.xml".
-                if (AlvaraHelper.packageType == "COMMON")
+                if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_COMMON)
                 {
                     iapFileName = "COMMON" + iapFileName;
                     merchandisingSlotsFileName = "COMMON" + merchandisingSlotsFileName;
@@ -141,26 +141,26 @@ public class MainController : MonoBehaviour {
                 {
                     if (File.Exists(iapFilePath))
                     {
-                        xmlStr = File.ReadAllText(iapFilePath);
+                        downloadedXml = File.ReadAllText(iapFilePath);
                     }
                 }
                 else if (descriptionXml.name == "merchandisingslots")
                 {
                     if (File.Exists(merchandisingSlotsFilePath))
                     {
-                        xmlStr = File.ReadAllText(merchandisingSlotsFilePath);
+                        downloadedXml = File.ReadAllText(merchandisingSlotsFilePath);
                     }
                 }
                 else if (descriptionXml.name == "appScore")
                 {
                     if (File.Exists(appScoreFilePath))
                     {
-                        xmlStr = File.ReadAllText(appScoreFilePath);
+                        downloadedXml = File.ReadAllText(appScoreFilePath);
                     }
                 }
-                if (xmlStr != null)
+                if (downloadedXml != null)
                 {
-                    DescriptionDatabase.LoadXml(xmlStr);
+                    DescriptionDatabase.LoadXml(downloadedXml);
                     Debug.Log("u3d  read file complete :" + descriptionXml.name);
                 }else{
                     DescriptionDatabase.LoadXml(descriptionXml.text);
@@ -189,9 +189,9 @@ public class MainController : MonoBehaviour {
 			//  If this is the first time launching the game, attempt to match the locale's language.
 			string langCode = platform.GetCurrentLanguage();
 			if (langCode != null) {
-				LocalizationDescription desc = LocalizationUtils.FindMatchingLocalizationDescriptionFromLangCode(langCode);
-				if (desc != null) {
-					language = desc.langId;
+				LocalizationDescription localizationDescription = LocalizationUtils.FindMatchingLocalizationDescriptionFromLangCode(langCode);
+				if (localizationDescription != null) {
+					language = localizationDescription.langId;
 				}
 			}
 		}
@@ -240,9 +240,9 @@ public class MainController : MonoBehaviour {
             Prefs.SetValue(AlvaraConstants.FreeLuckyLunpan, 1);
         }
         //-------------------
-		if (AlvaraHelper.packageType == "CT")
+		if (AlvaraHelper.packageType == AlvaraConstants.PACKAGETYPE_CT)
 		{
-			AlvaraHelper.firstLoading = Prefs.GetBool("FIRSTLOADING", true);
+			AlvaraHelper.firstLoading = Prefs.GetBool(AlvaraConstants.FIRST_LOADING, true);
         }
 		
 		showDoubleCrash();
