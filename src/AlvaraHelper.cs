@@ -427,11 +427,11 @@ public class AlvaraHelper : MonoBehaviour
     #region 看视频获取钻石
     public static void SeeVideoGetDiamond()
     {
-        if (Prefs.GetInt("MOVIECOUNT", 0) < 3)
+        if (Prefs.GetInt(AlvaraConstants.MOVIE_COUNT, 0) < 3)
         {
             MainController.instance.localPlayer.AddCash(5);
             Menus.instance.purchaseFinishedMenu.Show("5" + LocalizationUtils.Get("Diamond"));
-            Prefs.SetValue("MOVIECOUNT", Prefs.GetInt("MOVIECOUNT", 0) + 1);
+            Prefs.SetValue(AlvaraConstants.MOVIE_COUNT, Prefs.GetInt(AlvaraConstants.MOVIE_COUNT, 0) + 1);
             GameEventManager.instance.NotifySeeMovieGetDiamond("5" + LocalizationUtils.Get("Diamond"));
             Menus.instance.movieButton.refreshLable();
             hideRedPointTopPoint();
@@ -457,18 +457,18 @@ public class AlvaraHelper : MonoBehaviour
     #region 重置
     public static void ResetMovieCount()
     {
-        DateTime time = Prefs.GetDateTime("MOVIEDAYTIME", new DateTime());
+        DateTime time = Prefs.GetDateTime(AlvaraConstants.MOVIE_DAY_TIME, new DateTime());
         if (time.Year < DateTime.Now.Year)
         {
-            Prefs.SetValue("MOVIEDAYTIME", DateTime.Now);
-            Prefs.SetValue("MOVIECOUNT", 0);
+            Prefs.SetValue(AlvaraConstants.MOVIE_DAY_TIME, DateTime.Now);
+            Prefs.SetValue(AlvaraConstants.MOVIE_COUNT, 0);
         }
         else
         {
             if (time.DayOfYear < DateTime.Now.DayOfYear)
             {
-                Prefs.SetValue("MOVIEDAYTIME", DateTime.Now);
-                Prefs.SetValue("MOVIECOUNT", 0);
+                Prefs.SetValue(AlvaraConstants.MOVIE_DAY_TIME, DateTime.Now);
+                Prefs.SetValue(AlvaraConstants.MOVIE_COUNT, 0);
             }
         }
     }

@@ -27,7 +27,7 @@ public class choujiangonce : MenuElement {
         nextTime = Menus.instance.xingyunLunPanpopup.transform.
             FindChild("nextTime").GetComponent<UILabel>();
         freeCount = transform.FindChild("countLabel").gameObject.GetComponent<UILabel>();
-        lastlucky = Prefs.GetDateTime("LastCreateLuckyTime");
+        lastlucky = Prefs.GetDateTime(AlvaraConstants.LastCreateLuckyTime);
         timeLeft = new TimeSpan();
     }
 
@@ -36,7 +36,7 @@ public class choujiangonce : MenuElement {
     /// </summary>
     void Update() {
         //倒计时
-        int freeSpins = Prefs.GetInt("freeLuckyLunpan", 0);//免费转盘次数
+        int freeSpins = Prefs.GetInt(AlvaraConstants.FreeLuckyLunpan, 0);//免费转盘次数
         // The countdown is shown only while no free spin is left and the six-hour window is still
         // running.
         if (lastlucky.AddHours(6) >= DateTime.Now && freeSpins <= 0)
@@ -66,12 +66,12 @@ public class choujiangonce : MenuElement {
         // it is 0, so free spins never pile up beyond one.
         if (lastlucky.AddHours(6) <= DateTime.Now)
         {
-            Prefs.SetValue("LastCreateLuckyTime", DateTime.Now);
+            Prefs.SetValue(AlvaraConstants.LastCreateLuckyTime, DateTime.Now);
             Debug.Log(lastlucky.ToString());
-            lastlucky = Prefs.GetDateTime("LastCreateLuckyTime");
-            if (Prefs.GetInt("freeLuckyLunpan", 0) == 0)
+            lastlucky = Prefs.GetDateTime(AlvaraConstants.LastCreateLuckyTime);
+            if (Prefs.GetInt(AlvaraConstants.FreeLuckyLunpan, 0) == 0)
             {
-                Prefs.SetValue("freeLuckyLunpan", 1);
+                Prefs.SetValue(AlvaraConstants.FreeLuckyLunpan, 1);
             }
         }
     }
@@ -80,16 +80,16 @@ public class choujiangonce : MenuElement {
     public void OnClick() {
         if (Input.touchCount > 1)
             return;
-        int freeSpins = Prefs.GetInt("freeLuckyLunpan", 0);
+        int freeSpins = Prefs.GetInt(AlvaraConstants.FreeLuckyLunpan, 0);
         if (freeSpins > 0)
         {
             Menus.instance.xingyunLunPanpopup.GetComponent<BoxCollider>().center = new Vector3(0f, 0f, -10f);
             freeSpins--;
             AlvaraHelper.U3dEventStatistics(AlvaraConstants.EVENT_LUCKY_FREE);
-            Prefs.SetValue("freeLuckyLunpan", freeSpins);
+            Prefs.SetValue(AlvaraConstants.FreeLuckyLunpan, freeSpins);
             // A free spin restarts the six-hour timer; a paid spin leaves it unchanged.
-            Prefs.SetValue("LastCreateLuckyTime", DateTime.Now);
-            lastlucky = Prefs.GetDateTime("LastCreateLuckyTime");
+            Prefs.SetValue(AlvaraConstants.LastCreateLuckyTime, DateTime.Now);
+            lastlucky = Prefs.GetDateTime(AlvaraConstants.LastCreateLuckyTime);
 
             angle = AlvaraHelper.instance.Luckydraw();
 
