@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using TrackSections;
 using UnityEngine;
 using Utils;
+using EventExtension;
 
 public class MainGame : SingletonBehaviour
 {
@@ -140,7 +141,7 @@ public class MainGame : SingletonBehaviour
             {
                 _flightMeter = Mathf.Clamp(value, 0f, 1f);
 
-                EventExtension.ActionExtension.Fire(FlightMeterUpdatedEvent);
+                FlightMeterUpdatedEvent.Fire();
 
                 if (flightMeter >= 1f && !IsInFlightMode())
                     EnterFlightMode();
@@ -166,7 +167,7 @@ public class MainGame : SingletonBehaviour
             {
                 _bonusScore = value;
 
-                EventExtension.ActionExtension.Fire(ScoreUpdatedEvent, score);
+                ScoreUpdatedEvent.Fire(score);
             }
         }
     }
@@ -181,7 +182,7 @@ public class MainGame : SingletonBehaviour
             {
                 _starScore = value;
 
-                EventExtension.ActionExtension.Fire(ScoreUpdatedEvent, score);
+                ScoreUpdatedEvent.Fire(score);
             }
         }
     }
@@ -209,7 +210,7 @@ public class MainGame : SingletonBehaviour
             {
                 _coins = value;
 
-                EventExtension.ActionExtension.Fire(CoinsUpdatedEvent, _coins);
+                CoinsUpdatedEvent.Fire(_coins);
             }
         }
     }
@@ -835,8 +836,8 @@ public class MainGame : SingletonBehaviour
                 UpdateOnTrackChanged();
             }
 
-            EventExtension.ActionExtension.Fire(ScoreUpdatedEvent, score);
-            EventExtension.ActionExtension.Fire(DistanceUpdatedEvent, distance);
+            ScoreUpdatedEvent.Fire(score);
+            DistanceUpdatedEvent.Fire(distance);
         }
     }
 
@@ -1408,7 +1409,7 @@ public class MainGame : SingletonBehaviour
         ResetTrackSectionsMidGame(DescriptionDatabase.FindDescription<TrackSectionDescription>(160150), new DirectionalPoint3(new Vector3(0f, 20f, 0f), Quaternion.identity));
 
         gameObject.AddComponent<FlightMode>();
-        EventExtension.ActionExtension.Fire(FlightMeterUpdatedEvent);
+        FlightMeterUpdatedEvent.Fire();
     }
 
     public void ExitFlightMode()
@@ -1425,7 +1426,7 @@ public class MainGame : SingletonBehaviour
         // Passing a null theme looks up a landing section without a theme and falls back to the
         // default one.
         ResetTrackSectionsMidGame(FindLandingTrackSectionDescription(null), DirectionalPoint3.zero);
-        EventExtension.ActionExtension.Fire(FlightMeterUpdatedEvent);
+        FlightMeterUpdatedEvent.Fire();
     }
 
     public FlightMode GetFlightMode()
