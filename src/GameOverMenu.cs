@@ -256,7 +256,7 @@ public class GameOverMenu : MonoBehaviour {
     if (!screenshotFileCreated) {
       yield return MainController.instance.StartCoroutine(this.RenderScreenshot());
       byte[] imageBytes = renderedTexture.EncodeToPNG();
-      SSFile.WriteAllBytes(screenshotPath, imageBytes);
+      System.IO.File.WriteAllBytes(screenshotPath, imageBytes);
       screenshotFileCreated = true;
     }
   }

@@ -136,12 +136,12 @@ public class LocalDataStorage : DataStorage
 	/// </summary>
 	public override void WriteAllLines(string name, string[] lines)
     {
-        SSFile.WriteAllLines(GetFilePath(name), lines);
+        File.WriteAllLines(GetFilePath(name), lines);
         
         string backupFilePath = GetBackupFilePath(name);
         if(backupFilePath != null)
         {
-            SSFile.WriteAllLines(backupFilePath, lines);
+            File.WriteAllLines(backupFilePath, lines);
         }
     }
 
@@ -158,7 +158,7 @@ public class LocalDataStorage : DataStorage
         
         if (File.Exists(filePath))
         {
-            return SSFile.ReadAllLines(filePath);
+            return File.ReadAllLines(filePath);
         }
         
         return null;

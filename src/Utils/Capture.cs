@@ -27,7 +27,7 @@ namespace Utils
 		public static Texture2D CaptureScreenshotToPathTexture2D(Camera[] cameras, string path)
 		{
 			Texture2D screenshot = CaptureScreenshot(cameras);
-			SSFile.WriteAllBytes(path, screenshot.EncodeToPNG());
+			System.IO.File.WriteAllBytes(path, screenshot.EncodeToPNG());
 			return screenshot;
 		}
 	}
