@@ -181,7 +181,7 @@ public static class Program
         return FindType(name) ?? throw new ArgumentException("no type " + name);
     }
 
-    static Component Component(string path, string typeName)
+    static Component RequireComponent(string path, string typeName)
     {
         Component component = Find(path).GetComponent(RequireType(typeName));
         if (component == null) throw new ArgumentException(path + " has no " + typeName);
@@ -191,7 +191,7 @@ public static class Program
     // A component, or the object itself for "GameObject" (SetActive…)
     static object Target(string path, string typeName)
     {
-        return typeName == "GameObject" ? Find(path) : Component(path, typeName);
+        return typeName == "GameObject" ? Find(path) : RequireComponent(path, typeName);
     }
 
     static void Set(string path, string member, string text)
@@ -256,8 +256,8 @@ public static class Program
         if (type == typeof(string)) return text;
         if (type == typeof(Vector3))
         {
-            float[] v = text.Split(',').Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
-            return new Vector3(v[0], v[1], v[2]);
+            float[] xyz = text.Split(',').Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(xyz[0], xyz[1], xyz[2]);
         }
         if (type.IsEnum) return Enum.Parse(type, text);
         return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
@@ -276,8 +276,8 @@ public static class Program
             {
                 foreach (PropertyInfo property in t.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    Type p = property.PropertyType;
-                    if (property.CanRead && property.GetIndexParameters().Length == 0 && (p.IsPrimitive || p.IsEnum || p == typeof(string)))
+                    Type propertyType = property.PropertyType;
+                    if (property.CanRead && property.GetIndexParameters().Length == 0 && (propertyType.IsPrimitive || propertyType.IsEnum || propertyType == typeof(string)))
                         System.Console.WriteLine("    " + property.Name + " = " + Format(property.GetValue(component)));
                 }
             }
