@@ -9,7 +9,7 @@ public class TweenRotation : UITweener
 
     protected override void Sample(float f)
     {
-        Vector3 e = Vector3.Lerp(from, to, f);
-        transform.localRotation = Quaternion.Euler(e.x, e.y, e.z);
+        Vector3 angles = Vector3.Lerp(from, to, f);
+        transform.localRotation = Quaternion.Euler(angles.x, angles.y, angles.z);
     }
 }

@@ -35,10 +35,9 @@ public class UIGrid : MonoBehaviour
     {
         int along = 0;
         int line = 0;
-        Transform t = transform;
-        for (int i = 0; i < t.childCount; i++)
+        for (int i = 0; i < transform.childCount; i++)
         {
-            Transform child = t.GetChild(i);
+            Transform child = transform.GetChild(i);
             if (!child.gameObject.activeSelf)
             {
                 continue;
