@@ -25,15 +25,15 @@ public class GameOverTests : RunTest
 	[Fact]
 	public void PlayingAgainNeedsEnergyElseTheEnergyShopOpens() {
 		RunToGameOver();
-		MainGame over = game;
+		MainGame finishedGame = game;
 		PenguinItem penguin = (PenguinItem)main.localPlayer.FindItem(main.localPlayer.lastSelectedPenguin);
 		penguin.energy = 0;
 		Run("click MainGame(Clone)/GameOver/Again", "frames 2");
 		Assert.True(Menus.instance.buyEnergyMenu.gameObject.activeSelf);
-		Assert.Same(over, game);
+		Assert.Same(finishedGame, game);
 		penguin.energy = 1;
 		Run("click MainGame(Clone)/GameOver/Again", "frames 2");
-		Assert.NotSame(over, game);
+		Assert.NotSame(finishedGame, game);
 		Assert.False(player.IsDead());
 	}
 

@@ -34,16 +34,16 @@ public class SupportCharacterTests : GameTest
 		Fields("UI/Helpers SupportCharacterMenu", "entryGrid Grid", "BuyButton Box", "supportCharacterEntryPrefab Entry");
 		string entryFields = "nameLabel:UILabel levelLabel:UILabel rareLabel:UILabel bgBlack:UISprite defaultIcon defaultIconRare bgUnselected bgUnselectedRare bgSelected";
 		foreach (string field in entryFields.Split(' ')) {
-			string[] f = field.Split(':');
-			Run("new UI/Helpers/Entry/" + f[0] + " " + (f.Length > 1 ? f[1] : ""), "set UI/Helpers/Entry SupportCharacterMenuEntry." + f[0] + " @UI/Helpers/Entry/" + f[0]);
+			string[] nameAndType = field.Split(':');
+			Run("new UI/Helpers/Entry/" + nameAndType[0] + " " + (nameAndType.Length > 1 ? nameAndType[1] : ""), "set UI/Helpers/Entry SupportCharacterMenuEntry." + nameAndType[0] + " @UI/Helpers/Entry/" + nameAndType[0]);
 		}
 		Run("set UI/Helpers/Entry SupportCharacterMenuEntry.iconContainer @UI/Helpers/Entry/Icon");
 		foreach (string popup in new[] { "Unlocked", "LevelUp", "Chosen" }) {
-			string p = "UI/" + popup;
-			HelperPopup(p);
-			Run("new " + p + "/SelectButton SupportCharacterUnlockedPopupSelectButton", "new " + p + "/DeselectButton SupportCharacterUnlockedPopupDeselectButton",
-				"new " + p + "/Close MenuBackButton");
-			Fields(p + " SupportCharacterPopup", "selectButton SelectButton", "deselectButton DeselectButton");
+			string path = "UI/" + popup;
+			HelperPopup(path);
+			Run("new " + path + "/SelectButton SupportCharacterUnlockedPopupSelectButton", "new " + path + "/DeselectButton SupportCharacterUnlockedPopupDeselectButton",
+				"new " + path + "/Close MenuBackButton");
+			Fields(path + " SupportCharacterPopup", "selectButton SelectButton", "deselectButton DeselectButton");
 		}
 		Run("set UI Menus.supportCharacterMenu @UI/Helpers", "set UI Menus.supportCharacterUnlockedPopup @UI/Unlocked",
 			"set UI Menus.supportCharacterLevelUpPopup @UI/LevelUp", "set UI Menus.supportCharacterSelectPopup @UI/Chosen",
@@ -57,11 +57,11 @@ public class SupportCharacterTests : GameTest
 
 	/* Sets the component's fields to objects under it: "field child" each. */
 	static void Fields(string component, params string[] fields) {
-		string[] c = component.Split(' ');
+		string[] pathAndType = component.Split(' ');
 		foreach (string field in fields) {
-			string[] f = field.Split(' ');
-			string target = f[1].StartsWith("../") ? c[0].Substring(0, c[0].LastIndexOf('/') + 1) + f[1].Substring(3) : c[0] + "/" + f[1];
-			Run("set " + c[0] + " " + c[1] + "." + f[0] + " @" + target);
+			string[] fieldAndChild = field.Split(' ');
+			string target = fieldAndChild[1].StartsWith("../") ? pathAndType[0].Substring(0, pathAndType[0].LastIndexOf('/') + 1) + fieldAndChild[1].Substring(3) : pathAndType[0] + "/" + fieldAndChild[1];
+			Run("set " + pathAndType[0] + " " + pathAndType[1] + "." + fieldAndChild[0] + " @" + target);
 		}
 	}
 
