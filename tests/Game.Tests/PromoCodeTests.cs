@@ -68,7 +68,7 @@ public class PromoCodeTests : GameTest
 	[InlineData("ABC", "CodeMustLength_10", true)]
 	[InlineData("NOSUCHCODE", "CodeAlreadyClaimedOrExpired", true)]
 	[InlineData("GOLD000500", "ConnectionFailedPleaseTryAgainLater", false)]
-	public void AWrongCodeGivesNothing(string code, string alert, bool serverUp) {
+	public void AWrongCodeOrADownServerShowsItsAlertAndGivesNothing(string code, string alert, bool serverUp) {
 		if (!serverUp) server.Dispose();
 		Claim(code);
 		Assert.Equal(LocalizationUtils.Get(alert), Text("UI/Menus/Alert/Text"));
